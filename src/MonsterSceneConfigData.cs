@@ -1,0 +1,6 @@
+public class MonsterSceneConfigData : BaseSceneConfigData
+{
+    public MonsterSceneConfigData()
+    {
+    }
+}

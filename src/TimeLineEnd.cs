@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TimeLineEnd : TimeLineData {
+	public override void doAction() {
+		base.doAction ();
+
+		ActingManager.getInstance ().endAct ();
+	}
+}
