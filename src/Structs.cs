@@ -57,13 +57,6 @@ internal struct EffectCollectData
     public int playerType;
 }
 
-public struct FirstConfigStruct
-{
-    public string fileName;
-    public int type;
-    public int sort;
-}
-
 public struct JoystickData
 {
     public Vector3 pos;
