@@ -3,6 +3,19 @@
 /// </summary>
 public class ActionState
 {
+    /// <summary>
+    /// Action slots of ActionControl (AnConst.STATE_*): moving, attacking.
+    /// </summary>
+    public const int MOVE = AnConst.STATE_MOVE, ATTACK = AnConst.STATE_FIGHT;
+    /// <summary>
+    /// Capability asked of ActionControl.getCanDoAction (AnConst.CAN_*): jumping.
+    /// </summary>
+    public const int JUMP = AnConst.CAN_JUMP;
+    /// <summary>
+    /// Bits of a player's curState (see PlayerState, StateDefine): in fight, riding, flying, and
+    /// holding a flag (no weapon shown), a bit no other name takes.
+    /// </summary>
+    public const int FIGHT = PlayerState.FIGHT, RIDE = StateDefine.STATE_RIDE, FLY = PlayerState.FLY, _ST_HOLD_STATE = 7;
     public int value;
     public float endTime = -1;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.game.vo;
 
 /// <summary>
 /// Action ids and state-slot indices; RUSH shares the value 1 with WALK.

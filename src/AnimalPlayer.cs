@@ -230,7 +230,7 @@ public class AnimalPlayer : ThingPlayer {
                 if(data.isCollect)
                 {
                     str = "target_1";
-                }else if(ThingUtil.instance.isTargetSuit(((data as AnData).roleId)))
+                }else if(ThingUtil.instance.isTargetSuit(((data as AnData).roleId), false))
                 {
                     if((data as MonsterData).isBoss)
                     {
@@ -248,7 +248,7 @@ public class AnimalPlayer : ThingPlayer {
                 str = "target_1";
             }else if(data.kind == AnKind.USER)
             {
-                if(ThingUtil.instance.isTargetSuit(((data as AnData).roleId)))
+                if(ThingUtil.instance.isTargetSuit(((data as AnData).roleId), false))
                 {
                     str = "target_2";
                 }else
@@ -977,7 +977,7 @@ public class AnimalPlayer : ThingPlayer {
             setPosPoint(_data.px, _data.py, _data.pz, _toLand);
         }else
         {
-            resetRoot(_jumpTf, _jumpOffsetPos, _jumpOffsetRot);
+            resetRoot(_jumpTf, _jumpOffsetPos, _jumpOffsetRot, Vector3.zero, false);
             ac.setActionState(13, false, false, false, true, true, false, false);
             setShadowState(false);
        }

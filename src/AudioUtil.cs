@@ -1,6 +1,5 @@
 using UnityEngine;
 using LuaInterface;
-using AssetBundles;
 
 
 public class AudioUtil

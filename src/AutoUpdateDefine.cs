@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Security.Cryptography;
-using ICSharpCode.SharpZipLib.Zip;
 
 /// <summary>
 /// Local, server and bundled paths for update data; each path is built once on first read and

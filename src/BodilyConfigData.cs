@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LuaInterface;
-using SimpleJson;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Thing;
 
 /// <summary>
 /// Debug tool: two setPos calls mark a start and an end point and report the distance between them.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppData;
 using LuaInterface;
 using UnityEngine.PostProcessing;
 

@@ -7,6 +7,10 @@ using System.Collections.Generic;
 /// </summary>
 public class CommonConfig
 {
+    /// <summary>
+    /// CommonUtil.lanType of the English build (LanguageType's 1, 2 and 4 are taken).
+    /// </summary>
+    public const int LANGUAGE_EN = 3;
     private static Dictionary<string, float> commonFloatDic = new Dictionary<string, float>();
     private static Dictionary<string, int> commonIntDic = new Dictionary<string, int>();
     private static Dictionary<string, string> commonStringDic = new Dictionary<string, string>();

@@ -6,6 +6,14 @@ using UnityEngine;
 public class CommonUtil
 {
 	/// <summary>
+	/// Values of lanType, as LangDefine's branches use them: 1 Korean, 2 Taiwan, 4 Vietnamese.
+	/// </summary>
+	public class LanguageType
+	{
+		public const int TAIWAN = 2;
+	}
+
+	/// <summary>
 	/// Managed collection comes first, so the unload that follows can release assets held only by
 	/// objects it freed. The Lua collection runs last.
 	/// </summary>

@@ -75,16 +75,16 @@ public class CooperateMount : AnimalPlayer {
         CooperateMountData cmData = this.data as CooperateMountData;
         if (_avatar == null) {
             if (mainMp != null) {
-                mainMp.resetRoot(this._root.transform, cmData.wing_pos, cmData.wing_rot, cmData.wing_sca);
+                mainMp.resetRoot(this._root.transform, cmData.wing_pos, cmData.wing_rot, cmData.wing_sca, false);
                 mainMp.forceUpdate(mainMp.curAction, true);
                 mainMp.faceToCam();
                 mainMp.ac.setActionState(14, true, false, false, false, false, true, true);
             }
             if (cooperMp != null) {
-                cooperMp.resetRoot(this._root.transform, cmData.wing_pos2, cmData.wing_rot2, cmData.wing_sca2);
+                cooperMp.resetRoot(this._root.transform, cmData.wing_pos2, cmData.wing_rot2, cmData.wing_sca2, false);
                 cooperMp.forceUpdate(cooperMp.curAction, true);
                 cooperMp.faceToCam();
-                cooperMp.ac.setActionState(15, false);
+                cooperMp.ac.setActionState(15, false, false, false, false, false, false, false);
             }
         }
         else {
@@ -92,10 +92,10 @@ public class CooperateMount : AnimalPlayer {
                 // This tests the co-rider id, not whether that player was found, so a set cooperId
                 // alone moves the main rider to hang1.
                 if (cooperId == 0) {
-                    mainMp.resetRoot(ContainerUtil.findBoneTransform(_avatar.transform, cmData.hang), cmData.wing_pos, cmData.wing_rot, cmData.wing_sca);
+                    mainMp.resetRoot(ContainerUtil.findBoneTransform(_avatar.transform, cmData.hang), cmData.wing_pos, cmData.wing_rot, cmData.wing_sca, false);
                 }
                 else {
-                    mainMp.resetRoot(ContainerUtil.findBoneTransform(_avatar.transform, cmData.hang1), cmData.wing_pos1, cmData.wing_rot1, cmData.wing_sca1);
+                    mainMp.resetRoot(ContainerUtil.findBoneTransform(_avatar.transform, cmData.hang1), cmData.wing_pos1, cmData.wing_rot1, cmData.wing_sca1, false);
                 }
                 // Shadows are switched off only in the avatar branch; the root branch leaves them
                 // as they are.
@@ -105,11 +105,11 @@ public class CooperateMount : AnimalPlayer {
                 mainMp.ac.setActionState(14, true, false, false, false, false, true, true);
             }
             if (cooperMp != null) {
-                cooperMp.resetRoot(ContainerUtil.findBoneTransform(_avatar.transform, cmData.hang2), cmData.wing_pos2, cmData.wing_rot2, cmData.wing_sca2);
+                cooperMp.resetRoot(ContainerUtil.findBoneTransform(_avatar.transform, cmData.hang2), cmData.wing_pos2, cmData.wing_rot2, cmData.wing_sca2, false);
                 cooperMp.setShadowState(false);
                 cooperMp.forceUpdate(cooperMp.curAction, true);
                 cooperMp.faceToCam();
-                cooperMp.ac.setActionState(15, false);
+                cooperMp.ac.setActionState(15, false, false, false, false, false, false, false);
             }
         }
     }

@@ -84,7 +84,7 @@ public class ExitPlayer : ThingPlayer
 		}
 		RolePlayer obj = ThingUtil.instance.getThingById(GlobalVar.roleId) as RolePlayer;
 		obj.stopMove(true);
-		obj.ac.setActionState(5);
+		obj.ac.setActionState(5, false, false, false, false, false, false, false);
 		Proto.Proto10400111 proto10400111 = new Proto.Proto10400111();
 		proto10400111.scene_id = targetScene;
 		proto10400111.pixel_x = (data as ExitData).targetX;

@@ -72,6 +72,6 @@ public class FaQiObject : Follower
     public override void attack(AttackVO vo)
     {
         base.attack(vo);
-        ac.setActionState(ACTION_TYPE.ATTACK);
+        ac.setActionState(ACTION_TYPE.ATTACK, false, true, false, false, false, false, true);
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.nucleus.utils;
 using LuaInterface;
-using FixMath.NET;
 
 public class FightControl
 {

@@ -44,7 +44,7 @@ public class FightControlWrap
 			// rather than picking a default player.
 			if (LuaDLL.lua_gettop(L) == 1)
 			{
-				FightControl obj = new FightControl(ToLua.CheckObject<RolePlayer>(L, 1));
+				FightControl obj = new FightControl((RolePlayer)ToLua.CheckObject<RolePlayer>(L, 1));
 				ToLua.PushObject(L, obj);
 				return 1;
 			}

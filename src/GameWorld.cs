@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LuaInterface;
-using KXSGCodec;
 
 public class GameWorld
 {
@@ -120,7 +119,7 @@ public class GameWorld
         if (rp != null)
         {
             // Action state 11 holds the player still until onSceneLoaded clears it.
-            rp.ac.setActionState(11, false, false);
+            rp.ac.setActionState(11, false, false, false, false, false, false, false);
         }//设置为走路状态，场景没加载完成，这段时间不能跑动
         GlobalVar.notReconnect = 1;
         Scene3DControl.getInstance().Open3DScene(PlayerData.getInstance().data.scene_id, onSceneLoaded);

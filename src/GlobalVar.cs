@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using XNetwork;
 /**
  * @brief 保存一些临时的变量
  */
@@ -8,6 +7,13 @@ using XNetwork;
 public class GlobalVar {
 	public const int MAP_WIN_WIDTH = 1136;
 	public const int MAP_WIN_HEIGHT = 640;
+    /// <summary>
+    /// LoadManager file types (LoadRequest picks the request and the LoadParam by them); the numbers
+    /// are those of LoadManager's typed loads and of the callers' Load(n, ...). 18 (video) has none.
+    /// </summary>
+    public const int FILE_TEXTURE = 1, FILE_PRE = 2, FILE_CCOMBJ = 3, FILE_LUAPACK = 4, FILE_JSON = 5,
+        FILE_ATLAS = 6, FILE_SOUND = 7, FILE_FONT = 8, FILE_BIN = 9, FILE_EFFBIN = 10, FILE_MAP = 11,
+        FILE_FILELIST = 12, FILE_CONFIG = 13, FILE_MPT = 14, FILE_SHADER = 15, FILE_MATERIAL = 16, FILE_ZIP = 17;
     public static long roleId = 0;
 
     public static bool bWriteMsg = false;

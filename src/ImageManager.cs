@@ -1,7 +1,5 @@
 using UnityEngine;
 using LuaInterface;
-using Debugger;
-using message;
 using System.IO;
 
 public class ImageManager

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using LuaInterface;
 using UnityEngine;
-using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
-using Ionic.Zlib;
 
 /// <summary>
 /// Single shared loader, created on first use. It is not guarded for concurrent first calls, so it

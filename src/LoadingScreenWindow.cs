@@ -56,9 +56,9 @@ public class LoadingScreenWindow : FullSizeWindow
         if (CommonUtil.isApplePlatform && PlayerData.getInstance().phpData.bTishenServer)
         {
             effect = UICreate.createUIEffect(content);
-            effect.checkAddEffect = UIEffect.AddEffect.none;
+            effect.checkAddEffect = 0;
             effect.setUrl("/effects/scsEffects/gui_loadingring", "gui_loadingring");
-            effect.SetRenderQueue(tipsTxt, 2, UIEffect.EffectSort.InParent);
+            effect.SetRenderQueue(tipsTxt, 2, UIEffect.NormalSort);
             effect.setSacle(1.5f, 1.5f);
         }
         else

@@ -5,7 +5,6 @@ using LuaInterface;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using UnityEngine;
-using ICSharpCode.SharpZipLib.Zip;
 
 public class LuaManager
 {
@@ -44,6 +43,9 @@ public class LuaManager
         if (this.lua == null)
         {
             this.lua = new LuaState();
+            // require and DoFile read the cached bytes, and in NO_ZIP mode the Lua folder.
+            LuaState.FileLoader = getLuaBuffer;
+            if (GlobalVar.luaDecodeType == LuaDecodeType.NO_ZIP) lua.AddSearchPath(ServerConfig.luaPath);
             lua.OpenLibs(LuaDLL.luaopen_pb);
             lua.OpenLibs(LuaDLL.luaopen_struct);
             lua.OpenLibs(LuaDLL.luaopen_lpeg);

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.Networking;
 using System.Collections.Generic;
-using Ionic.Zlib;
-using ICSharpCode.SharpZipLib.Zip;
 
 /// <summary>
 /// rtype 1 holds zip entries, 2 raw Lua bytes, 3 an asset bundle, and 0 nothing yet. checkRes and

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LuaInterface;
-using SimpleJson;
 
 
 
@@ -200,34 +199,34 @@ public class LuaUtil
     /// </summary>
     public static Vector2 getPivotOffset( SimpleComponent ui )
     {
-        if (ui.pivot == SimpleComponent.Pivot.Left)
+        if (ui.pivot == UIWidget.Pivot.Left)
         {
             return new Vector2(ui.width / 2, 0);
         }
-        else if (ui.pivot == SimpleComponent.Pivot.Right)
+        else if (ui.pivot == UIWidget.Pivot.Right)
         {
             return new Vector2(-ui.width / 2, 0);
         }
-        else if (ui.pivot == SimpleComponent.Pivot.Top)
+        else if (ui.pivot == UIWidget.Pivot.Top)
         {
             return new Vector2(0, -ui.height / 2);
         }
-        else if (ui.pivot == SimpleComponent.Pivot.Bottom)
+        else if (ui.pivot == UIWidget.Pivot.Bottom)
         {
             return new Vector2(0, ui.height / 2);
         }
-        else if (ui.pivot == SimpleComponent.Pivot.TopLeft)
+        else if (ui.pivot == UIWidget.Pivot.TopLeft)
         {
             return new Vector2(ui.width / 2, -ui.height / 2);
         }
-        else if (ui.pivot == SimpleComponent.Pivot.TopRight)
+        else if (ui.pivot == UIWidget.Pivot.TopRight)
         {
             return new Vector2(-ui.width / 2, -ui.height / 2);
         }
-        else if (ui.pivot == SimpleComponent.Pivot.BottomLeft)
+        else if (ui.pivot == UIWidget.Pivot.BottomLeft)
         {
             return new Vector2(ui.width / 2, ui.height/2);
-        } else if (ui.pivot == SimpleComponent.Pivot.BottomRight)
+        } else if (ui.pivot == UIWidget.Pivot.BottomRight)
         {
             return new Vector2(-ui.width / 2, ui.height / 2);
         }

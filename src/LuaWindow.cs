@@ -122,7 +122,7 @@ public class LuaWindow : IWindow
             mainPanel.depth = _depth;
             mainPanel.startingRenderQueue = _depth;
             // The render queue starts at the same value, so draw order follows depth order.
-            mainPanel.renderQueue = UIPanel.RenderQueue.StartingRenderQueue;
+            mainPanel.renderQueue = UIPanel.RenderQueue.StartAt;
         }
         // GetComponentsInChildren also returns mainPanel itself, which the loop skips.
         UIPanel[] childPanel = mainPanel.gameObject.GetComponentsInChildren<UIPanel>();
@@ -160,7 +160,7 @@ public class LuaWindow : IWindow
 
                 prt.depth = _depth + _dpeth_off * nCountParent + mapStep2ChildNum[nCountParent];
                 prt.startingRenderQueue = _depth + _dpeth_off * nCountParent + mapStep2ChildNum[nCountParent];
-                prt.renderQueue = UIPanel.RenderQueue.StartingRenderQueue;
+                prt.renderQueue = UIPanel.RenderQueue.StartAt;
             }
         }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CSProtocol;
 /*
  *坐骑或灵骑，就一个部件
  *

@@ -1,12 +1,15 @@
 using System;
 using UnityEngine;
 using LuaInterface;
-using message;
 using System.Collections.Generic;
-using Debugger;
 
 public class MountPlayer : AnimalPlayer
 {
+    // Ride states of getRideState, as AnimatorControl (ride type 1 flies), ArriveActionVo (2 rides) and AnimalPlayer (3) read them.
+    public const int ACTION_ON_START = 0;
+    public const int ACTION_ON_FLY_MOUNT = 1;
+    public const int ACTION_ON_MOUNT = 2;
+    public const int ACTION_ON_COMOUNT = 3;
     protected Mount mount;
     protected List<Weapon> weapons;
     private float lastSpoorTime;
@@ -217,12 +220,12 @@ public class MountPlayer : AnimalPlayer
                         // bones. The argument selects the matching offset set.
                         if (!mpData.curState.getState(ActionState.FIGHT))
                         {
-                            weapons[i].gameObject.transform.parent = _avatar.gameObject.transform.findBoneTransform(weapons[i].normalBone);
+                            weapons[i].gameObject.transform.parent = ContainerUtil.findBoneTransform(_avatar.gameObject.transform, weapons[i].normalBone);
                             weapons[i].updateConfigTrans(1);
                         }
                         else
                         {
-                            weapons[i].gameObject.transform.parent = _avatar.gameObject.transform.findBoneTransform(weapons[i].fightBone);
+                            weapons[i].gameObject.transform.parent = ContainerUtil.findBoneTransform(_avatar.gameObject.transform, weapons[i].fightBone);
                             weapons[i].updateConfigTrans(2);
                         }
                     }
@@ -379,7 +382,7 @@ public class MountPlayer : AnimalPlayer
                 return;
             }
             mount.gameObject.SetActive(true);
-            Transform normalPointTransform = mount.gameObject.transform.findBoneTransform(mpData.mountsData.getNormalHangPoint(mpData.career));
+            Transform normalPointTransform = ContainerUtil.findBoneTransform(mount.gameObject.transform, mpData.mountsData.getNormalHangPoint(mpData.career));
             if (normalPointTransform == null) { return; }
             _avatar.transform.parent = normalPointTransform;
             // mountsData must be a ZhanQiHanger, which supplies the seat offsets.
@@ -506,7 +509,7 @@ public class MountPlayer : AnimalPlayer
         }
         else if (bone != null)
         {
-            parent = _avatar.transform.findBoneTransform(bone);
+            parent = ContainerUtil.findBoneTransform(_avatar.transform, bone);
         }
         else
         {

@@ -29,7 +29,7 @@ public class OtherBase
     /// <summary>
     /// Loads one extra model under the owner and attaches any named extra effects to it.
     /// </summary>
-    public OtherBase(Transform owner, Transform avatar)
+    public OtherBase(Transform owner, Transform avatar = null)
 	{
 		_owner = owner;
 		_avatar = avatar;

@@ -250,7 +250,7 @@ public class ProgressBar : UIComponent
     {
         if (slider == null)
         {
-            slider = UICreate.createUIAtlasImage(content);
+            slider = UICreate.createUIAtlasImage(content, null, null);
         }
         slider.setAltas(atlas, spiteName);
         slider.setDepth(_depth + 3);

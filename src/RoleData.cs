@@ -1,6 +1,5 @@
 using Proto;
 using System;
-using System.Media;
 using System.Collections.Generic;
 using UnityEngine;
 public class RoleData : UsData {

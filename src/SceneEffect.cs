@@ -1,5 +1,4 @@
 using UnityEngine;
-using message;
 
 public class SceneEffect : ThingPlayer {
 	public SceneEffect(GameObject p = null) : base(p) {}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Thing;
 
 /// <summary>
 /// Static camera shake: jitters the camera root's local x and z each frame within ±gap until the

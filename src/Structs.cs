@@ -176,6 +176,10 @@ public struct UIItemStruct
 
 public struct UrlStruct
 {
+    /// <summary>
+    /// type 2: loaded from the resource server (UrlManager.getResByType).
+    /// </summary>
+    public const int PATH_WEB = 2;
     public int type;
     public string rsUrl;
     public string basePath;

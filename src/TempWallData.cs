@@ -1,4 +1,3 @@
-using blch;
 using UnityEngine;
 using System;
 
@@ -9,8 +8,8 @@ public class TempWallData : ThingData
 {
     private float minHeight;
     private float maxHeight;
-    private blch.geom.Line2D line1;
-    private blch.geom.Line2D line2;
+    private dalvanex.geom.Line2D line1;
+    private dalvanex.geom.Line2D line2;
     public int type;
     public string effect;
     private Vector3 nor;
@@ -24,8 +23,8 @@ public class TempWallData : ThingData
 
         // line1 runs ep to sp and line2 runs sp to ep; the classifyPoint checks in lineCrossWall
         // depend on this order.
-        line1 = new blch.geom.Line2D(new Vector3(ep.x + vdelta.x, 0, ep.z + vdelta.z), new Vector3(sp.x + vdelta.x, 0, sp.z + vdelta.z));
-        line2 = new blch.geom.Line2D(new Vector3(sp.x - vdelta.x, 0, sp.z - vdelta.z), new Vector3(ep.x - vdelta.x, 0, ep.z - vdelta.z));
+        line1 = new dalvanex.geom.Line2D(new Vector3(ep.x + vdelta.x, 0, ep.z + vdelta.z), new Vector3(sp.x + vdelta.x, 0, sp.z + vdelta.z));
+        line2 = new dalvanex.geom.Line2D(new Vector3(sp.x - vdelta.x, 0, sp.z - vdelta.z), new Vector3(ep.x - vdelta.x, 0, ep.z - vdelta.z));
         minHeight = minH;
         maxHeight = maxH;
 
@@ -52,7 +51,7 @@ public class TempWallData : ThingData
         Vector3 point = ep;
         Vector3 vdelta = Vector3.one;
 		Vector3 vec = new Vector3();
-        blch.geom.Line2D line = new blch.geom.Line2D(sp, ep);
+        dalvanex.geom.Line2D line = new dalvanex.geom.Line2D(sp, ep);
         int aa = line1.classifyPoint(sp);
         int bb = line2.classifyPoint(sp);
         Vector3 p1 = Vector3.one;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Hotfix2;
-using LitJson;
 
 /// <summary>
 /// Base for things placed in the world. The model is loaded only while the thing is in view and not
@@ -871,7 +869,7 @@ public class ThingPlayer {
             // returns true stay visible.
             if (MapConfigData.getConfigData(PlayerData.getInstance().data.scene_id).is_normal_map == 0 && PlayerData.getInstance().getSettingValue("SHIELD_FRIEND") == 1)
             {
-                if(ThingUtil.instance.isTargetSuit(this.data.roleId))
+                if(ThingUtil.instance.isTargetSuit(this.data.roleId, false))
                 {
                     return false;
                 }

@@ -429,9 +429,9 @@ public class ThingProxy : BaseProxy
                         //只有自己的攻击才会抖动
                         if (Time.realtimeSinceStartup - lastShakeTime > 0.1f)
                         {
-                            float sTime = bs.getShakeTime();
-                            float sPos = bs.getShakeGapPos();
-                            float sDelay = bs.getShakeDelay();
+                            float sTime = bs.getShakeTime(1);
+                            float sPos = bs.getShakeGapPos(1);
+                            float sDelay = bs.getShakeDelay(1);
                             // lastShakeTime is updated only when a shake actually starts; an
                             // animator-only effect does not reset the throttle.
                             if (sTime > 0 && sPos > 0)
@@ -441,7 +441,7 @@ public class ThingProxy : BaseProxy
                                 // 0.5 offset.
                                 ShakeUtil.beginShake(sTime, sPos * 0.01f, sDelay);
                             }
-                            string animator = bs.getShakeAnimator();
+                            string animator = bs.getShakeAnimator(1);
                             if (animator != null)
                             {
                                 ShakeUtil.playAnimatorAction(animator);

@@ -222,7 +222,7 @@ public class UICreate
         return bar;
     }
     // 特效UI
-    public static UIEffect createUIEffect(GameObject p, string url, string modelName, int x = 0, int y = 0)
+    public static UIEffect createUIEffect(GameObject p, string url = null, string modelName = null, int x = 0, int y = 0)
     {
         UIEffect effect = PoolManager.getPoolObject(typeof(UIEffect)) as UIEffect;
 

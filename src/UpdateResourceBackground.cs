@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Ionic.Zlib;
-using AssetBundles;
-using ICSharpCode.SharpZipLib;
 
 /// <summary>
 /// Downloads one queued file at a time in the background, tracking the progress percentage and a

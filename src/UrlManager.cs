@@ -191,6 +191,9 @@ public class UrlManager
 		return filePath;
 	}
 
+	/// <summary>isNewestFileInInlay's result when the newest copy is on the resource server.</summary>
+	public const int NEWST_FILE_WEB = 2;
+
 	public static int isNewestFileInInlay(string url)
 	{
 		AutoUpdateVo vo =  AutoUpdateManager.getInstance().getLocalFileVo(url);

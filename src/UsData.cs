@@ -319,7 +319,7 @@ public class UsData: MpData
 	{
 		get
 		{
-			if (gender == RoleDefine.GENDER_FEMALE)
+			if (gender == RoleDefine.FEMALE)
 				return "player_dead_female";
 
 			return "player_dead_male";

@@ -196,7 +196,7 @@ public class BulletinBoardWindow : Window
 		}
 		else
 		{
-			onClose();
+			onClose(null);
 		}
 
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Ionic.Zlib;
 
 /// <summary>
 /// Holds the contents of a downloaded zip keyed by entry name. checkRes reports ready once decoding

@@ -1,0 +1,18 @@
+using LuaInterface;
+
+/// <summary>
+/// Registers, for each delegate type that the wraps take from Lua, how a Lua function (and the table
+/// bound to it as self, if any) becomes a delegate of that type.
+/// </summary>
+public static class DelegateFactory
+{
+    public static void Init()
+    {
+        DelegateTraits<ConfigLoadedCallBack>.Init((func, self, flag) => name => { if (flag) func.Call(self, name); else func.Call(name); });
+        DelegateTraits<ModelPlayer.LoadCallback>.Init((func, self, flag) => () => { if (flag) func.Call(self); else func.Call(); });
+        DelegateTraits<VoidCallback>.Init((func, self, flag) => () => { if (flag) func.Call(self); else func.Call(); });
+        DelegateTraits<UIInput.OnValidate>.Init((func, self, flag) => (text, charIndex, addedChar) =>
+            flag ? (char)func.Invoke<LuaTable, string, int, int, double>(self, text, charIndex, addedChar)
+                 : (char)func.Invoke<string, int, int, double>(text, charIndex, addedChar));
+    }
+}

@@ -1,0 +1,144 @@
+// Stand-in for the Unity engine: Resources (a Resources folder under Application.dataPath), TextAsset, AssetBundle and the load requests.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] _bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(string name, byte[] bytes) { this.name = name; _bytes = bytes ?? new byte[0]; }
+        public byte[] bytes => _bytes;
+        public string text
+        {
+            get { int skip = _bytes.Length >= 3 && _bytes[0] == 0xEF && _bytes[1] == 0xBB && _bytes[2] == 0xBF ? 3 : 0; return Encoding.UTF8.GetString(_bytes, skip, _bytes.Length - skip); }
+        }
+        public override string ToString() => text;
+    }
+
+    public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
+    public class AssetBundleCreateRequest : AsyncOperation { public AssetBundle assetBundle { get; internal set; } }
+    public class AssetBundleRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+        public Object[] allAssets { get; internal set; } = new Object[0];
+    }
+
+    internal static class Placeholder
+    {
+        // A stand-in asset of the asked type under the asked name (a prefab for GameObject, Object or a component type).
+        internal static Object Make(Type type, string name)
+        {
+            if (type == null || type == typeof(Object) || type == typeof(GameObject)) return GameObject.Asset(name);
+            if (typeof(Component).IsAssignableFrom(type)) { var go = GameObject.Asset(name); return type == typeof(Transform) ? go.transform : go.AddComponent(type); }
+            if (type == typeof(TextAsset)) return new TextAsset(name, new byte[0]);
+            if (type == typeof(Shader)) return Shader.Find(name);
+            if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type)) return null;
+            var o = (Object)Activator.CreateInstance(type, true); o.name = name; return o;
+        }
+    }
+
+    public static class Resources
+    {
+        // The Resources folder under the data folder (Application.dataPath + "/Resources").
+        static string Find(string path)
+        {
+            var full = Path.Combine(Application.dataPath, "Resources", path);
+            var dir = Path.GetDirectoryName(full);
+            if (!Directory.Exists(dir)) return null;
+            var name = Path.GetFileName(full);
+            foreach (var f in Directory.GetFiles(dir)) if (Path.GetFileNameWithoutExtension(f) == name || Path.GetFileName(f) == name) return f;
+            return null;
+        }
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path, Type type)
+        {
+            var f = Find(path); if (f == null) return null;
+            var name = Path.GetFileNameWithoutExtension(f);
+            if (type == typeof(TextAsset) || (type == typeof(Object) && !f.EndsWith(".prefab"))) return new TextAsset(name, File.ReadAllBytes(f));
+            return Placeholder.Make(type, name);
+        }
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type) { var r = new ResourceRequest(); r.asset = Load(path, type); r.Begin(); return r; }
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation().Begin();
+    }
+
+    // A bundle read from bytes or a file. The stand-in's own bundle format is a zip archive: each entry becomes a
+    // TextAsset named after the entry's file name without extension. Any other name asked for is answered with a
+    // placeholder asset of the asked type.
+    public class AssetBundle : Object
+    {
+        readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        readonly List<Object> handedOut = new List<Object>();
+        readonly List<string> paths = new List<string>();
+        static readonly List<AssetBundle> loaded = new List<AssetBundle>();
+        public bool isStreamedSceneAssetBundle { get; private set; }
+
+        AssetBundle(byte[] data)
+        {
+            try
+            {
+                using var zip = new ZipArchive(new MemoryStream(data), ZipArchiveMode.Read);
+                foreach (var e in zip.Entries)
+                {
+                    if (e.FullName.EndsWith("/")) continue;
+                    using var s = e.Open(); var ms = new MemoryStream(); s.CopyTo(ms);
+                    var n = Path.GetFileNameWithoutExtension(e.Name);
+                    assets[n] = new TextAsset(n, ms.ToArray()); paths.Add(e.FullName.ToLowerInvariant());
+                }
+            }
+            catch (InvalidDataException) { }
+            isStreamedSceneAssetBundle = paths.Exists(p => p.EndsWith(".unity"));
+            loaded.Add(this);
+        }
+        public static AssetBundle LoadFromMemory(byte[] binary) => binary == null ? null : new AssetBundle(binary);
+        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) => LoadFromMemory(binary);
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { var r = new AssetBundleCreateRequest { assetBundle = LoadFromMemory(binary) }; r.Begin(); return r; }
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc) => LoadFromMemoryAsync(binary);
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
+            var b = new AssetBundle(File.ReadAllBytes(path)); b.name = Path.GetFileName(path); return b;
+        }
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { var r = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) }; r.Begin(); return r; }
+
+        public bool Contains(string name) => assets.ContainsKey(Path.GetFileNameWithoutExtension(name ?? ""));
+        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
+        public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
+        public Object LoadAsset(string name, Type type)
+        {
+            if (destroyed || name == null) return null;
+            if (assets.TryGetValue(Path.GetFileNameWithoutExtension(name), out var a) && type.IsInstanceOfType(a)) return a;
+            var p = Placeholder.Make(type, Path.GetFileNameWithoutExtension(name));
+            if (p != null) handedOut.Add(p);
+            return p;
+        }
+        public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
+        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
+        public AssetBundleRequest LoadAssetAsync(string name, Type type)
+        {
+            var a = LoadAsset(name, type); var r = new AssetBundleRequest { asset = a, allAssets = a == null ? new Object[0] : new[] { a } }; r.Begin(); return r;
+        }
+        public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
+        public T[] LoadAllAssets<T>() where T : Object => Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o);
+        public Object[] LoadAllAssets(Type type) { var r = new List<Object>(); foreach (var a in assets.Values) if (type.IsInstanceOfType(a)) r.Add(a); return r.ToArray(); }
+        public AssetBundleRequest LoadAllAssetsAsync() => LoadAllAssetsAsync(typeof(Object));
+        public AssetBundleRequest LoadAllAssetsAsync(Type type)
+        {
+            var all = LoadAllAssets(type); var r = new AssetBundleRequest { allAssets = all, asset = all.Length > 0 ? all[0] : null }; r.Begin(); return r;
+        }
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects) { foreach (var a in assets.Values) a.destroyed = true; foreach (var a in handedOut) DestroyImmediate(a); }
+            handedOut.Clear(); loaded.Remove(this); destroyed = true;
+        }
+    }
+}

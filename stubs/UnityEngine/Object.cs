@@ -1,4 +1,0 @@
-// Stand-in for the Unity engine: placeholder until the core lands.
-namespace UnityEngine
-{
-}

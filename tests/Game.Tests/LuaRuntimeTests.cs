@@ -1,0 +1,112 @@
+using System;
+using System.Text;
+using LuaInterface;
+using Xunit;
+
+public class LuaRuntimeTests
+{
+    /// <summary>The steps of LuaManager.buildLua before binding, then two project wraps registered globally.</summary>
+    static LuaState Build()
+    {
+        var lua = new LuaState();
+        lua.OpenLibs(LuaDLL.luaopen_pb);
+        lua.OpenLibs(LuaDLL.luaopen_struct);
+        lua.OpenLibs(LuaDLL.luaopen_lpeg);
+        lua.LuaGetField(LuaIndexes.LUA_REGISTRYINDEX, "_LOADED");
+        lua.OpenLibs(LuaDLL.luaopen_cjson);
+        lua.LuaSetField(-2, "cjson");
+        lua.OpenLibs(LuaDLL.luaopen_cjson_safe);
+        lua.LuaSetField(-2, "cjson.safe");
+        lua.LuaSetTop(0);
+        lua.Start();
+        lua.BeginModule(null);
+        TimeTransformWrap.Register(lua);
+        MsgPacketWrap.Register(lua);
+        lua.EndModule();
+        return lua;
+    }
+
+    [Fact]
+    public void LuaCallsProjectClassThroughItsWrap()
+    {
+        using (var lua = Build())
+        {
+            // Overloads picked by argument type: (int, int, string) and (string, int, string).
+            Assert.Equal("005", lua.DoString<string>("return TimeTransform.getInstance():secondFill(5, 3, '0')"));
+            Assert.Equal("xx7", lua.DoString<string>("return TimeTransform.getInstance():secondFill('7', 3, 'x')"));
+            // The same C# object crosses as the same userdata.
+            Assert.True(lua.DoString<bool>("return TimeTransform.getInstance() == TimeTransform.getInstance()"));
+            // Fields through RegVar; a [LuaByteBuffer] byte[] is a Lua string both ways.
+            MsgPacket p = lua.DoString<MsgPacket>("local p = MsgPacket.New() p.id = 12 p.data = 'a\0b' return p");
+            Assert.Equal(12, p.id);
+            Assert.Equal(new byte[] { 97, 0, 98 }, p.data);
+            Assert.Equal(3, lua.DoString<int>("local p = MsgPacket.New() p.data = 'xyz' return #p.data"));
+            Assert.True(lua.DoString<bool>("return require('cjson') ~= nil and package.loaded['cjson.safe'] ~= nil and package.loaded.pb ~= nil"));
+        }
+    }
+
+    [Fact]
+    public void LuaErrorSurfacesInCSharpWithItsMessage()
+    {
+        using (var lua = Build())
+        {
+            var e = Assert.Throws<LuaException>(() => lua.DoString("error('no such config')"));
+            Assert.Contains("no such config", e.Message);
+            lua.DoString("function getConfigInLuaInt(a) if a == nil then error('key missing') end return #a end");
+            LuaFunction f = lua.GetFunction("getConfigInLuaInt");
+            Assert.Equal(3, f.Invoke<string, int>("abc"));
+            Assert.Contains("key missing", Assert.Throws<LuaException>(() => f.Invoke<string, int>(null)).Message);
+            Assert.Equal(3, f.Invoke<string, int>("xyz"));
+            f.Dispose();
+        }
+    }
+
+    [Fact]
+    public void CSharpExceptionInWrapIsCatchableLuaError()
+    {
+        using (var lua = Build())
+        {
+            // Reading data while it is null throws NullReferenceException in the getter; the wrap hands it to toluaL_exception.
+            string r = lua.DoString<string>("local p = MsgPacket.New() local ok, e = pcall(function() return p.data end) return tostring(ok) .. '|' .. e");
+            Assert.StartsWith("false|", r);
+            Assert.Contains(new NullReferenceException().Message, r);
+            // luaL_throw from a wrap, and an unknown field.
+            Assert.Contains("invalid arguments to ctor method: MsgPacket.New", lua.DoString<string>("local ok, e = pcall(MsgPacket.New, 1) return e"));
+            Assert.Contains("nosuch", lua.DoString<string>("local ok, e = pcall(function() MsgPacket.New().nosuch = 1 end) return e"));
+            // The state stays usable after the errors.
+            Assert.Equal("09", lua.DoString<string>("return TimeTransform.getInstance():secondFill(9, 2, '0')"));
+        }
+    }
+
+    [Fact]
+    public void RequireAndDoFileUseTheLoaderHook()
+    {
+        var old = LuaState.FileLoader;
+        LuaState.FileLoader = name => name == "ui/login.lua" ? Encoding.UTF8.GetBytes("return { title = 'login' }") : null;
+        try
+        {
+            using (var lua = Build())
+            {
+                Assert.Equal("login", lua.DoString<string>("return require('ui.login').title"));
+                Assert.Contains("ui.missing", Assert.Throws<LuaException>(() => lua.Require("ui.missing")).Message);
+            }
+        }
+        finally { LuaState.FileLoader = old; }
+    }
+
+    [Fact]
+    public void LuaLooperCallsTheLuaFrameFunctions()
+    {
+        using (var lua = Build())
+        {
+            lua.DoString("ups, lates, dts = 0, 0, 0 function Update(dt, udt) ups = ups + 1 dts = dts + dt end function LateUpdate() lates = lates + 1 end");
+            var go = new UnityEngine.GameObject("LuaLooperTest");
+            go.AddComponent<LuaLooper>().luaState = lua;
+            for (int i = 0; i < 3; i++) UnityEngine.Engine.RunFrame();
+            UnityEngine.Object.DestroyImmediate(go);
+            Assert.True(lua.DoString<int>("return ups") >= 3);
+            Assert.Equal(lua.DoString<int>("return ups"), lua.DoString<int>("return lates"));
+            Assert.True(lua.DoString<double>("return dts") > 0);
+        }
+    }
+}
