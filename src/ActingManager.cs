@@ -25,6 +25,8 @@ public class ActingManager
 
     private List<int> createCamEffectList = new List<int>();
 
+    private List<TimeLineData> timeLine = new List<TimeLineData>();
+
     public static ActingManager getInstance()
     {
         if (_instance == null)
@@ -130,6 +132,12 @@ public class ActingManager
             fun.Call(_curAct);
             fun.Dispose();
         }
+        // The act's timeList steps run on the frame timer, each at its time.
+        timeLine = TimeLineData.decodeTimeList("act_" + _curAct);
+        for (int i = 0; i < timeLine.Count; i++)
+        {
+            timeLine[i].play();
+        }
     }
 
     private void checkAllLoadedStart()
@@ -216,6 +224,12 @@ public class ActingManager
         }
 
         this.createCamEffectList.Clear();
+
+        for (i = 0; i < timeLine.Count; i++)
+        {
+            timeLine[i].stop();
+        }
+        timeLine.Clear();
 
         for (i = 0; i < this.createThingList.Count; i++)
         {

@@ -788,7 +788,7 @@ public class AnimalPlayer : ThingPlayer {
         {
             tmpActIndex = 1 + UnityEngine.Random.Range(0, CommonConfig.getJumpActLen());
         }
-        jumpActIndex = 2;
+        jumpActIndex = tmpActIndex;
         int sCareer = 1;
         if(data is UsData)
         {

@@ -31,6 +31,9 @@ public class ChatProxy : BaseProxy
         MsgUtil.addEventListener("50200006", returnVoiceMsg);
         // 下发聊天服socket
         MsgUtil.addEventListener("50200002", onChatPortBack);
+        MsgUtil.addEventListener("80200006", returnAutoBroadcasting);
+        MsgUtil.addEventListener("80200007", onBroadcasting);
+        MsgUtil.addEventListener("80200002", onLaba);
 
         // Two CONNECT_SUCCESS handlers are registered: one logs in to the chat socket (2), the
         // other to the cross-server socket (3).

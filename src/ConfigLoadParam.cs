@@ -48,7 +48,7 @@ public class ConfigLoadParam : LoadParam
         index1++;
         int index2 = _fileUrl.LastIndexOf(".");
         string str = _fileUrl.Substring(index1, index2 - index1);
-        return ConfigRelevance.getConfig()[str] != null;
+        return ConfigRelevance.getConfig().ContainsKey(str);
     }
     
 	public override void initByBytes(byte[] bytes)

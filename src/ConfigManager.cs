@@ -203,6 +203,11 @@ public class ConfigManager
 
 	public void loadOtherConfig()
 	{
+		// Entering the game (Lua calls this): the world is made once, before the CONFIG_LOADED it waits for.
+		if (GlobalVar.gameWorld == null)
+		{
+			GlobalVar.initGameWord();
+		}
 		int unzip = 105030;
 		if(CommonUtil.isApplePlatform){
 			unzip = 105035;

@@ -53,7 +53,7 @@ public class DelayManager
     {
         if (Time.realtimeSinceStartup - lastTime > CommonConfig.getMonsterShowIntaerval())
         {
-            if (objList.Count > 0)
+            if (objList.Count > 0 && !objList[0].isDispose)
             {
                 lastTime = Time.realtimeSinceStartup;
                 DelayCallBack c = objList[0];
@@ -63,7 +63,7 @@ public class DelayManager
         }
         if (Time.realtimeSinceStartup - lastTime2 > CommonConfig.getEffectShowIntaerval())
         {
-            if (effectList.Count > 0)
+            if (effectList.Count > 0 && !effectList[0].isDispose)
             {
                 lastTime2 = Time.realtimeSinceStartup;
                 DelayCallBack c = effectList[0];

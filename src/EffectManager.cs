@@ -235,7 +235,7 @@ public class EffectManager
 				}
 				else if (target != null && self != null)
 				{
-					float distanceByTwoPoint = (float)MathUtil.getDistanceByTwoPoint((Vector2)self.currentPoint, (Vector2)target.currentPoint);
+					float distanceByTwoPoint = (float)MathUtil.getDistanceByTwoPoint(self.currentPoint.x, self.currentPoint.z, target.currentPoint.x, target.currentPoint.z);
 					float base_len2 = effectConfig.base_len;
 					float num4 = distanceByTwoPoint / base_len2;
 					// The stretched effect is centred midway between caster and target on X and Z.

@@ -543,7 +543,7 @@ public class FightControl
             
             if (skillData.data.aoeType == 2)
             {
-                attackVo.targets = getAttacksByRange(startPoint, skillData.data.radius + this._player.data.volume,
+                attackVo.targets = getAttacksByRange(new Vector2(startPoint.x, startPoint.z), skillData.data.radius + this._player.data.volume,
                     skillData.data.object_num,
                     isAuto,
                     this._attackTypes);
@@ -552,7 +552,7 @@ public class FightControl
             {
                 if (target != null)
                 {
-                    attackVo.targets = getAttacksByRange(target.currentPoint,
+                    attackVo.targets = getAttacksByRange(new Vector2(target.currentPoint.x, target.currentPoint.z),
                         skillData.data.radius + this._player.data.volume,
                         skillData.data.object_num,
                         isAuto,
@@ -566,7 +566,7 @@ public class FightControl
             else if (skillData.data.aoeType == 3)
             {
                 if (target != null) this._player.faceTarget(attackVo.targetPoint, false);
-                attackVo.targets = getAttacksByFan(startPoint, this._player.direction
+                attackVo.targets = getAttacksByFan(new Vector2(startPoint.x, startPoint.z), this._player.direction
                     , skillData.data.radius + this._player.data.volume
                     , 45
                     , skillData.data.object_num
@@ -723,7 +723,7 @@ public class FightControl
     #region 寻找可攻击目标列表
     /**
      * 以当前目标点为中心点
-     * @param target 目标点（一般为目标的位置）
+     * @param target 目标点（一般为目标的位置）, on the ground: x and z
      * @param dis 攻击距离
      * @param maxNum 最大攻击数量
      * @param isAuto 挂机攻击
@@ -743,7 +743,7 @@ public class FightControl
             int _i = incl.IndexOf(tp.data.kind);
             if (_i == -1) continue;
             if (!ThingUtil.instance.isTargetSuit(tp.anData.roleId, isAuto)) continue;//可攻击目标状态判断。
-            int _dis = (int)Vector2.Distance(tp.currentPoint, target);
+            int _dis = (int)Vector2.Distance(new Vector2(tp.currentPoint.x, tp.currentPoint.z), target);
             // The target's own volume is added to the radius, and the distance is truncated to int
             // before comparing. For example, a distance of 149.9 counts as 149.
             if (_dis <= (dis + tp.data.volume))
@@ -762,7 +762,7 @@ public class FightControl
 
     /**
      * 以玩家对象为中心点的扇形区间取值
-     * @param curPoint 当前点（一般为玩家当前的位置）
+     * @param curPoint 当前点（一般为玩家当前的位置）, on the ground: x and z
      * @param dir 朝向
      * @param dis 攻击距离
      * @param angle 扇形角度
@@ -789,7 +789,7 @@ public class FightControl
             if (_i == -1) continue;
             if (!ThingUtil.instance.isTargetSuit(tp.anData.roleId, isAuto)) continue;//可攻击目标状态判断。
             int pdx = (int)(tp.currentPoint.x - curPoint.x);
-            int pdy = (int)(tp.currentPoint.y - curPoint.y);
+            int pdy = (int)(tp.currentPoint.z - curPoint.y);
             // The reach is widened by the candidate's own volume, so larger models are hit from
             // farther away.
             int mdis = (dis + tp.data.volume); //增加模型的体积判定
@@ -845,7 +845,7 @@ public class FightControl
             if (!ThingUtil.instance.isTargetSuit(tp.anData.roleId, isAuto)) continue;//可攻击目标状态判断。
 
            
-            v2.Set(tp.currentPoint.x - player.currentPoint.x , tp.currentPoint.y - player.currentPoint.y);
+            v2.Set(tp.currentPoint.x - player.currentPoint.x , tp.currentPoint.z - player.currentPoint.z);
 
             float dot = v2.x * v1.x + v2.y * v1.y;
             // Only the far end is limited; the projection along the facing is not checked against

@@ -351,13 +351,12 @@ public class GameWorld
         }
         
 
-        // The marker is looked up by id 3000 but created with roleId 40000.
         ThingPlayer mouseClickEffect = ThingUtil.instance.getThingById(3000);
         if (mouseClickEffect == null)
         {
             MouseClickData mmd = new MouseClickData();
             mmd.kind = AnKind.MOUSE_EFFECT;
-            mmd.roleId =40000;
+            mmd.roleId = MouseClickData.MOUSE_EFFECT_ID;
             mouseClickEffect = ThingUtil.instance.addMouseEffect(mmd);
         }
         mouseClickEffect.setPosPoint(px, py, pz, true);

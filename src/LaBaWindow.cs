@@ -62,8 +62,6 @@ public class LaBaWindow : Window
     {
         base.buildShowItem();
 
-        gameObject.name = "BulletinBoardWindow";
-
         bgSp = UICreate.createUIAtlasImage(content, "iconantlas2", "laba_bg");
         bgSp.setDepth(1);
         bgSp.SetDimensions(1000, 45);

@@ -341,7 +341,7 @@ public	class	LoadRequest
 		st++;
 		int et = _fileUrl.LastIndexOf (".");
 		string mName = _fileUrl.Substring (st, et - st);
-		return ConfigRelevance.getConfig() [mName] != null;
+		return ConfigRelevance.getConfig().ContainsKey(mName);
 	}
 
 #pragma warning disable 0169

@@ -72,6 +72,7 @@ public class LoadingScreenWindow : FullSizeWindow
         }
 
         MsgUtil.addEventListener("FIEL_VERSION_LOADED", onFielVersionLoaded);
+        MsgUtil.addEventListener("SCREEN_RESIZE", onScreenResize);
     }
 
     override public void dispose()
@@ -158,8 +159,9 @@ public class LoadingScreenWindow : FullSizeWindow
                 {
                     lastSetTime = Time.realtimeSinceStartup;
                     int len = LuaConfigUtil.getConfigLen("loadingTips", "tips");
-                    // The int overload excludes its upper bound, so index runs from 0 to len - 1.
-                    int index = UnityEngine.Random.Range(0, len);
+                    // The Lua tips array is 1-based; the int overload excludes its upper bound, so
+                    // index runs from 1 to len.
+                    int index = UnityEngine.Random.Range(1, len + 1);
                     tipsTxt.text = LuaConfigUtil.getConfigString("loadingTips", "tips", index);
                 }
             }

@@ -41,6 +41,7 @@ public class LoginBgWindow : FullSizeWindow
         MsgUtil.addEventListener("LOGIN_BG_CHANGE", onBgChange);
 
         MsgUtil.addEventListener("FIEL_VERSION_LOADED", onFielVersionLoaded);
+        MsgUtil.addEventListener("SCREEN_RESIZE", onScreenResize);
         
     }
 

@@ -21,10 +21,15 @@ public static class LuaBinder
         binds.Add(new LuaBindFun(ThingDataWrap.Register, L));
         binds.Add(new LuaBindFun(AnDataWrap.Register, L));
         binds.Add(new LuaBindFun(ThingPlayerWrap.Register, L));
+        binds.Add(new LuaBindFun(ThingUtilWrap.Register, L));
         binds.Add(new LuaBindFun(AnimalPlayerWrap.Register, L));
         binds.Add(new LuaBindFun(AudioUtilWrap.Register, L));
         binds.Add(new LuaBindFun(DisplayObjectWrap.Register, L));
         binds.Add(new LuaBindFun(UIComponentWrap.Register, L));
+        binds.Add(new LuaBindFun(SimpleComponentWrap.Register, L));
+        binds.Add(new LuaBindFun(AtlasImageWrap.Register, L));
+        binds.Add(new LuaBindFun(ProgressBarWrap.Register, L));
+        binds.Add(new LuaBindFun(TextFieldWrap.Register, L));
         binds.Add(new LuaBindFun(ButtonWrap.Register, L));
         binds.Add(new LuaBindFun(CameraControlWrap.Register, L));
         binds.Add(new LuaBindFun(ChatRecordSoundWrap.Register, L));
@@ -34,6 +39,7 @@ public static class LuaBinder
         binds.Add(new LuaBindFun(ConfigManagerWrap.Register, L));
         binds.Add(new LuaBindFun(ConnectionManagerWrap.Register, L));
         binds.Add(new LuaBindFun(ConnectionWrap.Register, L));
+        binds.Add(new LuaBindFun(ConstParamWrap.Register, L));
         binds.Add(new LuaBindFun(CooperateMountDataWrap.Register, L));
         binds.Add(new LuaBindFun(CooperateMountWrap.Register, L));
         binds.Add(new LuaBindFun(CreateRoleModelWrap.Register, L));
@@ -49,9 +55,11 @@ public static class LuaBinder
         binds.Add(new LuaBindFun(JoystickWrap.Register, L));
         binds.Add(new LuaBindFun(LanUtilWrap.Register, L));
         binds.Add(new LuaBindFun(LangDefineWrap.Register, L));
+        binds.Add(new LuaBindFun(LoadManagerWrap.Register, L));
         binds.Add(new LuaBindFun(LuaInterface_EventObjectWrap.Register, L, "LuaInterface"));
         binds.Add(new LuaBindFun(LuaInterface_LuaFieldWrap.Register, L, "LuaInterface"));
         binds.Add(new LuaBindFun(LuaInterface_LuaPropertyWrap.Register, L, "LuaInterface"));
+        binds.Add(new LuaBindFun(LuaUtilWrap.Register, L));
         binds.Add(new LuaBindFun(MaskObjWrap.Register, L));
         binds.Add(new LuaBindFun(ModelPlayerWrap.Register, L));
         binds.Add(new LuaBindFun(MonsterDataWrap.Register, L));
@@ -64,11 +72,14 @@ public static class LuaBinder
         binds.Add(new LuaBindFun(ProtolBufferWrap.Register, L));
         binds.Add(new LuaBindFun(UsDataWrap.Register, L));
         binds.Add(new LuaBindFun(RoleDataWrap.Register, L));
+        binds.Add(new LuaBindFun(SDKInterfaceWrap.Register, L));
+        binds.Add(new LuaBindFun(ServerConfigWrap.Register, L));
         binds.Add(new LuaBindFun(System_Collections_Generic_KeyValuePairWrap.Register, L, "System", "Collections", "Generic"));
         binds.Add(new LuaBindFun(System_Collections_IEnumeratorWrap.Register, L, "System", "Collections"));
         binds.Add(new LuaBindFun(System_NullObjectWrap.Register, L, "System"));
         binds.Add(new LuaBindFun(TextInputWrap.Register, L));
         binds.Add(new LuaBindFun(TimeTransformWrap.Register, L));
+        binds.Add(new LuaBindFun(TweenUtilWrap.Register, L));
         binds.Add(new LuaBindFun(UIBasicSprite_AdvancedTypeWrap.Register, L, "UIBasicSprite"));
         binds.Add(new LuaBindFun(UIBasicSprite_FillDirectionWrap.Register, L, "UIBasicSprite"));
         binds.Add(new LuaBindFun(UIBasicSprite_TypeWrap.Register, L, "UIBasicSprite"));
@@ -88,6 +99,7 @@ public static class LuaBinder
         binds.Add(new LuaBindFun(UnityEngine_WrapModeWrap.Register, L, "UnityEngine"));
         binds.Add(new LuaBindFun(UpdateResourceBackgroundWrap.Register, L));
         binds.Add(new LuaBindFun(UploadManagerWrap.Register, L));
+        binds.Add(new LuaBindFun(VariableParamWrap.Register, L));
         binds.Add(new LuaBindFun(VersionWrap.Register, L));
         binds.Add(new LuaBindFun(VideoImageWrap.Register, L));
         binds.Add(new LuaBindFun(WinParamWrap.Register, L));

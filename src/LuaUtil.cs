@@ -317,9 +317,7 @@ public class LuaUtil
                 bool canJoyMove = bool.Parse(lt["canJoyMove"].ToString());
                 bool noMoveSpeed = bool.Parse(lt["noMoveSpeed"].ToString()); //播放动作时 是否不改变当前正在进行的移动速度
                 int lastTime = int.Parse(lt["lastTime"].ToString());
-                // canJoyMove is passed in place of noMoveSpeed, and noMoveSpeed is read but not
-                // passed.
-                thing.ac.setActionState(actionState, canMove, canFight, canRush , canJump , canChangeAction , canJoyMove, canJoyMove, lastTime);
+                thing.ac.setActionState(actionState, canMove, canFight, canRush , canJump , canChangeAction , canJoyMove, noMoveSpeed, lastTime);
             }
             else
             {

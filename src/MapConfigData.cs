@@ -666,7 +666,7 @@ public class MapConfigData
 						// hideEffect is a '|'-separated set of "start", "mid" and "end", for
 						// example "start|end". Null or "0" means hide nothing, and unknown tokens
 						// are ignored.
-						string hideEffect = getInt.Invoke<string, int, string, int, string, string>("scene", mapId, "jump_point", i, "hideEffect");
+						string hideEffect = getStr.Invoke<string, int, string, int, string, string>("scene", mapId, "jump_point", i, "hideEffect");
 						if (hideEffect != null && hideEffect != "0")
 						{
 							string[] hideParts = hideEffect.Split('|');
@@ -777,7 +777,7 @@ public class MapConfigData
 						// Walls without an effect entry use "light_screen".
 						if (LuaConfigUtil.hasConfig("scene", mapId, "tempWall", i, "effect"))
 						{
-							wall.effect = getInt.Invoke<string, int, string, int, string, string>("scene", mapId, "tempWall", i, "effect");
+							wall.effect = getStr.Invoke<string, int, string, int, string, string>("scene", mapId, "tempWall", i, "effect");
 						}
 						else
 						{

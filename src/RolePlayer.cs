@@ -1414,7 +1414,7 @@ public class RolePlayer : UserPlayer
             //如果和蒙版离的很近，直接调用服务器也没问题
             if (Vector2.Distance(_lastSendPoints[_lastSendPoints.Count - 1], currentPoint) < 5f)
             {
-                base.stopMove(isNow);
+                base.stopMove(isNow, resetStopTime, resetAct);
             }
             else
             {

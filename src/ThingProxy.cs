@@ -902,7 +902,7 @@ public class ThingProxy : BaseProxy
                     ThingPlayer pet = ThingUtil.instance.getThingById((tp.data as UsData).pet_id);
                     if (pet == null) break;
                     (pet.data as PetData).wing_shape = proto80400208.ser_wing;
-                    (tp as MountPlayer).initPutOn(WingBuilder.TYPE_WING);
+                    (pet as MountPlayer).initPutOn(WingBuilder.TYPE_WING);
                 }
                 break;
             case 29: //龙脉变更

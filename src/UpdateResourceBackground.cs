@@ -199,14 +199,14 @@ public class UpdateResourceBackground {
 
 	void onDownLoadEnd(LoadRequest param, object paramObj) {
 		LoadParam lp = LoadManager.getInstance ().getResource (param, "UpdateResourceBackground");
+		// Advances the index even when the resource came back null, so a failed file is
+		// skipped rather than retried.
+		_currentIndex ++;
 		if (lp != null) {
 			AutoUpdateVo auv = (AutoUpdateVo)paramObj;
 			_curLoadedSize += auv.size;
 			_loadingSize = 0;
 			_lastLoaded = 0;
-			// Advances the index even when the resource came back null, so a failed file is
-			// skipped rather than retried.
-			_currentIndex ++;
 
 			genLoadSpeed();
 

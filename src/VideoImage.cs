@@ -57,6 +57,11 @@ public class VideoImage : UIComponent
     /// </summary>
     public override void dispose()
     {
+        // Drops a pending load, so its completion or error does not reach the disposed player.
+        if (_url != null)
+        {
+            LoadManager.getInstance().removeLoad(_url, onVedioLoaded);
+        }
         if (_image != null)
         {
             _image.dispose();

@@ -38,6 +38,7 @@ public class UIWidget : UIRect
     public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
     public virtual Material material { get; set; }
     public virtual Texture mainTexture { get; set; }
+    // A plain widget draws with its material's shader; UITexture keeps a shader of its own.
     public virtual Shader shader { get { return material != null ? material.shader : null; } set { } }
 
     public void SetDimensions(int w, int h)
@@ -115,6 +116,7 @@ public class UISprite : UIBasicSprite
 {
     public UIAtlas atlas;
     public string spriteName;
+    // A sprite draws with its atlas's material and texture.
     public override Material material { get { return atlas != null ? atlas.spriteMaterial : null; } set { } }
     public override Texture mainTexture { get { return material != null ? material.mainTexture : null; } set { } }
 

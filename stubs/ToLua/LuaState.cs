@@ -123,6 +123,17 @@ return wrap, newclass, get, set
             PushFunction(searcherFn);
             lua.RawSetInteger(-2, lua.RawLen(-2) + 1);
             lua.Pop(2);
+            PushFunction(Guard(Print)); lua.SetGlobal("print");
+        }
+
+        /// <summary>ToLua's print: the arguments through tostring, tab-separated, to the engine's log.</summary>
+        static int Print(IntPtr p)
+        {
+            Lua l = Of(p);
+            var sb = new StringBuilder();
+            for (int i = 1, n = l.GetTop(); i <= n; i++) sb.Append(i > 1 ? "\t" : "").Append(l.ToString(i, true));
+            UnityEngine.Debug.Log(sb.ToString());
+            return 0;
         }
 
         public static LuaState Get(IntPtr ptr)

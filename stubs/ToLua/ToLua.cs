@@ -112,6 +112,17 @@ namespace LuaInterface
             return o == null ? default(T) : (T)o;
         }
 
+        /// <summary>nil as null, else the value (vectors and colours also from plain tables).</summary>
+        public static T? CheckNullable<T>(IntPtr L, int pos) where T : struct
+        {
+            if (Of(L).IsNoneOrNil(pos)) return null;
+            Type t = typeof(T);
+            object v = Of(L).Type(pos) != LuaType.Table ? null : t == typeof(Vector2) ? ToVector2(L, pos) : t == typeof(Vector3) ? ToVector3(L, pos)
+                : t == typeof(Vector4) ? ToVector4(L, pos) : t == typeof(Quaternion) ? ToQuaternion(L, pos) : t == typeof(Color) ? (object)ToColor(L, pos) : null;
+            if (v != null) return (T)v;
+            return CheckValue<T>(L, pos);
+        }
+
         public static IEnumerator CheckIter(IntPtr L, int pos) => (IEnumerator)CheckObject(L, pos, typeof(IEnumerator));
 
         public static LuaTable ToLuaTable(IntPtr L, int pos)

@@ -9,7 +9,7 @@ namespace LuaInterface
     /// <summary>
     /// Overload tests of the wraps. object takes any value; string a string (or nil); bool a boolean;
     /// numeric types a number; LuaTable a table, LuaFunction and delegates a function; vectors and
-    /// colours a table with numeric fields; other types userdata holding an instance. Reference types
+    /// colours a table with numeric fields; T? as T; other types userdata holding an instance. Reference types
     /// also take nil. byte[] takes only byte[] userdata, not a Lua string.
     /// </summary>
     public static class TypeChecker
@@ -45,6 +45,7 @@ namespace LuaInterface
             LuaType lt = l.Type(pos);
             if (t == typeof(object)) return lt != LuaType.None;
             if (lt == LuaType.Nil) return !t.IsValueType || Nullable.GetUnderlyingType(t) != null;
+            t = Nullable.GetUnderlyingType(t) ?? t;
             if (t == typeof(string)) return lt == LuaType.String;
             if (t == typeof(bool)) return lt == LuaType.Boolean;
             if (t.IsPrimitive || t == typeof(decimal)) return lt == LuaType.Number;

@@ -64,23 +64,19 @@ namespace UnityEngine
             if (type == typeof(TextAsset) || (type == typeof(Object) && !f.EndsWith(".prefab"))) return new TextAsset(name, File.ReadAllBytes(f));
             return Placeholder.Make(type, name);
         }
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type) { var r = new ResourceRequest(); r.asset = Load(path, type); r.Begin(); return r; }
         public static void UnloadAsset(Object assetToUnload) { }
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation().Begin();
     }
 
     // A bundle read from bytes or a file. The stand-in's own bundle format is a zip archive: each entry becomes a
-    // TextAsset named after the entry's file name without extension. Any other name asked for is answered with a
-    // placeholder asset of the asked type.
+    // TextAsset named after the entry's file name without extension (a ".prefab" entry: a prefab, see Prefab). Any
+    // other name asked for is answered with a placeholder asset of the asked type.
     public class AssetBundle : Object
     {
         readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
         readonly List<Object> handedOut = new List<Object>();
         readonly List<string> paths = new List<string>();
         static readonly List<AssetBundle> loaded = new List<AssetBundle>();
-        public bool isStreamedSceneAssetBundle { get; private set; }
 
         AssetBundle(byte[] data)
         {
@@ -92,23 +88,31 @@ namespace UnityEngine
                     if (e.FullName.EndsWith("/")) continue;
                     using var s = e.Open(); var ms = new MemoryStream(); s.CopyTo(ms);
                     var n = Path.GetFileNameWithoutExtension(e.Name);
-                    assets[n] = new TextAsset(n, ms.ToArray()); paths.Add(e.FullName.ToLowerInvariant());
+                    assets[n] = e.Name.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase) ? Prefab(n, ms.ToArray()) : new TextAsset(n, ms.ToArray());
+                    paths.Add(e.FullName.ToLowerInvariant());
                 }
             }
             catch (InvalidDataException) { }
-            isStreamedSceneAssetBundle = paths.Exists(p => p.EndsWith(".unity"));
             loaded.Add(this);
+        }
+        // The stand-in's prefab entry: a text listing the type names of its components, one a line.
+        static GameObject Prefab(string name, byte[] text)
+        {
+            var go = GameObject.Asset(name);
+            foreach (var line in Encoding.UTF8.GetString(text).Split('\n'))
+            {
+                var tn = line.Trim(); if (tn.Length == 0) continue;
+                Type t = null; // looked up among the assemblies loaded beside the engine
+                var near = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies;
+                foreach (var asm in near) if ((t = asm.GetType(tn)) != null) break;
+                if (t != null && typeof(Component).IsAssignableFrom(t)) go.AddComponent(t); else Debug.LogWarning("Prefab " + name + ": no component type " + tn);
+            }
+            return go;
         }
         public static AssetBundle LoadFromMemory(byte[] binary) => binary == null ? null : new AssetBundle(binary);
         public static AssetBundle LoadFromMemory(byte[] binary, uint crc) => LoadFromMemory(binary);
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { var r = new AssetBundleCreateRequest { assetBundle = LoadFromMemory(binary) }; r.Begin(); return r; }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary, uint crc) => LoadFromMemoryAsync(binary);
-        public static AssetBundle LoadFromFile(string path)
-        {
-            if (!File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
-            var b = new AssetBundle(File.ReadAllBytes(path)); b.name = Path.GetFileName(path); return b;
-        }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { var r = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) }; r.Begin(); return r; }
 
         public bool Contains(string name) => assets.ContainsKey(Path.GetFileNameWithoutExtension(name ?? ""));
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));

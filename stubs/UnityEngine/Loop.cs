@@ -11,37 +11,16 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float realtimeSinceStartup { get; internal set; }
-        internal static float levelLoadTime;
-        public static float timeScale { get; set; } = 1;
         public static int frameCount { get; internal set; }
-        public static bool inFixedTimeStep { get; internal set; }
     }
 
     public class YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < until;
-    }
-    public sealed class WaitUntil : CustomYieldInstruction { readonly Func<bool> p; public WaitUntil(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => !p(); }
-    public sealed class WaitWhile : CustomYieldInstruction { readonly Func<bool> p; public WaitWhile(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => p(); }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -59,14 +38,11 @@ namespace UnityEngine
         public bool isDone => _done;
         public float progress { get => _done ? 1 : _progress; internal set => _progress = value; }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed { add { if (_done) value(this); else onDone += value; } remove { onDone -= value; } }
-        Action<AsyncOperation> onDone;
         public AsyncOperation() { }
         // Finishes on a later frame once poll answers true (no poll: on the next frame).
         internal AsyncOperation Begin(Func<bool> poll = null) { int f = Time.frameCount; this.poll = poll ?? (() => Time.frameCount > f); Engine.operations.Add(this); return this; }
         internal Action onFinish;
-        internal void Finish() { if (_done) return; _done = true; onFinish?.Invoke(); var d = onDone; onDone = null; d?.Invoke(this); }
+        internal void Finish() { if (_done) return; _done = true; onFinish?.Invoke(); }
     }
 
     // The host's frame loop: the start calls Engine.Run, tests call Engine.RunFrame and Engine.Reset.
@@ -106,16 +82,14 @@ namespace UnityEngine
             if (HasQuit) return;
             float step = FrameStep;
             Time.frameCount++;
-            Time.unscaledDeltaTime = step; Time.unscaledTime += step; Time.realtimeSinceStartup += step;
-            Time.deltaTime = Math.Min(step, Time.maximumDeltaTime) * Time.timeScale; Time.time += Time.deltaTime;
+            Time.unscaledDeltaTime = Time.deltaTime = step; Time.realtimeSinceStartup += step; Time.time += step;
             foreach (var op in operations.ToArray()) { bool d; try { d = op.poll(); } catch (Exception e) { Debug.LogException(e); d = true; } if (d) { operations.Remove(op); op.Finish(); } }
             RunStarts();
             fixedAccum += Time.deltaTime;
-            while (Time.fixedDeltaTime > 0 && fixedAccum >= Time.fixedDeltaTime - 1e-6f && Time.timeScale > 0)
+            while (Time.fixedDeltaTime > 0 && fixedAccum >= Time.fixedDeltaTime - 1e-6f)
             {
-                fixedAccum -= Time.fixedDeltaTime; Time.fixedTime += Time.fixedDeltaTime; Time.inFixedTimeStep = true;
+                fixedAccum -= Time.fixedDeltaTime;
                 foreach (var b in behaviours.ToArray()) if (b.on && b.started) Send(b, "FixedUpdate");
-                Time.inFixedTimeStep = false;
                 StepCoroutines(c => c.wait is WaitForFixedUpdate);
             }
             RunStarts();
@@ -144,8 +118,8 @@ namespace UnityEngine
         {
             foreach (var go in objects.ToArray()) if (go.transform.parent == null && !go.destroyed) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); operations.Clear(); destroyQueue.Clear(); invokes.Clear();
-            Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = Time.fixedTime = Time.realtimeSinceStartup = Time.levelLoadTime = fixedAccum = 0;
-            Time.frameCount = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = fixedAccum = 0;
+            Time.frameCount = 0; Time.fixedDeltaTime = 0.02f;
             QuitRequested = HasQuit = false;
         }
 

@@ -31,24 +31,17 @@ namespace UnityEngine
         WebGLPlayer = 17, WSAPlayerX86 = 18, WSAPlayerX64 = 19, WSAPlayerARM = 20, PS4 = 25, XboxOne = 27, tvOS = 31, Switch = 32, Lumin = 33,
         Stadia = 34, CloudRendering = 35, GameCoreXboxSeries = 36, GameCoreXboxOne = 37, PS5 = 38
     }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
         static string Norm(string p) => p?.Replace('\\', '/');
-        static string _data = Norm(Path.Combine(AppContext.BaseDirectory, "Data")), _stream, _persist, _cache;
+        static string _data = Norm(Path.Combine(AppContext.BaseDirectory, "Data")), _stream, _persist;
         /// <summary>Set by the start: the game's data folder (Resources/ and StreamingAssets/ live under it unless set apart).</summary>
         public static string dataPath { get => _data; set => _data = Norm(value); }
         public static string streamingAssetsPath { get => _stream ?? _data + "/StreamingAssets"; set => _stream = Norm(value); }
         public static string persistentDataPath { get => _persist ?? Norm(Path.Combine(Path.GetTempPath(), "GamePersistent")); set => _persist = Norm(value); }
-        public static string temporaryCachePath { get => _cache ?? Norm(Path.Combine(Path.GetTempPath(), "GameCache")); set => _cache = Norm(value); }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static string version { get; set; } = "1.0";
-        public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static void Quit() { Engine.QuitRequested = true; }
         public static void Quit(int exitCode) => Quit();
     }

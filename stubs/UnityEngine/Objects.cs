@@ -108,7 +108,6 @@ namespace UnityEngine
             this.name = name; transform = new Transform(); transform.gameObject = this; comps.Add(transform);
             Engine.objects.Add(this);
         }
-        public bool activeSelf => _active;
         public bool activeInHierarchy => !destroyed && _active && (transform.parent == null ? !asset : transform.parent.gameObject.activeInHierarchy);
         // An asset (a prefab handed out by an AssetBundle or Resources) is not in the scene: Find skips it and its scripts don't run.
         internal bool asset;
@@ -240,8 +239,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => _parent == null ? _ls : Vector3.Scale(_parent.lossyScale, _ls);
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
         public Matrix4x4 localToWorldMatrix => _parent == null ? Matrix4x4.TRS(_lp, _lr, _ls) : _parent.localToWorldMatrix * Matrix4x4.TRS(_lp, _lr, _ls);
         public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
 
@@ -315,7 +312,6 @@ namespace UnityEngine
     {
         internal bool awoken, on, started;
         internal override void ResetClone() { awoken = on = started = false; }
-        public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -329,7 +325,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(c => c == routine);
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.owner == this && c.root == routine);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(c => c.owner == this && c.method == methodName);
-        public void StopAllCoroutines() => Engine.StopCoroutines(c => c.owner == this);
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);

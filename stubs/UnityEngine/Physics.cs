@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders, rigidbodies, rays against box and sphere colliders (nothing is simulated), and Input (no device: what the host sets).
+// Stand-in for the Unity engine: colliders, rays against box and sphere colliders (nothing is simulated), and Input (no device: what the host sets).
 using System;
 using System.Collections.Generic;
 
@@ -116,6 +116,5 @@ namespace UnityEngine
         }
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => Fresh() && down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => Fresh() && up.Contains(key);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: meshes, renderers, materials, textures, shaders, cameras, lights and render settings (they hold values, render nothing).
+// Stand-in for the Unity engine: meshes, renderers, materials, textures, shaders, cameras and render settings (they hold values, render nothing).
 using System;
 using System.Collections.Generic;
 
@@ -140,7 +140,6 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; this.depth = depth; this.format = format; }
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public int antiAliasing { get; set; } = 1;
         public bool useMipMap { get; set; }
         bool created;
         public bool Create() { created = true; return true; }
@@ -253,7 +252,7 @@ namespace UnityEngine
             // The point at view depth z along the ray through the viewport point.
             var near = inv.MultiplyPoint(new Vector3(v.x * 2 - 1, v.y * 2 - 1, -1)); var far = inv.MultiplyPoint(new Vector3(v.x * 2 - 1, v.y * 2 - 1, 1));
             var fwd = transform.forward; float dn = Vector3.Dot(near - transform.position, fwd), df = Vector3.Dot(far - transform.position, fwd);
-            return df == dn ? near : Vector3.LerpUnclamped(near, far, (z - dn) / (df - dn));
+            return df == dn ? near : near + (far - near) * ((z - dn) / (df - dn));
         }
         public Vector3 ScreenToViewportPoint(Vector3 p) { var r = pixelRect; return new Vector3(r.width == 0 ? 0 : (p.x - r.x) / r.width, r.height == 0 ? 0 : (p.y - r.y) / r.height, p.z); }
         public Vector3 ScreenToWorldPoint(Vector3 p) => ViewportToWorldPoint(ScreenToViewportPoint(p));

@@ -29,7 +29,7 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var go in Engine.objects.ToArray()) if (go.transform.parent == null && !go.keepOnLoad) Object.Destroy(go);
-                scenes.Clear(); active = 0; Time.levelLoadTime = Time.time;
+                scenes.Clear(); active = 0;
             }
             var sc = new Scene { handle = next++, name = name };
             scenes.Add(sc); return sc;
@@ -37,7 +37,7 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation(); int f = Time.frameCount;
-            op.Begin(() => Time.frameCount > f && op.allowSceneActivation);
+            op.Begin(() => Time.frameCount > f);
             op.onFinish = () => Load(sceneName, mode);
             return op;
         }

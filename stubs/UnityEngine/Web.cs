@@ -93,10 +93,7 @@ namespace UnityEngine.Networking
     }
     public sealed class UploadHandlerRaw : UploadHandler { public UploadHandlerRaw(byte[] data) { this.data = data; } }
 
-    public sealed class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public sealed class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
@@ -124,12 +121,9 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Put(string uri, string body) => Put(uri, Encoding.UTF8.GetBytes(body ?? ""));
 
         public string url { get; set; }
-        public Uri uri { get => new Uri(url); set => url = value.ToString(); }
         public string method { get; set; } = kHttpVerbGET;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
-        public int timeout { get; set; }
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public bool isNetworkError { get; private set; }
@@ -137,17 +131,15 @@ namespace UnityEngine.Networking
         public long responseCode { get; private set; }
         public float downloadProgress => isDone ? 1 : job == null ? -1 : 0;
         public ulong downloadedBytes { get; private set; }
-        public void SetRequestHeader(string name, string value) => requestHeaders[name] = value;
 
         // Starts the transfer on a worker; the request completes on a later frame of the loop, never inside this call.
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (op != null) return op;
             cts = new CancellationTokenSource();
-            if (timeout > 0) cts.CancelAfter(TimeSpan.FromSeconds(timeout));
             string u = url, m = method; var body = uploadHandler?.data; var ctype = uploadHandler?.contentType; var hdrs = new Dictionary<string, string>(requestHeaders); var tok = cts.Token;
             job = Task.Run(() => Fetch(u, m, body, ctype, hdrs, tok));
-            op = new UnityWebRequestAsyncOperation { webRequest = this };
+            op = new UnityWebRequestAsyncOperation();
             op.Begin(() => job.IsCompleted);
             op.onFinish = Finish;
             return op;
@@ -167,6 +159,9 @@ namespace UnityEngine.Networking
             try
             {
                 if (string.IsNullOrEmpty(url)) return (0, null, "Cannot resolve destination host", true, null);
+                // A file in an Android package, "jar:file://<package>!/<entry>": here the package is a folder, unpacked.
+                int jar = url.StartsWith("jar:file:", StringComparison.OrdinalIgnoreCase) ? url.IndexOf("!/", StringComparison.Ordinal) : -1;
+                if (jar > 0) url = url.Substring(4, jar - 4) + url.Substring(jar + 1);
                 bool isFile = url.StartsWith("file:", StringComparison.OrdinalIgnoreCase) || (!url.Contains("://") && Path.IsPathRooted(url));
                 if (isFile)
                 {
@@ -198,7 +193,7 @@ namespace UnityEngine.Networking
         public void Dispose()
         {
             cts?.Cancel();
-            if (disposeDownloadHandlerOnDispose) downloadHandler?.Dispose();
+            downloadHandler?.Dispose();
             uploadHandler?.Dispose();
         }
     }

@@ -63,7 +63,7 @@ public class MsgUtilTests
     {
         BuildSceneUtil.buildScene();
         WindowMananger wm = WindowMananger.getInstance();
-        wm.init();
+        if (!wm.moduleDic.ContainsKey(WindowDefine.LoadTipsWindow)) wm.init(); // once per process, as GameEnter.Start does
         MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam("LoadTipsWindow", WinParam.ACTION_OPEN, new TipsData()));
         Assert.True(wm.isWindowShowing("LoadTipsWindow"));
         MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam("LoadTipsWindow", WinParam.ACTION_AUTO));
