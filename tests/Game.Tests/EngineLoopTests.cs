@@ -13,7 +13,7 @@ public class EngineLoopTests
     [Fact]
     public void JsonLoadFromFileUrlFinishesOverFrames()
     {
-        Engine.Reset();
+        Fresh.World();
         string path = Path.Combine(Path.GetTempPath(), "engine-loop-" + System.Guid.NewGuid().ToString("N") + ".json");
         File.WriteAllText(path, "{\"name\":\"start\",\"n\":3}");
         string url = "file://" + path;
