@@ -6,9 +6,14 @@ using System.Reflection;
 /// </summary>
 static class Fresh
 {
+    static readonly string save = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + System.Guid.NewGuid().ToString("N"));
+
     public static void World()
     {
         UnityEngine.Engine.Reset();
+        // As the start sets it: on Android the game's writable files go under persistentDataPath.
+        UnityEngine.Application.platform = UnityEngine.RuntimePlatform.Android;
+        UnityEngine.Application.persistentDataPath = save;
         foreach (System.Type t in typeof(LoadManager).Assembly.GetTypes())
         {
             if (t.IsValueType || t.IsGenericTypeDefinition) continue;

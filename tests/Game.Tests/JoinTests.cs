@@ -1,19 +1,16 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using System.Threading;
-using LuaInterface;
 using Proto;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// Parts joined where their jobs hand on: the world on entering the game, the chat broadcasts, load
-/// cancelling, screen resize. The world and loader tests run the game in its own copy of the assemblies
-/// (fresh singletons, engine loop and loader), since both leave process-wide state behind.
+/// cancelling (also a closed video's), screen resize. Each test runs the game in its own copy of the assemblies (fresh singletons,
+/// event bus, engine loop and loader), since proxies, worlds, windows and loads stay registered process-wide.
 /// </summary>
 public class JoinTests
 {
@@ -39,53 +36,49 @@ public class JoinTests
             return t.GetMethods().First(m => m.Name == member && m.GetParameters().Length == args.Length).Invoke(null, args);
         }
 
+        public dynamic New(string type, params object[] args) => Activator.CreateInstance(T(type), args);
+
         public void Frame() => S("UnityEngine.Engine", "RunFrame");
+
+        /// <summary>The boot's scene, default font (boot step 6) and WindowMananger (GameEnter.Start).</summary>
+        public dynamic Windows()
+        {
+            S("BuildSceneUtil", "buildScene");
+            S("MyUISettings", "instance").setFontStyle("heiti_font", New("UnityEngine.GameObject", "font").AddComponent(T("UIFont")));
+            dynamic wm = S("WindowMananger", "getInstance");
+            wm.init();
+            return wm;
+        }
+
+        public void Win(string name, int action) => S("MsgUtil", "callFunc", "WIN_SHOW_HIDE", S("WinParam", "getWinParam", name, action, null));
+
+        /// <summary>A server packet as Connection.handler hands it on: event named by the id, the ByteCode as parameter.</summary>
+        public void Dispatch(int id, ProtoMessage msg)
+        {
+            dynamic bc = New("ByteCode", 0);
+            bc.setHead(BitConverter.GetBytes((long)(uint)id));
+            bc.setBody(ProtobufNet.Serialize(msg));
+            S("MsgUtil", "callFunc", id.ToString(), bc);
+        }
+
+        public dynamic UI => S("UnityEngine.GameObject", "Find", "uiContainer");
+
+        public bool Shows(string text) => ((object[])UI.GetComponentsInChildren(T("UILabel"), true)).Any(l => ((string)((dynamic)l).text ?? "").Contains(text));
     }
 
     // LuaConfigUtil's look-ups over a table `cfg`: the arguments are the keys into it, in order.
     const string ConfigLua = "local function val(...) local v = cfg for _, k in ipairs({...}) do if type(v) ~= 'table' then return nil end v = v[k] end return v end"
         + " function getConfigInLua(...) return val(...) end function getConfigInLuaInt(...) return val(...) or 0 end"
-        + " function getConfigInLuaLen(...) return #(val(...) or {}) end function getConfigInLuaContain(...) return val(...) ~= nil end ";
-
-    // The boot's scene, default font (boot step 6) and WindowMananger (GameEnter.Start inits it once per process).
-    static WindowMananger Windows()
-    {
-        BuildSceneUtil.buildScene();
-        MyUISettings.instance.dispose(new List<string> { MyUISettings.defaultFontName });
-        MyUISettings.instance.setFontStyle(MyUISettings.defaultFontName, new GameObject("font").AddComponent<UIFont>());
-        WindowMananger wm = WindowMananger.getInstance();
-        if (!wm.moduleDic.ContainsKey(WindowDefine.LoadTipsWindow)) wm.init();
-        return wm;
-    }
-
-    // A server packet as Connection.handler hands it on: event named by the id, the ByteCode as parameter.
-    static void Dispatch(int id, ProtoMessage msg)
-    {
-        byte[] head = new byte[8];
-        BitConverter.GetBytes(id).CopyTo(head, 0);
-        ByteCode bc = new ByteCode(0);
-        bc.setHead(head);
-        bc.setBody(ProtobufNet.Serialize(msg));
-        MsgUtil.callFunc(id.ToString(), bc);
-    }
-
-    static bool LabelShows(string text) =>
-        GameObject.Find("uiContainer").GetComponentsInChildren<UILabel>(true).Any(l => l.text != null && l.text.Contains(text));
-
-    static void Close<T>() where T : Component
-    {
-        IWindow win = GameObject.Find("uiContainer").GetComponentInChildren<T>(true) as IWindow;
-        MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam(win.winName, WinParam.ACTION_CLOSE));
-        UnityEngine.Engine.RunFrame();
-    }
+        + " function getConfigInLuaLen(...) return #(val(...) or {}) end function getConfigInLuaContain(...) return val(...) ~= nil end"
+        + " function LuaGC() end ";
 
     [Fact]
     public void EnteringTheGameMakesTheWorldWhichTakesConfigLoaded()
     {
         Fresh g = new Fresh();
         g.S("BuildSceneUtil", "buildScene");
-        dynamic lua = Activator.CreateInstance(g.T("LuaInterface.LuaState"));
-        lua.DoString("cfg = {} function LuaGC() end " + ConfigLua);
+        dynamic lua = g.New("LuaInterface.LuaState");
+        lua.DoString("cfg = {} " + ConfigLua);
         g.S("LuaManager", "getInstance").lua = lua;
         dynamic configs = g.S("ConfigManager", "getInstance");
         configs.hasLoaded = true;            // the configs are in, so CONFIG_LOADED goes out at once
@@ -105,43 +98,35 @@ public class JoinTests
     [Fact]
     public void HornAndBulletinPacketsOpenTheirWindows()
     {
-        WindowMananger wm = Windows();
-        ProxyManager.getInstance().initProxy();
+        Fresh g = new Fresh();
+        dynamic wm = g.Windows();
+        g.S("ProxyManager", "getInstance").initProxy();
 
         Proto80200002 horn = new Proto80200002();
         horn.content.Add(new ProtoLabaContent { content = "horn join test" });
-        Dispatch(80200002, horn);
-        Assert.True(wm.isWindowShowing(WindowDefine.LaBaWindow));
-        UnityEngine.Engine.RunFrame();
-        Assert.True(LabelShows("horn join test"));
-        Close<LaBaWindow>();
+        g.Dispatch(80200002, horn);
+        Assert.True(wm.isWindowShowing("LaBaWindow"));
+        g.Frame();
+        Assert.True(g.Shows("horn join test"));
+        g.Win("LaBaWindow", 2);
 
-        Dispatch(80200007, new Proto80200007 { content = "system join test" });
-        Assert.True(wm.isWindowShowing(WindowDefine.BulletinBoardWindow));
-        UnityEngine.Engine.RunFrame();
-        Assert.True(LabelShows("system join test"));
-        Close<BulletinBoardWindow>();
-        Assert.False(wm.isWindowShowing(WindowDefine.BulletinBoardWindow));
+        g.Dispatch(80200007, new Proto80200007 { content = "system join test" });
+        Assert.True(wm.isWindowShowing("BulletinBoardWindow"));
+        g.Frame();
+        Assert.True(g.Shows("system join test"));
+        g.Win("BulletinBoardWindow", 2);
+        Assert.False(wm.isWindowShowing("BulletinBoardWindow"));
 
         // A shout reads its bulletin config from Lua, and is also put in each configured chat channel.
-        LuaState lua = new LuaState();
-        lua.DoString("cfg = { brocast = { [990001] = { notice = 1, priority = 3, times = 1, content = 'shout join test', type = { 4 } } } } "
+        dynamic lua = g.New("LuaInterface.LuaState");
+        lua.DoString("cfg = { brocast = { [7] = { notice = 1, priority = 3, times = 1, content = 'shout join test', type = { 4 } } } } "
             + ConfigLua + " function c_showInChat(ch, s) shown = ch .. ':' .. s end");
-        LuaManager.getInstance().lua = lua;
-        try
-        {
-            Dispatch(80200006, new Proto80200006 { shout_id = 990001 });
-            Assert.Equal("4:shout join test", lua.DoString<string>("return shown"));
-            Assert.True(wm.isWindowShowing(WindowDefine.BulletinBoardWindow));
-            UnityEngine.Engine.RunFrame();
-            Assert.True(LabelShows("shout join test"));
-            Close<BulletinBoardWindow>();
-        }
-        finally
-        {
-            LuaManager.getInstance().lua = null;
-            lua.Dispose();
-        }
+        g.S("LuaManager", "getInstance").lua = lua;
+        g.Dispatch(80200006, new Proto80200006 { shout_id = 7 });
+        Assert.Equal("4:shout join test", (string)lua.DoString<string>("return shown"));
+        Assert.True(wm.isWindowShowing("BulletinBoardWindow"));
+        g.Frame();
+        Assert.True(g.Shows("shout join test"));
     }
 
     [Fact]
@@ -156,7 +141,7 @@ public class JoinTests
         try
         {
             Fresh g = new Fresh();
-            dynamic parent = Activator.CreateInstance(g.T("UnityEngine.GameObject"), "images");
+            dynamic parent = g.New("UnityEngine.GameObject", "images");
             dynamic imgA = g.S("UICreate", "createImage", parent, null, 0, 0, 0, 0);
             dynamic imgB = g.S("UICreate", "createImage", parent, null, 0, 0, 0, 0);
             dynamic imgC = g.S("UICreate", "createImage", parent, null, 0, 0, 0, 0);
@@ -186,30 +171,29 @@ public class JoinTests
     [Fact]
     public void ScreenResizeReachesTheFullSizeWindows()
     {
-        WindowMananger wm = Windows();
-        MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam(WindowDefine.LoginBgWindow, WinParam.ACTION_OPEN));
-        MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam(WindowDefine.LoadingScreenWindow, WinParam.ACTION_OPEN));
-        UnityEngine.Engine.RunFrame();
-        try
+        Fresh g = new Fresh();
+        dynamic wm = g.Windows();
+        string[] wins = { "LoginBgWindow", "LoadingScreenWindow" };
+        foreach (string w in wins) g.Win(w, 1);
+        g.Frame();
+        dynamic[] bgs = wins.Select(w => ((object[])g.UI.transform.Find(w).GetComponentsInChildren(g.T("UITexture"), true))
+            .Cast<dynamic>().First(t => t.gameObject.name == "imgBg")).ToArray();
+        foreach (dynamic bg in bgs) bg.SetDimensions(640, 720);
+        wm.updateScreen();
+        // Each handler scales its background by the smaller ratio to the 1280x720 background size: 0.5 here.
+        foreach (dynamic bg in bgs)
         {
-            UITexture[] bgs = { Bg(WindowDefine.LoginBgWindow), Bg(WindowDefine.LoadingScreenWindow) };
-            foreach (UITexture bg in bgs) bg.SetDimensions(640, 720);
-            wm.updateScreen();
-            // Each handler scales its background by the smaller ratio to the 1280x720 background size: 0.5 here.
-            foreach (UITexture bg in bgs)
-            {
-                Assert.Equal(320, bg.width);
-                Assert.Equal(360, bg.height);
-            }
+            Assert.Equal(320, (int)bg.width);
+            Assert.Equal(360, (int)bg.height);
         }
-        finally
-        {
-            Close<LoginBgWindow>();
-            Close<LoadingScreenWindow>();
-        }
-        Assert.False(wm.isWindowShowing(WindowDefine.LoginBgWindow));
+        // Closed, the login background no longer hears it, and its video's pending load is dropped (VideoImage.dispose).
+        dynamic loads = g.S("LoadManager", "getInstance");
+        MethodInfo loading = loads.GetType().GetMethod("isLoading", new[] { typeof(string), g.T("LuaInterface.LuaTable") });
+        Assert.True((bool)loading.Invoke(loads, new object[] { "/video/bgVideo.mp4", null }));
+        g.Win("LoginBgWindow", 2);
+        Assert.False((bool)loading.Invoke(loads, new object[] { "/video/bgVideo.mp4", null }));
+        bgs[0].SetDimensions(640, 720);
+        wm.updateScreen();
+        Assert.Equal(640, (int)bgs[0].width);
     }
-
-    static UITexture Bg(string win) => GameObject.Find("uiContainer").transform.Find(win)
-        .GetComponentsInChildren<UITexture>(true).First(t => t.gameObject.name == "imgBg");
 }
