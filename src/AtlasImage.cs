@@ -252,9 +252,10 @@ public class AtlasImage : SimpleComponent
     {
         if (_defaultAtlas != null && _defaultSpiteName != null)
         {
-            this.setAltas(this._defaultAtlas, this._defaultSpiteName);
+            string defaultAtlas = this._defaultAtlas, defaultSpiteName = this._defaultSpiteName;
             _defaultAtlas = null;
             _defaultSpiteName = null;
+            this.setAltas(defaultAtlas, defaultSpiteName);
         }
     }
 

@@ -772,7 +772,7 @@ public class CameraControl : MonoBehaviour
 
     void onProfileLoaded(LoadRequest param, object paramObj)
     {
-        profileRes = LoadManager.getInstance().getResource(param, "Map") as ShaderLoadParam;
+        profileRes = LoadManager.getInstance().getResource(param, "CAM") as ShaderLoadParam;
         // mainCamera is assigned by clearPostProfile, which addPostProfile always runs before the
         // load.
         PostProcessingBehaviour behaviour = mainCamera.GetComponent<PostProcessingBehaviour>();

@@ -10,6 +10,7 @@ public static class DelegateFactory
     {
         DelegateTraits<ConfigLoadedCallBack>.Init((func, self, flag) => name => { if (flag) func.Call(self, name); else func.Call(name); });
         DelegateTraits<ModelPlayer.LoadCallback>.Init((func, self, flag) => () => { if (flag) func.Call(self); else func.Call(); });
+        DelegateTraits<MsgUtil.funcDelegate>.Init((func, self, flag) => o => { if (flag) func.Call(self, o); else func.Call(o); });
         DelegateTraits<VoidCallback>.Init((func, self, flag) => () => { if (flag) func.Call(self); else func.Call(); });
         DelegateTraits<UIInput.OnValidate>.Init((func, self, flag) => (text, charIndex, addedChar) =>
             flag ? (char)func.Invoke<LuaTable, string, int, int, double>(self, text, charIndex, addedChar)

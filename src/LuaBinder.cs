@@ -65,6 +65,7 @@ public static class LuaBinder
         binds.Add(new LuaBindFun(MonsterDataWrap.Register, L));
         binds.Add(new LuaBindFun(MpDataWrap.Register, L));
         binds.Add(new LuaBindFun(MsgPacketWrap.Register, L));
+        binds.Add(new LuaBindFun(MsgUtilWrap.Register, L));
         binds.Add(new LuaBindFun(NpcPlayerWrap.Register, L));
         binds.Add(new LuaBindFun(OperateAlertWrap.Register, L));
         binds.Add(new LuaBindFun(PhpDefineDataWrap.Register, L));

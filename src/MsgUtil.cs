@@ -121,6 +121,7 @@ public class MsgUtil
     /// <summary>
     /// Decodes a message body, as the proxies do with ByteCode.getBody().
     /// </summary>
+    [LuaInterface.NoToLua]
     public static object unSerialize(byte[] data, Type type)
     {
         return ProtobufNet.unSerialize(data, type);

@@ -719,8 +719,11 @@ public class RolePlayer : UserPlayer
                 else if (nextAvo != null)
                 {
                     var link = path[i + 1];
+                    // The next link's entry is read from its own kind's table (jump 1, teleport 2).
                     var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
-                    mEndAvo = new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ);
+                    var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
+                    mEndAvo = link.type == 1 ? new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ)
+                        : new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
                     mEndAvo.next = nextAvo;
                     nextAvo = null;
                 }
@@ -767,8 +770,11 @@ public class RolePlayer : UserPlayer
                 else if (nextAvo != null)
                 {
                     var link = path[i + 1];
-                    var nextjdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
-                    mEndAvo = new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ);
+                    // The next link's entry is read from its own kind's table (jump 1, teleport 2).
+                    var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
+                    var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
+                    mEndAvo = link.type == 1 ? new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ)
+                        : new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
                     mEndAvo.next = nextAvo;
                     nextAvo = null;
                 }
@@ -1412,7 +1418,7 @@ public class RolePlayer : UserPlayer
         else
         {
             //如果和蒙版离的很近，直接调用服务器也没问题
-            if (Vector2.Distance(_lastSendPoints[_lastSendPoints.Count - 1], currentPoint) < 5f)
+            if (Vector2.Distance(new Vector2(_lastSendPoints[_lastSendPoints.Count - 1].x, _lastSendPoints[_lastSendPoints.Count - 1].z), new Vector2(currentPoint.x, currentPoint.z)) < 5f)
             {
                 base.stopMove(isNow, resetStopTime, resetAct);
             }

@@ -157,6 +157,21 @@ public class UIInput : MonoBehaviour
 
     public void Start() { UpdateLabel(); }
 
+    /// <summary>Text typed into an enabled field (raised as UICamera.Notify(go, "OnInput", text)): each character goes
+    /// at the end unless characterLimit is reached, the validation refuses it (Integer: digits, '-' only first) or
+    /// onValidate answers 0 for it.</summary>
+    void OnInput(string text)
+    {
+        if (!enabled) return;
+        foreach (char c in text)
+        {
+            if (characterLimit > 0 && mValue.Length >= characterLimit) return;
+            if (validation == Validation.Integer && !char.IsDigit(c) && !(c == '-' && mValue.Length == 0)) continue;
+            char ch = onValidate != null ? onValidate(mValue, mValue.Length, c) : c;
+            if (ch != 0) value = mValue + ch;
+        }
+    }
+
     void UpdateLabel()
     {
         if (label == null) return;

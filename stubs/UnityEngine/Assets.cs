@@ -69,8 +69,8 @@ namespace UnityEngine
     }
 
     // A bundle read from bytes or a file. The stand-in's own bundle format is a zip archive: each entry becomes a
-    // TextAsset named after the entry's file name without extension (a ".prefab" entry: a prefab, see Prefab). Any
-    // other name asked for is answered with a placeholder asset of the asked type.
+    // TextAsset named after the entry's file name without extension (a ".prefab" entry: a prefab, see Prefab; a ".wav"
+    // entry: an AudioClip, see Wav). Any other name asked for is answered with a placeholder asset of the asked type.
     public class AssetBundle : Object
     {
         readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
@@ -88,24 +88,46 @@ namespace UnityEngine
                     if (e.FullName.EndsWith("/")) continue;
                     using var s = e.Open(); var ms = new MemoryStream(); s.CopyTo(ms);
                     var n = Path.GetFileNameWithoutExtension(e.Name);
-                    assets[n] = e.Name.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase) ? Prefab(n, ms.ToArray()) : new TextAsset(n, ms.ToArray());
+                    assets[n] = e.Name.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase) ? Prefab(n, ms.ToArray())
+                        : e.Name.EndsWith(".wav", StringComparison.OrdinalIgnoreCase) ? Wav(n, ms.ToArray()) : new TextAsset(n, ms.ToArray());
                     paths.Add(e.FullName.ToLowerInvariant());
                 }
             }
             catch (InvalidDataException) { }
             loaded.Add(this);
         }
-        // The stand-in's prefab entry: a text listing the type names of its components, one a line.
+        // The stand-in's sound entry: a PCM .wav (44-byte header), a clip of its format and length that plays nothing.
+        static AudioClip Wav(string name, byte[] b)
+        {
+            if (b.Length < 44) return AudioClip.Create(name, 0, 1, 44100, false);
+            int ch = Math.Max(1, (int)BitConverter.ToInt16(b, 22)), bytes = Math.Max(1, BitConverter.ToInt16(b, 34) / 8);
+            return AudioClip.Create(name, (b.Length - 44) / (ch * bytes), ch, BitConverter.ToInt32(b, 24), false);
+        }
+        // The stand-in's prefab entry: a text listing the type names of its components, one a line; a line
+        // "child/path: Type Type" gives the prefab a child at that path (made as needed) with those components.
         static GameObject Prefab(string name, byte[] text)
         {
             var go = GameObject.Asset(name);
             foreach (var line in Encoding.UTF8.GetString(text).Split('\n'))
             {
-                var tn = line.Trim(); if (tn.Length == 0) continue;
-                Type t = null; // looked up among the assemblies loaded beside the engine
-                var near = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies;
-                foreach (var asm in near) if ((t = asm.GetType(tn)) != null) break;
-                if (t != null && typeof(Component).IsAssignableFrom(t)) go.AddComponent(t); else Debug.LogWarning("Prefab " + name + ": no component type " + tn);
+                var on = go; var tns = line.Trim(); int colon = tns.IndexOf(':');
+                if (colon >= 0)
+                {
+                    foreach (var part in tns.Substring(0, colon).Trim().Split('/', StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        var ch = on.transform.Find(part);
+                        if (ch == null) { ch = GameObject.Asset(part).transform; ch.SetParent(on.transform, false); }
+                        on = ch.gameObject;
+                    }
+                    tns = tns.Substring(colon + 1);
+                }
+                foreach (var tn in tns.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Type t = null; // looked up among the assemblies loaded beside the engine
+                    var near = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies;
+                    foreach (var asm in near) if ((t = asm.GetType(tn)) != null) break;
+                    if (t != null && typeof(Component).IsAssignableFrom(t)) on.AddComponent(t); else Debug.LogWarning("Prefab " + name + ": no component type " + tn);
+                }
             }
             return go;
         }

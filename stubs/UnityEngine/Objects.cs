@@ -173,7 +173,7 @@ namespace UnityEngine
         {
             var go = new GameObject(type.ToString());
             go.AddComponent<MeshFilter>().mesh = new Mesh { name = type.ToString() };
-            go.AddComponent<MeshRenderer>();
+            go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard")) { name = "Default-Material" }; // as the engine gives a primitive
             switch (type) { case PrimitiveType.Sphere: go.AddComponent<SphereCollider>(); break; case PrimitiveType.Capsule: go.AddComponent<CapsuleCollider>(); break; case PrimitiveType.Plane: case PrimitiveType.Quad: go.AddComponent<MeshCollider>(); break; default: go.AddComponent<BoxCollider>(); break; }
             return go;
         }

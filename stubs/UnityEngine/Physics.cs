@@ -108,10 +108,11 @@ namespace UnityEngine
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
         static bool Fresh() => keyFrame == Time.frameCount;
-        /// <summary>For the host: presses (true) or releases a key; GetKeyDown/GetKeyUp answer it during the current frame.</summary>
+        /// <summary>For the host, between frames: presses (true) or releases a key; GetKeyDown answers it during the next
+        /// frame, as the engine reads input at a frame's start.</summary>
         public static void SetKey(KeyCode key, bool pressed)
         {
-            if (!Fresh()) { down.Clear(); up.Clear(); keyFrame = Time.frameCount; }
+            if (keyFrame != Time.frameCount + 1) { down.Clear(); up.Clear(); keyFrame = Time.frameCount + 1; }
             if (pressed) { if (held.Add(key)) down.Add(key); } else if (held.Remove(key)) up.Add(key);
         }
         public static bool GetKey(KeyCode key) => held.Contains(key);

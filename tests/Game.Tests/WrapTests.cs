@@ -30,6 +30,23 @@ public class WrapTests
     }
 
     [Fact]
+    public void LuaRaisesAndHearsTheEventsOfTheBus()
+    {
+        object got = null;
+        MsgUtil.addEventListener("WRAP_TEST_FROM_LUA", o => got = o);
+        using (var lua = Build())
+        {
+            lua.DoString("K = MsgUtil.addEventListener('WRAP_TEST_TO_LUA', function(o) HEARD = o end) MsgUtil.callFunc('WRAP_TEST_FROM_LUA', 'hi')");
+            Assert.Equal("hi", got);
+            MsgUtil.callFunc("WRAP_TEST_TO_LUA", 5);
+            Assert.Equal(5.0, Convert.ToDouble(lua.DoString<object>("return HEARD")));
+            lua.DoString("MsgUtil.removeEventListener('WRAP_TEST_TO_LUA', K) HEARD = nil");
+            MsgUtil.callFunc("WRAP_TEST_TO_LUA", 6);
+            Assert.Null(lua.DoString<object>("return HEARD"));
+        }
+    }
+
+    [Fact]
     public void LuaCreatesAndSetsTextFieldAndProgressBarThroughUICreate()
     {
         // Labels need the default font; an empty atlas name loads nothing.
