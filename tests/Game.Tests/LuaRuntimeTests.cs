@@ -8,17 +8,7 @@ public class LuaRuntimeTests
     /// <summary>The steps of LuaManager.buildLua before binding, then two project wraps registered globally.</summary>
     static LuaState Build()
     {
-        var lua = new LuaState();
-        lua.OpenLibs(LuaDLL.luaopen_pb);
-        lua.OpenLibs(LuaDLL.luaopen_struct);
-        lua.OpenLibs(LuaDLL.luaopen_lpeg);
-        lua.LuaGetField(LuaIndexes.LUA_REGISTRYINDEX, "_LOADED");
-        lua.OpenLibs(LuaDLL.luaopen_cjson);
-        lua.LuaSetField(-2, "cjson");
-        lua.OpenLibs(LuaDLL.luaopen_cjson_safe);
-        lua.LuaSetField(-2, "cjson.safe");
-        lua.LuaSetTop(0);
-        lua.Start();
+        LuaState lua = GameCopy.Lua(bind: false);
         lua.BeginModule(null);
         TimeTransformWrap.Register(lua);
         MsgPacketWrap.Register(lua);
@@ -27,7 +17,9 @@ public class LuaRuntimeTests
     }
 
     [Fact]
-    public void LuaCallsProjectClassThroughItsWrap()
+    public void LuaCallsProjectClassThroughItsWrap() => GameCopy.Run(CallsThroughWrap);
+
+    static void CallsThroughWrap()
     {
         using (var lua = Build())
         {
@@ -46,7 +38,9 @@ public class LuaRuntimeTests
     }
 
     [Fact]
-    public void LuaErrorSurfacesInCSharpWithItsMessage()
+    public void LuaErrorSurfacesInCSharpWithItsMessage() => GameCopy.Run(LuaError);
+
+    static void LuaError()
     {
         using (var lua = Build())
         {
@@ -62,7 +56,9 @@ public class LuaRuntimeTests
     }
 
     [Fact]
-    public void CSharpExceptionInWrapIsCatchableLuaError()
+    public void CSharpExceptionInWrapIsCatchableLuaError() => GameCopy.Run(CSharpException);
+
+    static void CSharpException()
     {
         using (var lua = Build())
         {
@@ -79,23 +75,22 @@ public class LuaRuntimeTests
     }
 
     [Fact]
-    public void RequireAndDoFileUseTheLoaderHook()
+    public void RequireAndDoFileUseTheLoaderHook() => GameCopy.Run(LoaderHook);
+
+    static void LoaderHook()
     {
-        var old = LuaState.FileLoader;
         LuaState.FileLoader = name => name == "ui/login.lua" ? Encoding.UTF8.GetBytes("return { title = 'login' }") : null;
-        try
+        using (var lua = Build())
         {
-            using (var lua = Build())
-            {
-                Assert.Equal("login", lua.DoString<string>("return require('ui.login').title"));
-                Assert.Contains("ui.missing", Assert.Throws<LuaException>(() => lua.Require("ui.missing")).Message);
-            }
+            Assert.Equal("login", lua.DoString<string>("return require('ui.login').title"));
+            Assert.Contains("ui.missing", Assert.Throws<LuaException>(() => lua.Require("ui.missing")).Message);
         }
-        finally { LuaState.FileLoader = old; }
     }
 
     [Fact]
-    public void LuaLooperCallsTheLuaFrameFunctions()
+    public void LuaLooperCallsTheLuaFrameFunctions() => GameCopy.Run(Looper);
+
+    static void Looper()
     {
         using (var lua = Build())
         {

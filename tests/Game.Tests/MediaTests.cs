@@ -3,12 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.ExceptionServices;
-using System.Runtime.Loader;
 using System.Text;
 using System.Threading;
 using LuaInterface;
@@ -16,61 +10,21 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17 (audio and voice), 18 (PHP and uploads), 20 (platform SDK) and 21 (create-role scene). Each test runs
-/// again in its own copy of the game's assemblies (a fresh AssemblyLoadContext, this assembly included), so the
+/// Jobs 17 (audio and voice), 18 (PHP and uploads), 20 (platform SDK) and 21 (create-role scene). Each test body runs
+/// in its own copy of the game's assemblies (GameCopy: a fresh AssemblyLoadContext, this assembly included), so the
 /// static sound channels, URL caches, SDK state and PlayerPrefs start empty and nothing is left to other tests.
 /// </summary>
 public class MediaTests
 {
-    sealed class Copy : AssemblyLoadContext
-    {
-        public Copy() : base("media") { }
-
-        protected override Assembly Load(AssemblyName name)
-        {
-            string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
-            return !name.Name.StartsWith("xunit") && File.Exists(path) ? LoadFromAssemblyPath(path) : null;
-        }
-    }
-
-    /// <summary>In the test runner's context: runs the calling test in a fresh copy and answers true. In the copy: false.</summary>
-    static bool Outside([CallerMemberName] string test = null)
-    {
-        if (AssemblyLoadContext.GetLoadContext(typeof(MediaTests).Assembly) != AssemblyLoadContext.Default) return false;
-        Type copy = new Copy().LoadFromAssemblyPath(typeof(MediaTests).Assembly.Location).GetType(nameof(MediaTests));
-        try { copy.GetMethod(test).Invoke(Activator.CreateInstance(copy), null); }
-        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-        return true;
-    }
-
-    /// <summary>The repo's data/, found above this source file (the build may be elsewhere).</summary>
-    static string RepoData([CallerFilePath] string source = "")
-    {
-        for (DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(source)); d != null; d = d.Parent)
-            if (File.Exists(Path.Combine(d.FullName, "data", "assets", "sdkConfig.txt"))) return Path.Combine(d.FullName, "data");
-        throw new DirectoryNotFoundException("data/ of the repo");
-    }
-
-    static string Temp() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mediatest-" + Guid.NewGuid().ToString("N"))).FullName;
-
     /// <summary>
     /// The host's part and the boot's first steps: the repo's data folder for the URL keys, the resources (files
     /// under res/) from a folder of the test's own, the boot scene (Main Camera, UI Root). Answers that folder.
     /// </summary>
     static string World(params (string path, byte[] bytes)[] files)
     {
-        Fresh.World();
-        string root = Temp();
-        files = files.Append(("lua/main.data", File.ReadAllBytes(Path.Combine(RepoData(), "res", "lua", "main.data")))).ToArray();
-        foreach (var f in files)
-        {
-            string to = Path.Combine(root, "res", f.path);
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.WriteAllBytes(to, f.bytes);
-        }
-        Application.platform = RuntimePlatform.Android;
-        Application.dataPath = RepoData();
-        Application.persistentDataPath = Path.Combine(root, "save");
+        string root = GameCopy.Dir;
+        GameCopy.Put(Path.Combine(root, "res"), files.Append(("lua/main.data", File.ReadAllBytes(Path.Combine(GameCopy.RepoData(), "res", "lua", "main.data")))).ToArray());
+        GameCopy.Host(GameCopy.RepoData());
         UrlManager.initFixKeyStr();
         SceneData.isMiniPackage = true;
         SceneData.isConfigUnPack = true;
@@ -107,37 +61,8 @@ public class MediaTests
         return lm.lua;
     }
 
-    /// <summary>The parameters of each call of a MsgUtil event.</summary>
-    static List<object> Listen(string name)
-    {
-        List<object> got = new List<object>();
-        MsgUtil.addEventListener(name, got.Add);
-        return got;
-    }
-
-    static byte[] Zip(params object[] nameThenContent)
-    {
-        MemoryStream ms = new MemoryStream();
-        using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
-            for (int i = 0; i < nameThenContent.Length; i += 2)
-                using (Stream s = zip.CreateEntry((string)nameThenContent[i]).Open())
-                    s.Write(nameThenContent[i + 1] as byte[] ?? Encoding.UTF8.GetBytes((string)nameThenContent[i + 1]));
-        return ms.ToArray();
-    }
-
-    /// <summary>A PCM .wav, 16-bit mono, of silence.</summary>
-    static byte[] Wav(int samples, int rate = 8000)
-    {
-        MemoryStream ms = new MemoryStream();
-        BinaryWriter w = new BinaryWriter(ms);
-        w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + samples * 2); w.Write(Encoding.ASCII.GetBytes("WAVEfmt ")); w.Write(16);
-        w.Write((short)1); w.Write((short)1); w.Write(rate); w.Write(rate * 2); w.Write((short)2); w.Write((short)16);
-        w.Write(Encoding.ASCII.GetBytes("data")); w.Write(samples * 2); w.Write(new byte[samples * 2]);
-        return ms.ToArray();
-    }
-
     /// <summary>A sound's audio bundle: one clip of a second.</summary>
-    static (string, byte[]) Audio(string file) => ("audio/" + file + ".ab", Zip(file + ".wav", Wav(8000)));
+    static (string, byte[]) Audio(string file) => ("audio/" + file + ".ab", GameCopy.Zip(file + ".wav", GameCopy.Wav(8000)));
 
     /// <summary>The sound config as SoundConfigData reads it: id, rate, kind, loop, channel, unique, x, y, delay, max, min, file
     /// (every sound here loops, at (30, 40), heard from 2 to 20).</summary>
@@ -166,51 +91,6 @@ public class MediaTests
 
     static AudioSource[] Playing(GameObject go) => go.GetComponentsInChildren<AudioSource>(true).Where(s => s.isPlaying).ToArray();
 
-    /// <summary>A PNG's header: all the size the engine reads.</summary>
-    static byte[] Png(int w, int h) => new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52 }
-        .Concat(BitConverter.GetBytes(w).Reverse()).Concat(BitConverter.GetBytes(h).Reverse()).ToArray();
-
-    /// <summary>
-    /// The PHP server: HTTP on 127.0.0.1 at a free port. Each request (path, body as Latin-1 text) is kept and answered
-    /// by answer: a status code, a text, bytes, or null for never.
-    /// </summary>
-    sealed class Php : IDisposable
-    {
-        readonly HttpListener http = new HttpListener();
-        public readonly string Url;
-        readonly List<(string path, string body)> got = new List<(string, string)>();
-
-        public Php(Func<string, object> answer)
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            http.Prefixes.Add(Url);
-            http.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    HttpListenerContext c;
-                    try { c = http.GetContext(); } catch (Exception) { return; }
-                    MemoryStream body = new MemoryStream();
-                    c.Request.InputStream.CopyTo(body);
-                    lock (got) got.Add((c.Request.Url.AbsolutePath, Encoding.Latin1.GetString(body.ToArray())));
-                    object a = answer(c.Request.Url.AbsolutePath);
-                    if (a == null) continue;
-                    if (a is int code) c.Response.StatusCode = code;
-                    else c.Response.OutputStream.Write(a as byte[] ?? Encoding.UTF8.GetBytes((string)a));
-                    c.Response.Close();
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        public (string path, string body)[] Got { get { lock (got) return got.ToArray(); } }
-
-        public void Dispose() => http.Close();
-    }
-
     /// <summary>A field of a form's body: url-encoded, or multipart/form-data once it holds a file.</summary>
     static string Field(string body, string name)
     {
@@ -228,18 +108,16 @@ public class MediaTests
         WriteByteArray content = new WriteByteArray();
         content.writeInt32(type);
         content.writeByteList(sound);
-        ByteCode bc = new ByteCode(0);
-        bc.setHead(BitConverter.GetBytes(50200006).Concat(BitConverter.GetBytes(0)).ToArray());
-        bc.setBody(ProtobufNet.Serialize(new Proto.Proto50200006 { voice_id = id, content = content.getBytes(), voice_length = seconds }));
-        MsgUtil.callFunc("50200006", bc);
+        GameCopy.Packet(50200006, new Proto.Proto50200006 { voice_id = id, content = content.getBytes(), voice_length = seconds });
     }
 
     // ---- 17. Audio and voice ----
 
     [Fact]
-    public void SoundPlaysByNameThroughTheSoundConfigOnItsChannel()
+    public void SoundPlaysByNameThroughTheSoundConfigOnItsChannel() => GameCopy.Run(SoundByName);
+
+    static void SoundByName()
     {
-        if (Outside()) return;
         World(Sounds(("ui_btn_1", 1, AudioDefine.UI_PLAYER, 0, "click")), Audio("click"));
         LoadSounds();
         LuaState lua = Lua();
@@ -261,9 +139,10 @@ public class MediaTests
     }
 
     [Fact]
-    public void ChannelsKeepTheirPoolSizesUniqueSoundsAndTheSettingsVolume()
+    public void ChannelsKeepTheirPoolSizesUniqueSoundsAndTheSettingsVolume() => GameCopy.Run(Channels);
+
+    static void Channels()
     {
-        if (Outside()) return;
         World(Sounds(("hit", 1, AudioDefine.EFFECT_PLAYER, 1, "a"), ("swing", 1, AudioDefine.EFFECT_PLAYER, 0, "a"),
             ("bgm", 1, AudioDefine.BG_PLAYER, 0, "b"), ("wind", 1, AudioDefine.SCENE_PLAYER, 0, "b")), Audio("a"), Audio("b"));
         LoadSounds();
@@ -305,16 +184,17 @@ public class MediaTests
     }
 
     [Fact]
-    public void RecordedVoiceIsPackedUploadedAndPlaysWhenTheChatServerSendsItBack()
+    public void RecordedVoiceIsPackedUploadedAndPlaysWhenTheChatServerSendsItBack() => GameCopy.Run(VoiceRoundTrip);
+
+    static void VoiceRoundTrip()
     {
-        if (Outside()) return;
         World(Sounds(("bgm", 1, AudioDefine.BG_PLAYER, 0, "b")), Audio("b"));
         LoadSounds();
         ProxyManager.getInstance().initProxy();
         LuaState lua = Lua();
-        List<object> recorded = Listen("VOICE_DONE"), played = Listen("CHAT_PLAY_SOUND");
+        List<object> recorded = GameCopy.Listen("VOICE_DONE"), played = GameCopy.Listen("CHAT_PLAY_SOUND");
         GameObject cam = Camera.main.gameObject;
-        using Php php = new Php(path => "saved");
+        using GameCopy.Http php = new GameCopy.Http(path => "saved");
 
         // Lua records a second (the microphone gives silence), stops, and uploads the packed sound.
         lua.DoString("ChatRecordSound.getInstance():startRecord()");
@@ -353,7 +233,7 @@ public class MediaTests
 
         // The other kind (any other type): a zipped WAV file.
         MemoryStream gz = new MemoryStream();
-        using (GZipStream z = new GZipStream(gz, CompressionMode.Compress, true)) z.Write(Wav(4000, 16000));
+        using (GZipStream z = new GZipStream(gz, CompressionMode.Compress, true)) z.Write(GameCopy.Wav(4000, 16000));
         Voice(78, 2, gz.ToArray(), 1);
         said = Playing(cam).Single(s => s != bgm);
         Assert.Equal((16000, 4000), (said.clip.frequency, said.clip.samples));
@@ -363,14 +243,15 @@ public class MediaTests
     // ---- 18. PHP and uploads ----
 
     [Fact]
-    public void PhpPostFromLuaReachesTheServerAndItsAnswerIsDecoded()
+    public void PhpPostFromLuaReachesTheServerAndItsAnswerIsDecoded() => GameCopy.Run(PhpPost);
+
+    static void PhpPost()
     {
-        if (Outside()) return;
         World();
         LuaState lua = Lua();
         string json = "{\"login_bg\":\"\",\"sdk_login_bg\":\"sdk.jpg\",\"loading_screens\":[],\"recharge_items\":[6,0,30],"
             + "\"saturation\":\"80\",\"color\":\"ff0000\",\"tokenstr\":\"0\",\"is_renew\":\"1\"}";
-        using Php php = new Php(path => AESClass.randomKeyAndEncryContent(json));
+        using GameCopy.Http php = new GameCopy.Http(path => AESClass.randomKeyAndEncryContent(json));
 
         lua.DoString("local up = UploadManager.getInstance() up:addUpPHPDataInfo('func', 'notice') up:addUpPHPDataInfo('server', '7')"
             + " up:uploadPhpPost('" + php.Url + "api.php', {}, function(t, rs) PlayerData.getInstance().phpData:decodeFromServer(rs) answer = rs end,"
@@ -395,16 +276,17 @@ public class MediaTests
     }
 
     [Fact]
-    public void UploadsCarryTheRoleAndSignAndFailuresReachTheErrorCallbacks()
+    public void UploadsCarryTheRoleAndSignAndFailuresReachTheErrorCallbacks() => GameCopy.Run(Uploads);
+
+    static void Uploads()
     {
-        if (Outside()) return;
         World();
         LuaState lua = Lua();
-        using Php php = new Php(path => path == "/missing" ? 404 : path == "/slow" ? null : (object)"ok");
-        string img = Path.Combine(Temp(), "head.png");
-        File.WriteAllBytes(img, Png(16, 16));
+        using GameCopy.Http php = new GameCopy.Http(path => path == "/missing" ? 404 : path == "/slow" ? null : (object)"ok");
+        string img = Path.Combine(GameCopy.NewDir(), "head.png");
+        File.WriteAllBytes(img, GameCopy.Png(16, 16));
         PlayerData.getInstance().data.roleId = 12;
-        ServerConfig.center_server = "127.0.0.1:" + new Uri(php.Url).Port;
+        ServerConfig.center_server = php.Host;
         string[] Calls(string list) => lua.DoString<LuaTable>("return " + list).ToArray().Select(o => (string)o).ToArray();
 
         lua.DoString("done, failed = {}, {} URL = '" + php.Url + "' IMG = '" + img + "'"
@@ -425,7 +307,7 @@ public class MediaTests
         // The file goes as "file" with its name, beside the role, the time and their signature.
         string body = php.Got.Single(g => g.path == "/head").body;
         Assert.Contains("filename=\"head.png\"", body);
-        Assert.Equal(Png(16, 16), Encoding.Latin1.GetBytes(Field(body, "file")));
+        Assert.Equal(GameCopy.Png(16, 16), Encoding.Latin1.GetBytes(Field(body, "file")));
         Assert.Equal("12", Field(body, "role_id"));
         string sign = Convert.ToHexString(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes("12" + Field(body, "time") + "SIGN_KEY_PLACEHOLDER")));
         Assert.Equal(sign, Field(body, "sign"), ignoreCase: true);
@@ -437,17 +319,18 @@ public class MediaTests
     }
 
     [Fact]
-    public void ImagesAreDownloadedAndCheckedAgainstTheConfiguredLimits()
+    public void ImagesAreDownloadedAndCheckedAgainstTheConfiguredLimits() => GameCopy.Run(ImageChecks);
+
+    static void ImageChecks()
     {
-        if (Outside()) return;
         World();
         LuaState lua = Lua();
         // The limits from the common config: at most 100 x 100, and 16 KB.
         lua.DoString("local common = { img_width = 100, img_height = 100, img_size = 16 }"
             + " function getConfigInLuaInt(name, key) return name == 'common' and common[key] or 0 end");
-        var images = new Dictionary<string, byte[]> { ["/ok.png"] = Png(50, 50), ["/wide.png"] = Png(200, 50), ["/heavy.png"] = Png(70, 70), ["/thin.png"] = Png(8, 40) };
-        using Php php = new Php(path => images.TryGetValue(path, out byte[] b) ? b : (object)404);
-        List<object> checks = Listen("CHECKIMG_UPLOAD");
+        var images = new Dictionary<string, byte[]> { ["/ok.png"] = GameCopy.Png(50, 50), ["/wide.png"] = GameCopy.Png(200, 50), ["/heavy.png"] = GameCopy.Png(70, 70), ["/thin.png"] = GameCopy.Png(8, 40) };
+        using GameCopy.Http php = new GameCopy.Http(path => images.TryGetValue(path, out byte[] b) ? b : (object)404);
+        List<object> checks = GameCopy.Listen("CHECKIMG_UPLOAD");
 
         lua.DoString("for _, n in ipairs({ 'ok', 'wide', 'heavy', 'thin', 'gone' }) do ImageManager.getInstance():checkImgNew('" + php.Url + "' .. n .. '.png') end"
             + " ImageManager.getInstance():checkImgNew('')");
@@ -457,12 +340,12 @@ public class MediaTests
             checks.Cast<string>().OrderBy(c => c, StringComparer.Ordinal));
 
         // The same checks on a file of the device: the weight is the file's, any bad size answers 1.
-        string dir = Temp();
+        string dir = GameCopy.NewDir();
         string File_(string name, byte[] b) { string f = Path.Combine(dir, name); File.WriteAllBytes(f, b); return f; }
         ImageManager im = ImageManager.getInstance();
-        Assert.Equal(0, im.checkImg(File_("a.png", Png(70, 70))));
-        Assert.Equal(2, im.checkImg(File_("b.png", Png(10, 10).Concat(new byte[17000]).ToArray())));
-        Assert.Equal(1, im.checkImg(File_("c.png", Png(8, 8))));
+        Assert.Equal(0, im.checkImg(File_("a.png", GameCopy.Png(70, 70))));
+        Assert.Equal(2, im.checkImg(File_("b.png", GameCopy.Png(10, 10).Concat(new byte[17000]).ToArray())));
+        Assert.Equal(1, im.checkImg(File_("c.png", GameCopy.Png(8, 8))));
         Assert.Equal(4, im.checkImg(Path.Combine(dir, "none.png")));
         // A cut of the shown picture is a PNG of the cut's size.
         byte[] cut = im.cutImage(Path.Combine(dir, "a.png"), 35, 35, 5, 5, 20, 10);
@@ -472,12 +355,13 @@ public class MediaTests
     // ---- 20. Platform SDK ----
 
     [Fact]
-    public void SdkMessagesWaitForLuaAndNoSdkMeansKeyboardAndNoLoginOrPayment()
+    public void SdkMessagesWaitForLuaAndNoSdkMeansKeyboardAndNoLoginOrPayment() => GameCopy.Run(NoSdk);
+
+    static void NoSdk()
     {
-        if (Outside()) return;
         string res = "file://" + World();
         // No config from the SDK: the package's Resources/loading/sdkConfig is read, once a process.
-        Application.dataPath = Temp();
+        Application.dataPath = GameCopy.NewDir();
         Directory.CreateDirectory(Path.Combine(Application.dataPath, "Resources", "loading"));
         File.WriteAllText(Path.Combine(Application.dataPath, "Resources", "loading", "sdkConfig.txt"), "false nosdk ch9 5 2.0.0 false false true true true 127.0.0.1:1 " + res);
         SceneData.cdn_server = null;
@@ -488,7 +372,7 @@ public class MediaTests
         Assert.Equal("nosdk_5", SDKPlatform.GetPackageName());
 
         // What the SDK says before Lua is bound waits (empty messages are dropped), and is handed on in order then.
-        List<object> said = Listen("SDK_MESSAGE_UPDATE");
+        List<object> said = GameCopy.Listen("SDK_MESSAGE_UPDATE");
         SDKInterface sdk = GameObject.Find("SDKInterface").GetComponent<SDKInterface>();
         sdk.OnMessage("first");
         sdk.OnMessage("");
@@ -506,7 +390,7 @@ public class MediaTests
         // Without an SDK GameEnter adds keyboard control: W moves ahead as the camera looks (turned 90°: +x).
         new GameObject("GameEnter").AddComponent<Assets.script.game.modules.input.KeyBoardEvent>();
         Camera.main.transform.localRotation = Quaternion.Euler(0, 90, 0);
-        List<object> moves = Listen("JOYSTICK_MOVE"), stops = Listen("JOYSTICK_STOP_MOVE");
+        List<object> moves = GameCopy.Listen("JOYSTICK_MOVE"), stops = GameCopy.Listen("JOYSTICK_STOP_MOVE");
         Input.SetKey(KeyCode.W, true);
         Frames(2);
         Input.SetKey(KeyCode.W, false);
@@ -524,14 +408,15 @@ public class MediaTests
         + "m3/m3_chuangjue: UnityEngine.Animator\nm3/30005@Camera: UnityEngine.Camera UnityEngine.AudioListener\nm3/daoshi_chuangjue:\n";
 
     [Fact]
-    public void CreateRoleSceneLoadsAndShowsTheChosenClassModel()
+    public void CreateRoleSceneLoadsAndShowsTheChosenClassModel() => GameCopy.Run(CreateRoleScene);
+
+    static void CreateRoleScene()
     {
-        if (Outside()) return;
         World(Sounds(("chuangjuebgm", 4, AudioDefine.BG_PLAYER, 0, "b"), ("chuangjue2", 4, AudioDefine.UI_PLAYER, 0, "a"), ("chuangjue3", 4, AudioDefine.UI_PLAYER, 0, "c")),
-            Audio("a"), Audio("b"), Audio("c"), ("images/loading/res/chuangjue.ab", Zip("chuangjue.txt", "-")), ("images/loading/res/cj_all.ab", Zip("cj_all.prefab", CjAll)));
+            Audio("a"), Audio("b"), Audio("c"), ("images/loading/res/chuangjue.ab", GameCopy.Zip("chuangjue.txt", "-")), ("images/loading/res/cj_all.ab", GameCopy.Zip("cj_all.prefab", CjAll)));
         LoadSounds();
         LuaState lua = Lua();
-        List<object> disposed = Listen("DISPOSE_SCENE_DONE");
+        List<object> disposed = GameCopy.Listen("DISPOSE_SCENE_DONE");
         GameObject cam = Camera.main.gameObject;
         string[] Music() => Playing(cam).Select(s => s.clip.name).OrderBy(n => n).ToArray();
         float Turn() => lua.DoString<float>("return CreateRoleModel.getInstance().modellocalEulerAngles");

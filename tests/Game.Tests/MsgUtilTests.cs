@@ -4,7 +4,9 @@ using Xunit;
 public class MsgUtilTests
 {
     [Fact]
-    public void ListenerIsCalledUntilRemovedByDelegate()
+    public void ListenerIsCalledUntilRemovedByDelegate() => GameCopy.Run(RemovedByDelegate);
+
+    static void RemovedByDelegate()
     {
         var got = new List<object>();
         MsgUtil.funcDelegate f = o => got.Add(o);
@@ -18,7 +20,9 @@ public class MsgUtilTests
     }
 
     [Fact]
-    public void RemoveByKeyRemovesOnlyThatListener()
+    public void RemoveByKeyRemovesOnlyThatListener() => GameCopy.Run(RemovedByKey);
+
+    static void RemovedByKey()
     {
         var got = new List<string>();
         int a = MsgUtil.addEventListener("T_KEY", o => got.Add("a"));
@@ -30,7 +34,9 @@ public class MsgUtilTests
     }
 
     [Fact]
-    public void ListenerRemovedDuringItsEventIsNotCalled()
+    public void ListenerRemovedDuringItsEventIsNotCalled() => GameCopy.Run(RemovedDuringEvent);
+
+    static void RemovedDuringEvent()
     {
         var got = new List<string>();
         int second = 0;
@@ -49,7 +55,9 @@ public class MsgUtilTests
     }
 
     [Fact]
-    public void ThrowingListenerDoesNotStopTheOthers()
+    public void ThrowingListenerDoesNotStopTheOthers() => GameCopy.Run(ThrowingListener);
+
+    static void ThrowingListener()
     {
         var got = new List<string>();
         MsgUtil.addEventListener("T_THROW", o => throw new System.InvalidOperationException());
@@ -59,11 +67,13 @@ public class MsgUtilTests
     }
 
     [Fact]
-    public void WindowManangerOpensAndHidesOnWinShowHide()
+    public void WindowManangerOpensAndHidesOnWinShowHide() => GameCopy.Run(WinShowHide);
+
+    static void WinShowHide()
     {
         BuildSceneUtil.buildScene();
         WindowMananger wm = WindowMananger.getInstance();
-        if (!wm.moduleDic.ContainsKey(WindowDefine.LoadTipsWindow)) wm.init(); // once per process, as GameEnter.Start does
+        wm.init(); // as GameEnter.Start does
         MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam("LoadTipsWindow", WinParam.ACTION_OPEN, new TipsData()));
         Assert.True(wm.isWindowShowing("LoadTipsWindow"));
         MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam("LoadTipsWindow", WinParam.ACTION_AUTO));

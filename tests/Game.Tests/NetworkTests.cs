@@ -8,18 +8,6 @@ using Xunit;
 
 public class NetworkTests
 {
-    // A server frame: len (bytes after itself) + serial + id + error code + body.
-    private static byte[] Frame(int id, int err, byte[] body)
-    {
-        byte[] f = new byte[16 + body.Length];
-        BitConverter.GetBytes(12 + body.Length).CopyTo(f, 0);
-        BitConverter.GetBytes(0).CopyTo(f, 4);
-        BitConverter.GetBytes(id).CopyTo(f, 8);
-        BitConverter.GetBytes(err).CopyTo(f, 12);
-        body.CopyTo(f, 16);
-        return f;
-    }
-
     private static byte[] ReadFull(Stream s, int n)
     {
         byte[] b = new byte[n];
@@ -43,72 +31,62 @@ public class NetworkTests
     }
 
     [Fact]
-    public void SendsProtobufAndDispatchesServerPacketsEvenWhenSplit()
+    public void SendsProtobufAndDispatchesServerPacketsEvenWhenSplit() => GameCopy.Run(RoundTrip);
+
+    static void RoundTrip()
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         object connected = null;
         ByteCode received = null;
-        MsgUtil.funcDelegate onConnect = o => connected = o;
-        MsgUtil.funcDelegate onPacket = o => received = (ByteCode)o;
-        MsgUtil.addEventListener("CONNECT_SUCCESS", onConnect);
-        MsgUtil.addEventListener("80400104", onPacket);
-        try
-        {
-            ConnectionManager.getInstace().connectionSocket(ConnType.GAME, "127.0.0.1", port, true, true);
-            using TcpClient server = listener.AcceptTcpClient();
-            NetworkStream stream = server.GetStream();
-            Assert.True(ConnectionManager.getInstace().isConnection(ConnType.GAME));
-            Assert.Equal(ConnType.GAME, connected);
+        MsgUtil.addEventListener("CONNECT_SUCCESS", o => connected = o);
+        MsgUtil.addEventListener("80400104", o => received = (ByteCode)o);
+        ConnectionManager.getInstace().connectionSocket(ConnType.GAME, "127.0.0.1", port, true, true);
+        using TcpClient server = listener.AcceptTcpClient();
+        NetworkStream stream = server.GetStream();
+        Assert.True(ConnectionManager.getInstace().isConnection(ConnType.GAME));
+        Assert.Equal(ConnType.GAME, connected);
 
-            // Client to server: the id comes from the class name, the fields through protobuf.
-            Proto10400111 msg = new Proto10400111();
-            msg.scene_id = 10102;
-            msg.pixel_x = -35;
-            msg.type = 1;
-            ConnectionManager.getInstace().getConnection(ConnType.GAME).sendMsg(msg);
-            int len = BitConverter.ToInt32(ReadFull(stream, 4), 0);
-            byte[] rest = ReadFull(stream, len);
-            Assert.Equal(10400111, BitConverter.ToInt32(rest, 4));
-            Assert.Equal(0, BitConverter.ToInt32(rest, 8));
-            byte[] body = new byte[len - 12];
-            Array.Copy(rest, 12, body, 0, body.Length);
-            Proto10400111 got = (Proto10400111)ProtobufNet.unSerialize(body, typeof(Proto10400111));
-            Assert.Equal(10102, got.scene_id);
-            Assert.Equal(-35, got.pixel_x);
-            Assert.Equal(1, got.type);
+        // Client to server: the id comes from the class name, the fields through protobuf.
+        Proto10400111 msg = new Proto10400111();
+        msg.scene_id = 10102;
+        msg.pixel_x = -35;
+        msg.type = 1;
+        ConnectionManager.getInstace().getConnection(ConnType.GAME).sendMsg(msg);
+        int len = BitConverter.ToInt32(ReadFull(stream, 4), 0);
+        byte[] rest = ReadFull(stream, len);
+        Assert.Equal(10400111, BitConverter.ToInt32(rest, 4));
+        Assert.Equal(0, BitConverter.ToInt32(rest, 8));
+        byte[] body = new byte[len - 12];
+        Array.Copy(rest, 12, body, 0, body.Length);
+        Proto10400111 got = (Proto10400111)ProtobufNet.unSerialize(body, typeof(Proto10400111));
+        Assert.Equal(10102, got.scene_id);
+        Assert.Equal(-35, got.pixel_x);
+        Assert.Equal(1, got.type);
 
-            // Server to client, split across two reads: nothing is dispatched until it is whole.
-            Proto80400104 leave = new Proto80400104();
-            leave.mover_id = 1234567890123;
-            byte[] frame = Frame(80400104, 0, ProtobufNet.Serialize(leave));
-            stream.Write(frame, 0, 7);
-            stream.Flush();
-            Pump(() => received != null, 30);
-            Assert.Null(received);
-            stream.Write(frame, 7, frame.Length - 7);
-            Pump(() => received != null);
-            Assert.NotNull(received);
-            Assert.Equal(80400104, received.getTypeId());
-            Assert.Equal(0, received.getErrorCode());
-            Proto80400104 back = (Proto80400104)MsgUtil.unSerialize(received.getBody(), typeof(Proto80400104));
-            Assert.Equal(1234567890123, back.mover_id);
-        }
-        finally
-        {
-            MsgUtil.removeEventListener("CONNECT_SUCCESS", onConnect);
-            MsgUtil.removeEventListener("80400104", onPacket);
-            ConnectionManager.getInstace().closeConnenction(ConnType.GAME);
-            listener.Stop();
-        }
+        // Server to client, split across two reads: nothing is dispatched until it is whole.
+        Proto80400104 leave = new Proto80400104();
+        leave.mover_id = 1234567890123;
+        byte[] frame = GameCopy.Frame(80400104, ProtobufNet.Serialize(leave));
+        stream.Write(frame, 0, 7);
+        stream.Flush();
+        Pump(() => received != null, 30);
+        Assert.Null(received);
+        stream.Write(frame, 7, frame.Length - 7);
+        Pump(() => received != null);
+        Assert.NotNull(received);
+        Assert.Equal(80400104, received.getTypeId());
+        Assert.Equal(0, received.getErrorCode());
+        Proto80400104 back = (Proto80400104)MsgUtil.unSerialize(received.getBody(), typeof(Proto80400104));
+        Assert.Equal(1234567890123, back.mover_id);
     }
 
     [Fact]
     public void BufferCutsWholePacketsAndKeepsTheRest()
     {
-        byte[] a = Frame(1, 0, new byte[] { 9 });
-        byte[] b = Frame(2, -3, new byte[0]);
+        byte[] a = GameCopy.Frame(1, new byte[] { 9 });
+        byte[] b = GameCopy.Frame(2, new byte[0], -3);
         byte[] joined = new byte[a.Length + b.Length + 5];
         a.CopyTo(joined, 0);
         b.CopyTo(joined, a.Length);

@@ -1,14 +1,14 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class NguiTests
 {
     [Fact]
-    public void TapOnUICreateButtonRunsItsClickHandler()
+    public void TapOnUICreateButtonRunsItsClickHandler() => GameCopy.Run(ButtonTap);
+
+    static void ButtonTap()
     {
         // A button needs the default font (its label) and style 1 (its skin); an empty atlas name loads nothing.
-        MyUISettings.instance.dispose(new List<string> { MyUISettings.defaultFontName });
         MyUISettings.instance.setFontStyle(MyUISettings.defaultFontName, new GameObject("font").AddComponent<UIFont>());
         UICreate.addStyle(1, "", "btn_normal", "btn_down");
 

@@ -3,25 +3,17 @@ using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Tests of the slips mended from issue 13, grouped by the job they sit in.</summary>
-public class SlipTests : System.IDisposable
+/// <summary>Tests of the slips mended from issue 13, grouped by the job they sit in. Each runs in its own copy of the
+/// game (GameCopy).</summary>
+public class SlipTests
 {
-    /// <summary>The Lua side the code calls: config look-ups walking a table CFG (the int accessor gives a number or 0,
-    /// as its name says) and the thing table generator. It stands in LuaManager's state during each test only.
-    /// LuaConfigUtil and CommonConfig keep answers for the process, so the keys are this class's own.</summary>
-    static LuaState slipLua;
-    readonly LuaState before;
-    readonly string resNameBefore = UrlManager.resName;
-
-    public SlipTests()
+    /// <summary>The boot scene, the resource folder's name the start sets, and the Lua side the code calls: config
+    /// look-ups over CFG and the thing table generator, as LuaManager's state.</summary>
+    static LuaState Start()
     {
         BuildSceneUtil.buildScene();
-        before = LuaManager.getInstance().lua;
-        if (slipLua == null)
-        {
-            slipLua = new LuaState();
-            slipLua.Start();
-            slipLua.DoString("SLIP_DIR = '" + System.IO.Path.GetDirectoryName(DataFile("913101.web")) + "'" + @"
+        UrlManager.resName = "slips-resource";
+        return GameCopy.Lua("SLIP_DIR = '" + GameCopy.Dir + "'" + @"
 CFG = { common = {}, scene = {}, effect = {}, playerHanger = {} }
 CFG.common.default_mode_path = { arr = { [9] = '913101' } }
 CFG.common.jump_act_len = { value = 2 }
@@ -35,32 +27,11 @@ CFG.playerHanger[913101] = { floder = SLIP_DIR } -- the role's model
 CFG.playerHanger[913170] = { floder = SLIP_DIR, fileName = '913170', modelName = '913170' } -- a pet
 CFG.playerHanger[913180] = { floder = SLIP_DIR, fileName = '913180', modelName = '913180' } -- a wing
 function c_isTargetSuit(id, isAuto) return true end
-local function walk(...) local t = CFG for i = 1, select('#', ...) do if type(t) ~= 'table' then return nil end t = t[(select(i, ...))] end return t end
-function getConfigInLua(...) return walk(...) end
-function getConfigInLuaInt(...) return tonumber(walk(...)) or 0 end
-function getConfigInLuaLen(...) local t = walk(...) return type(t) == 'table' and #t or 0 end
-function getConfigInLuaContain(...) return walk(...) ~= nil end
-Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = function(t, p) t.player = p end } end }
-");
-        }
-        LuaManager.getInstance().lua = slipLua;
-        // The start sets the resource folder's name; without it a failed load (such as an atlas another test
-        // left behind) throws in LoadRequest.Check instead of failing.
-        UrlManager.resName = resNameBefore ?? "slips-resource";
-    }
-
-    public void Dispose()
-    {
-        LuaManager.getInstance().lua = before;
-        UrlManager.resName = resNameBefore;
+" + GameCopy.Lookups, bind: false);
     }
 
     /// <summary>Windows: labels need the default font.</summary>
-    static void Ui()
-    {
-        try { MyUISettings.instance.getFontByName(null); }
-        catch (KeyNotFoundException) { MyUISettings.instance.setFontStyle(MyUISettings.defaultFontName, new GameObject("font").AddComponent<UIFont>()); }
-    }
+    static void Ui() => MyUISettings.instance.setFontStyle(MyUISettings.defaultFontName, new GameObject("font").AddComponent<UIFont>());
 
     static RolePlayer Role(long id)
     {
@@ -88,13 +59,7 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
     }
 
     /// <summary>A file for the loader (any bytes load as a placeholder bundle).</summary>
-    static string DataFile(string name)
-    {
-        string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "slip-tests", name);
-        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
-        if (!System.IO.File.Exists(path)) System.IO.File.WriteAllBytes(path, new byte[] { 1 });
-        return path;
-    }
+    static string DataFile(string name) => GameCopy.Put(GameCopy.Dir, (name, new byte[] { 1 })) + "/" + name;
 
     /// <summary>Runs the loader and the engine's frames until done (a file load finishes on another thread).</summary>
     static bool Pump(System.Func<bool> done)
@@ -108,26 +73,14 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
         return done();
     }
 
-    static void Drop(params ThingPlayer[] things)
-    {
-        foreach (ThingPlayer t in things) ThingUtil.instance.removeThing(t);
-    }
-
-    /// <summary>Empties EffectManager's queue unplayed, as a frame whose time is spent does, so that no other
-    /// test plays (and caches the configs of) effects queued here.</summary>
-    static void DropQueuedEffects()
-    {
-        float t = GlobalVar.frameStartTime;
-        GlobalVar.frameStartTime = Time.realtimeSinceStartup - 1;
-        EffectManager.getInstance().playCollectedEffect();
-        GlobalVar.frameStartTime = t;
-    }
-
     // ---- 2. Loader queue ----
 
     [Fact]
-    public void ConfigNotDecodedFromBytesLoadsAsABundle()
+    public void ConfigNotDecodedFromBytesLoadsAsABundle() => GameCopy.Run(ConfigAsBundle);
+
+    static void ConfigAsBundle()
     {
+        Start();
         ConfigLoadParam p = new ConfigLoadParam();
         p.url = "/configs/loadingTips.web";
         p.initByBytes(new byte[] { 1, 2, 3 });
@@ -139,8 +92,11 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
     // ---- 5. Configs ----
 
     [Fact]
-    public void MapConfigReadsStringFieldsAsStrings()
+    public void MapConfigReadsStringFieldsAsStrings() => GameCopy.Run(MapConfigStrings);
+
+    static void MapConfigStrings()
     {
+        Start();
         MapConfigData map = MapConfigData.getConfigData(9131);
         Assert.Equal("fire_wall", map.wallList[0].effect);
         Assert.True(map.jumpList[0].hideStart);
@@ -151,14 +107,14 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
     // ---- 6. Lua runtime ----
 
     [Fact]
-    public void LuaSetPlayerStateKeepsNoMoveSpeedApartFromJoyMove()
+    public void LuaSetPlayerStateKeepsNoMoveSpeedApartFromJoyMove() => GameCopy.Run(LuaPlayerState);
+
+    static void LuaPlayerState()
     {
+        LuaState lua = Start();
         RolePlayer rp = Role(9130002);
-        long old = GlobalVar.roleId;
         GlobalVar.roleId = rp.data.roleId;
-        LuaUtil.setPlayerState(slipLua.DoString<LuaTable>("return { isOn = true, state = 2, canMove = true, canFight = true, canRush = true, canJump = true, canChangeAction = true, canJoyMove = true, noMoveSpeed = false, lastTime = -1 }"));
-        GlobalVar.roleId = old;
-        Drop(rp);
+        LuaUtil.setPlayerState(lua.DoString<LuaTable>("return { isOn = true, state = 2, canMove = true, canFight = true, canRush = true, canJump = true, canChangeAction = true, canJoyMove = true, noMoveSpeed = false, lastTime = -1 }"));
         Assert.True(rp.ac.getCanDoAction(ActionLockConfig.MOVE));
         Assert.False(rp.ac.getCanDoAction(ActionLockConfig.CHANGE_POS));
     }
@@ -166,8 +122,11 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
     // ---- 7. Events and timers ----
 
     [Fact]
-    public void DelayManagerSkipsARemovedCallback()
+    public void DelayManagerSkipsARemovedCallback() => GameCopy.Run(DelayRemoved);
+
+    static void DelayRemoved()
     {
+        Start();
         List<string> calls = new List<string>();
         VoidCallback a = () => calls.Add("a");
         VoidCallback b = () => calls.Add("b");
@@ -181,64 +140,64 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
     // ---- 8. Windows ----
 
     [Fact]
-    public void LaBaWindowKeepsItsName()
+    public void LaBaWindowKeepsItsName() => GameCopy.Run(LaBaName);
+
+    static void LaBaName()
     {
+        Start();
         Ui();
-        GameObject go = new GameObject("LaBaWindow");
-        LaBaWindow w = go.AddComponent<LaBaWindow>();
+        LaBaWindow w = new GameObject("LaBaWindow").AddComponent<LaBaWindow>();
         Engine.RunFrame();
-        try { Assert.Equal("LaBaWindow", w.winName); }
-        finally { w.dispose(); } // also drops the window's atlas loads
+        Assert.Equal("LaBaWindow", w.winName);
     }
 
     [Fact]
-    public void LoadingScreenShowsATipFromTheOneBasedList()
+    public void LoadingScreenShowsATipFromTheOneBasedList() => GameCopy.Run(LoadingTip);
+
+    static void LoadingTip()
     {
+        Start();
         Ui();
         GameObject go = new GameObject("LoadingScreenWindow");
         LoadingScreenWindow w = go.AddComponent<LoadingScreenWindow>();
         Engine.RunFrame();
-        try
-        {
-            w.setShowData(LoadingScreenData.getData(100, 30, "{0}%", LoadingScreenData.LOADING_NOR));
-            Assert.Contains(go.GetComponentsInChildren<UILabel>(true), l => l.text == "the only tip");
-        }
-        finally { w.dispose(); }
+        w.setShowData(LoadingScreenData.getData(100, 30, "{0}%", LoadingScreenData.LOADING_NOR));
+        Assert.Contains(go.GetComponentsInChildren<UILabel>(true), l => l.text == "the only tip");
     }
 
     // ---- 11. Server message handlers ----
 
     [Fact]
-    public void PetWingChangeDressesThePet()
+    public void PetWingChangeDressesThePet() => GameCopy.Run(PetWing);
+
+    static void PetWing()
     {
+        Start();
         DataFile("913170.web");
         string wingUrl = DataFile("913180.web");
         UsData ud = new UsData();
         ud.roleId = 9130030; ud.career = 9; ud.hp = 100; ud.showShadow = false; ud.pet_id = 9130031;
-        UserPlayer owner = ThingUtil.instance.addUser(ud);
+        ThingUtil.instance.addUser(ud);
         PetData pd = new PetData(1);
         pd.roleId = 9130031; pd.master_id = ud.roleId; pd.beast_id = 913170; pd.hp = 100;
         pd.showShadow = false; pd.mustShow = true; pd.noDelay = true;
         AnimalPlayer pet = ThingUtil.instance.addPet(pd);
-        try
-        {
-            pet.frameScript(0.02f);
-            Assert.True(Pump(() => pet.avatar != null));
-            // The server's message as the connection hands it on, to ThingProxy's handler.
-            ProxyManager.getInstance().initProxy();
-            ByteCode bc = new ByteCode(0);
-            bc.setBody(ProtobufNet.Serialize(new Proto.Proto80400208 { role_id = ud.roleId, update_type = 26, ser_wing = 913180 }));
-            MsgUtil.callFunc("80400208", bc);
-            Assert.True(Pump(() => LoadManager.getInstance().hasResource(wingUrl)), "the pet's wing model is loaded");
-        }
-        finally { Drop(pet, owner); }
+        pet.frameScript(0.02f);
+        Assert.True(Pump(() => pet.avatar != null));
+        // The server's message as the connection hands it on, to ThingProxy's handler.
+        ProxyManager.getInstance().initProxy();
+        GameCopy.Packet(80400208, new Proto.Proto80400208 { role_id = ud.roleId, update_type = 26, ser_wing = 913180 });
+        Assert.True(Pump(() => LoadManager.getInstance().hasResource(wingUrl)), "the pet's wing model is loaded");
     }
 
     // ---- 12. World and scene ----
 
     [Fact]
-    public void ClickMarkerIsMadeOnceAndReused()
+    public void ClickMarkerIsMadeOnceAndReused() => GameCopy.Run(ClickMarker);
+
+    static void ClickMarker()
     {
+        Start();
         // The ground click that leads here needs a terrain collider under the mouse and a navmesh path, so the
         // marker step is called by itself.
         System.Reflection.MethodInfo show = typeof(GameWorld).GetMethod("showMouseClickEffect", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
@@ -247,8 +206,6 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
         ThingPlayer first = ThingUtil.instance.getThingById(MouseClickData.MOUSE_EFFECT_ID);
         show.Invoke(world, new object[] { 300f, 0f, 300f });
         ThingPlayer second = ThingUtil.instance.getThingById(MouseClickData.MOUSE_EFFECT_ID);
-        ThingUtil.instance.removeThing(MouseClickData.MOUSE_EFFECT_ID);
-        ThingUtil.instance.removeThing(40000);
         Assert.NotNull(first);
         Assert.Same(first, second);
         Assert.Equal(300f, second.currentPoint.x);
@@ -257,8 +214,11 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
     // ---- 13. Actors ----
 
     [Fact]
-    public void RoleStopsMoveNearTheLastSentPointWithoutRecursing()
+    public void RoleStopsMoveNearTheLastSentPointWithoutRecursing() => GameCopy.Run(RoleStops);
+
+    static void RoleStops()
     {
+        Start();
         RolePlayer rp = Role(9130001);
         // A short step toward a point 3 away: the point is sent to the server and stays within 5 of the role.
         rp.walking(new List<Vector3> { new Vector3(3, 0, 0) });
@@ -266,43 +226,41 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
         RolePlayer.SEND_PATH_LEN = rp.SEND_PATH_INTERVAL = 0.15f; // the path sent each 0.15 s
         while (Time.realtimeSinceStartup < 0.2f) Engine.RunFrame();
         rp.frameScript(0.001f);
-        try
-        {
-            MsgUtil.callFunc("PLAYER_STOP_WALK");
-            Assert.Empty(rp.walkingPath);
-        }
-        finally { Drop(rp); }
+        MsgUtil.callFunc("PLAYER_STOP_WALK");
+        Assert.Empty(rp.walkingPath);
     }
 
     [Fact]
-    public void JumpToATransformVariesTheJumpAnimation()
+    public void JumpToATransformVariesTheJumpAnimation() => GameCopy.Run(JumpAnimations);
+
+    static void JumpAnimations()
     {
+        LuaState lua = Start();
         RolePlayer rp = Role(9130003);
         GameObject pad = new GameObject("jump pad");
         rp.jumpTo(pad.transform, 0);
         rp.cancelJumpAndRushActions();
         rp.jumpTo(pad.transform, 0);
-        Object.DestroyImmediate(pad);
-        Drop(rp);
-        DropQueuedEffects();
         // Two jumps in a row take both animation sets, as the Vector3 overload does.
-        Assert.True(slipLua.DoString<bool>("return JUMP_ASKED[1] and JUMP_ASKED[2]"));
+        Assert.True(lua.DoString<bool>("return JUMP_ASKED[1] and JUMP_ASKED[2]"));
     }
 
     // ---- 14. Combat ----
 
     [Fact]
-    public void AttackAreasMeasureOnTheGroundPlane()
+    public void AttackAreasMeasureOnTheGroundPlane() => GameCopy.Run(AttackAreas);
+
+    static void AttackAreas()
     {
+        Start();
         RolePlayer rp = Role(9130004);
         rp.direction = 90; // facing +z
-        AnimalPlayer far = Monster(9130010, 0, 0, 300), above = Monster(9130011, 0, 300, 0);
-        AnimalPlayer behind = Monster(9130012, 0, 0, -80), ahead = Monster(9130013, 0, 0, 60);
+        Monster(9130010, 0, 0, 300); Monster(9130011, 0, 300, 0); // far, above
+        Monster(9130012, 0, 0, -80); Monster(9130013, 0, 0, 60);  // behind, ahead
         List<int> kinds = new List<int> { AnKind.MONSTER };
         List<long> range = rp.fightControl.getAttacksByRange(new Vector2(0, 0), 100, 10, false, kinds);
         List<long> fan = rp.fightControl.getAttacksByFan(new Vector2(0, 0), 90, 100, 45, 10, false, kinds);
         List<long> line = rp.fightControl.getAttacksByLine(rp, 100, 500, 10, false, kinds);
-        Drop(rp, far, above, behind, ahead);
         Assert.Contains(9130011L, range);
         Assert.DoesNotContain(9130010L, range);
         Assert.Contains(9130013L, fan);
@@ -312,19 +270,18 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
     }
 
     [Fact]
-    public void StretchedEffectSpansTheGroundDistance()
+    public void StretchedEffectSpansTheGroundDistance() => GameCopy.Run(StretchedEffect);
+
+    static void StretchedEffect()
     {
+        Start();
         DataFile("slipfx.web");
         AnimalPlayer self = Monster(9130020, 0, 0, 0), target = Monster(9130021, 0, 0, 400);
-        DropQueuedEffects();
         EffectManager.getInstance().playActionEffect(self, "slipfx", 0, 0, 0, target);
-        float t = GlobalVar.frameStartTime;
         GlobalVar.frameStartTime = Time.realtimeSinceStartup;
         EffectManager.getInstance().playCollectedEffect();
-        GlobalVar.frameStartTime = t;
         Transform fx = null;
-        try { Assert.True(Pump(() => (fx = ContainerUtil.getConainer("Thing").transform.Find("slipfx")) != null && fx.gameObject.activeInHierarchy)); }
-        finally { Drop(self, target); }
+        Assert.True(Pump(() => (fx = ContainerUtil.getConainer("Thing").transform.Find("slipfx")) != null && fx.gameObject.activeInHierarchy));
         // 400 apart on the ground with a base length of 100.
         Assert.Equal(4f, fx.localScale.z, 3);
     }

@@ -2,68 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.ExceptionServices;
-using System.Runtime.Loader;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 8 (windows) and 9 (widgets). Each test runs again in its own copy of the game's assemblies (a fresh
+/// Jobs 8 (windows) and 9 (widgets). Each test body runs in its own copy of the game's assemblies (GameCopy: a fresh
 /// AssemblyLoadContext, this assembly included), so WindowMananger, PoolManager, the event bus and the engine
 /// loop start empty and nothing is left to other tests.
 /// </summary>
 public class UiTests
 {
-    sealed class Fresh : AssemblyLoadContext
-    {
-        public Fresh() : base("ui") { }
-
-        protected override Assembly Load(AssemblyName name)
-        {
-            string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
-            return !name.Name.StartsWith("xunit") && File.Exists(path) ? LoadFromAssemblyPath(path) : null;
-        }
-    }
-
-    /// <summary>In the test runner's context: runs the calling test in a fresh copy, removes its files and answers
-    /// true. In the copy: false.</summary>
-    static bool Outside([CallerMemberName] string test = null)
-    {
-        if (AssemblyLoadContext.GetLoadContext(typeof(UiTests).Assembly) != AssemblyLoadContext.Default) return false;
-        Type copy = new Fresh().LoadFromAssemblyPath(typeof(UiTests).Assembly.Location).GetType(nameof(UiTests));
-        try { copy.GetMethod(test).Invoke(Activator.CreateInstance(copy), null); }
-        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-        finally { if (Directory.Exists(Temp)) Directory.Delete(Temp, true); }
-        return true;
-    }
-
-    /// <summary>The running test's own files (saved data, resource folders).</summary>
-    static readonly string Temp = Path.Combine(Path.GetTempPath(), "uitests-" + Environment.ProcessId);
-
-    static string TempDir() => Directory.CreateDirectory(Path.Combine(Temp, Guid.NewGuid().ToString("N"))).FullName;
-
-    /// <summary>The repo's data/, found above this source file (the build may be elsewhere).</summary>
-    static string RepoData([CallerFilePath] string source = "")
-    {
-        for (DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(source)); d != null; d = d.Parent)
-            if (File.Exists(Path.Combine(d.FullName, "data", "assets", "sdkConfig.txt"))) return Path.Combine(d.FullName, "data");
-        throw new DirectoryNotFoundException("data/ of the repo");
-    }
-
     /// <summary>The host's part and GameEnter's first steps: data folder, URL keys, resources from the folder res
     /// (default: the repo's data/, which holds res/), the boot's scene, the default font and WindowMananger.init.</summary>
     static WindowMananger Windows(string res = null)
     {
-        Application.platform = RuntimePlatform.Android;   // the data's bundle suffixes (.ab)
-        Application.dataPath = RepoData();
-        Application.persistentDataPath = TempDir();
+        GameCopy.Host(GameCopy.RepoData());   // Android: the data's bundle suffixes (.ab)
         UrlManager.initFixKeyStr();
         SceneData.isMiniPackage = true;
         NoServerUtil.isLocalRes = true;
-        SceneData.cdn_server = "file://" + (res ?? RepoData());
+        SceneData.cdn_server = "file://" + (res ?? GameCopy.RepoData());
         BuildSceneUtil.buildScene();
         MyUISettings.instance.setFontStyle(MyUISettings.defaultFontName, new GameObject("font").AddComponent<UIFont>());
         WindowMananger wm = WindowMananger.getInstance();
@@ -95,30 +53,9 @@ public class UiTests
     /// <summary>A resource folder of its own, with the files given (path under the resource root, bytes).</summary>
     static string Res(params (string path, byte[] bytes)[] files)
     {
-        string root = TempDir();
-        foreach (var f in files)
-        {
-            string to = Path.Combine(root, "res", f.path.TrimStart('/'));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.WriteAllBytes(to, f.bytes);
-        }
+        string root = GameCopy.NewDir();
+        GameCopy.Put(Path.Combine(root, "res"), files);
         return root;
-    }
-
-    /// <summary>A PNG's header: all the size the loader reads.</summary>
-    static byte[] Png(int w, int h) => new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52 }
-        .Concat(BitConverter.GetBytes(w).Reverse()).Concat(BitConverter.GetBytes(h).Reverse()).ToArray();
-
-    /// <summary>The Lua state as LuaManager.buildLua makes it, with every wrap registered by LuaBinder.</summary>
-    static LuaState Lua()
-    {
-        var lua = new LuaState();
-        lua.Start();
-        LuaBinder.Bind(lua);
-        DelegateFactory.Init();
-        while (!LuaBinder.firstBind(lua)) { }
-        LuaManager.getInstance().lua = lua;
-        return lua;
     }
 
     /// <summary>The widget object (AtlasImage, TextField ...) behind a GameObject.</summary>
@@ -133,9 +70,10 @@ public class UiTests
     // ---- 8. Windows ----
 
     [Fact]
-    public void CSharpWindowsOpenWithTheirContentAndHide()
+    public void CSharpWindowsOpenWithTheirContentAndHide() => GameCopy.Run(CSharpWindows);
+
+    static void CSharpWindows()
     {
-        if (Outside()) return;
         WindowMananger wm = Windows();
 
         Win("TipsWindow", WinParam.ACTION_OPEN, new TipsData { des = "delete it?", type = 2, subName = "yes" });
@@ -162,7 +100,7 @@ public class UiTests
 
         GameObject debug = Shown("DebugWindow");
         Assert.Equal("btn", Texts(debug).Distinct().Single());
-        LuaState lua = Lua();
+        LuaState lua = GameCopy.Lua();
         lua.DoString("gc = 0 function LuaGC() gc = gc + 1 end");
         Assert.True(UICamera.Click(debug.GetComponentsInChildren<PoolConnect>().First(p => p.poolTarget is Button).GetComponentInChildren<UIEventListener>().gameObject));
         Assert.Equal(1, lua.DoString<int>("return gc"));             // its button collects Lua's garbage
@@ -178,9 +116,10 @@ public class UiTests
     }
 
     [Fact]
-    public void TipsWindowButtonsCloseItAndCallBack()
+    public void TipsWindowButtonsCloseItAndCallBack() => GameCopy.Run(TipsButtons);
+
+    static void TipsButtons()
     {
-        if (Outside()) return;
         WindowMananger wm = Windows();
         var got = new List<string>();
         TipsData data = new TipsData { des = "sure?", type = 1 };
@@ -202,10 +141,11 @@ public class UiTests
     }
 
     [Fact]
-    public void LoginBackgroundLoadsItsImageAndSwapsItOnLoginBgChange()
+    public void LoginBackgroundLoadsItsImageAndSwapsItOnLoginBgChange() => GameCopy.Run(LoginBackground);
+
+    static void LoginBackground()
     {
-        if (Outside()) return;
-        Windows(Res(("images/loading/login_bg.jpg", Png(8, 4)), ("images/loading/other.png", Png(4, 4))));
+        Windows(Res(("images/loading/login_bg.jpg", GameCopy.Png(8, 4)), ("images/loading/other.png", GameCopy.Png(4, 4))));
         GlobalVar.loginVideoUrl = null;      // no video: the image from phpData.sdk_login_bg
         Win("LoginBgWindow", WinParam.ACTION_OPEN);
         Frames(1);
@@ -220,9 +160,10 @@ public class UiTests
     }
 
     [Fact]
-    public void AlertsArePacedQueuedAtTenAndTheirItemsReused()
+    public void AlertsArePacedQueuedAtTenAndTheirItemsReused() => GameCopy.Run(Alerts);
+
+    static void Alerts()
     {
-        if (Outside()) return;
         Windows();
         OperateAlert.show("first");
         Frames(1);                            // the window starts; "first" waits its turn
@@ -244,9 +185,10 @@ public class UiTests
     }
 
     [Fact]
-    public void FightChangeShowsTheDifferenceThenHidesItself()
+    public void FightChangeShowsTheDifferenceThenHidesItself() => GameCopy.Run(FightChange);
+
+    static void FightChange()
     {
-        if (Outside()) return;
         WindowMananger wm = Windows();
         Win("FightChangeWindow", WinParam.ACTION_OPEN, new Dictionary<string, int> { { "oldFight", 100 }, { "curFight", 1234 } });
         Frames(1);
@@ -275,9 +217,10 @@ public class UiTests
     }
 
     [Fact]
-    public void HornScrollsEachRoundThenClosesItself()
+    public void HornScrollsEachRoundThenClosesItself() => GameCopy.Run(Horn);
+
+    static void Horn()
     {
-        if (Outside()) return;
         WindowMananger wm = Windows();
         Win("LaBaWindow", WinParam.ACTION_OPEN, new BulletinVo { content = "horn", circle = 2, priority = 1 });
         Frames(1);
@@ -299,9 +242,10 @@ public class UiTests
     }
 
     [Fact]
-    public void LayersStackWindowsAndTheTopModalOneHasTheMask()
+    public void LayersStackWindowsAndTheTopModalOneHasTheMask() => GameCopy.Run(Layers);
+
+    static void Layers()
     {
-        if (Outside()) return;
         WindowMananger wm = Windows();
         AutoUpdateManager.getInstance().isUpdateEnd = 1;   // modal windows get their black mask after the update
         foreach (string w in new[] { "TipsWindow", "LoadingScreenWindow", "OperateAlertWindow", "LoadTipsWindow" })
@@ -331,9 +275,10 @@ public class UiTests
     }
 
     [Fact]
-    public void ScreenChangeRescalesTheRootAndPlacesTheNotchMask()
+    public void ScreenChangeRescalesTheRootAndPlacesTheNotchMask() => GameCopy.Run(ScreenChange);
+
+    static void ScreenChange()
     {
-        if (Outside()) return;
         WindowMananger wm = Windows();
         UIRoot root = GameObject.Find("UI Root").GetComponent<UIRoot>();
         Assert.Equal(720, root.manualHeight);          // 1280x720: wide enough to keep the design height
@@ -371,11 +316,12 @@ public class UiTests
     }
 
     [Fact]
-    public void BackKeyClosesTheTopClosableWindow()
+    public void BackKeyClosesTheTopClosableWindow() => GameCopy.Run(BackKey);
+
+    static void BackKey()
     {
-        if (Outside()) return;
         WindowMananger wm = Windows();
-        Lua().DoString("function getConfigInLuaContain() return false end");   // no window lists configured: the built-in ones
+        GameCopy.Lua().DoString("function getConfigInLuaContain() return false end");   // no window lists configured: the built-in ones
         SDKInterface.Create();
         void back() { Input.SetKey(KeyCode.Escape, true); Frames(1); Input.SetKey(KeyCode.Escape, false); Frames(1); }
         Win("LoginBgWindow", WinParam.ACTION_OPEN);
@@ -404,11 +350,12 @@ public class UiTests
     // ---- 9. Widgets ----
 
     [Fact]
-    public void CheckBoxTogglesOnTapsAndCallsLuaBack()
+    public void CheckBoxTogglesOnTapsAndCallsLuaBack() => GameCopy.Run(CheckBoxTaps);
+
+    static void CheckBoxTaps()
     {
-        if (Outside()) return;
         Windows();
-        LuaState lua = Lua();
+        LuaState lua = GameCopy.Lua();
         lua.DoString(@"T = { got = {} }
             function T:onChange(v) table.insert(self.got, tostring(v)) end
             function make(p) C = UICreate.createCheckBox(p, 'remember me', 0, 0, 120, 40) C:addBoxChange(T, T.onChange) end");
@@ -433,11 +380,12 @@ public class UiTests
     }
 
     [Fact]
-    public void TextInputKeepsOnlyWhatItsRulesAllow()
+    public void TextInputKeepsOnlyWhatItsRulesAllow() => GameCopy.Run(TextInputRules);
+
+    static void TextInputRules()
     {
-        if (Outside()) return;
         Windows();
-        LuaState lua = Lua();
+        LuaState lua = GameCopy.Lua();
         lua.DoString("function make(p) I = UICreate.createInput(p, 'your name', 0, 0, 200, 30, 20) end");
         LuaFunction make = lua.GetFunction("make");
         make.Call(new GameObject("inputs"));
@@ -461,9 +409,10 @@ public class UiTests
     }
 
     [Fact]
-    public void JoystickDragGivesACameraRelativeDirection()
+    public void JoystickDragGivesACameraRelativeDirection() => GameCopy.Run(JoystickDrag);
+
+    static void JoystickDrag()
     {
-        if (Outside()) return;
         Windows();
         Camera ui = UICamera.mainCamera;
         ui.orthographic = true;                          // as NGUI's camera: one unit a screen pixel
@@ -502,9 +451,10 @@ public class UiTests
     }
 
     [Fact]
-    public void PoolTakesBackUpToItsSizeAndHandsWidgetsOutClean()
+    public void PoolTakesBackUpToItsSizeAndHandsWidgetsOutClean() => GameCopy.Run(PoolReuse);
+
+    static void PoolReuse()
     {
-        if (Outside()) return;
         Windows();                                       // registers the pools: 5 check boxes
         GameObject page = new GameObject("page");
         CheckBox[] first = Enumerable.Range(0, 6).Select(i => UICreate.createCheckBox(page, "c" + i)).ToArray();
@@ -528,9 +478,10 @@ public class UiTests
     }
 
     [Fact]
-    public void TabsSelectTheTappedOne()
+    public void TabsSelectTheTappedOne() => GameCopy.Run(Tabs);
+
+    static void Tabs()
     {
-        if (Outside()) return;
         Windows();
         var picked = new List<int>();
         ButtonList tabs = new ButtonList(new GameObject("tabs"), new List<string> { "bag", "skills", "quests" });
@@ -546,9 +497,10 @@ public class UiTests
     }
 
     [Fact]
-    public void MaskShowsOnceItsShaderLoadsAndDrawsAfterItsWidget()
+    public void MaskShowsOnceItsShaderLoadsAndDrawsAfterItsWidget() => GameCopy.Run(MaskShader);
+
+    static void MaskShader()
     {
-        if (Outside()) return;
         Windows();
         GameObject panel = new GameObject("panel");
         panel.AddComponent<UIPanel>();
@@ -570,9 +522,10 @@ public class UiTests
     }
 
     [Fact]
-    public void NumberSpriteLaysOutDigitsAndReusesThemFromThePool()
+    public void NumberSpriteLaysOutDigitsAndReusesThemFromThePool() => GameCopy.Run(NumberSpriteDigits);
+
+    static void NumberSpriteDigits()
     {
-        if (Outside()) return;
         Windows();                                          // registers the FlyNumSprite pool
         GameObject head = new GameObject("head");
         NumberSprite num = new NumberSprite(head);
@@ -593,14 +546,12 @@ public class UiTests
     }
 
     [Fact]
-    public void UIEffectLoadsItsModelDrawsAfterItsWidgetAndExpires()
+    public void UIEffectLoadsItsModelDrawsAfterItsWidgetAndExpires() => GameCopy.Run(UIEffectModel);
+
+    static void UIEffectModel()
     {
-        if (Outside()) return;
-        var bundle = new MemoryStream();
-        using (var zip = new System.IO.Compression.ZipArchive(bundle, System.IO.Compression.ZipArchiveMode.Create, true))
-            using (var w = new StreamWriter(zip.CreateEntry("fx_star.prefab").Open())) w.Write("UnityEngine.Animator");
-        Windows(Res(("effects/fx_star.ab", bundle.ToArray())));
-        LuaState lua = Lua();
+        Windows(Res(("effects/fx_star.ab", GameCopy.Zip("fx_star.prefab", "UnityEngine.Animator"))));
+        LuaState lua = GameCopy.Lua();
         GameObject panel = new GameObject("panel");
         panel.AddComponent<UIPanel>();
         TextField label = UICreate.createLabel(panel, "behind the effect");
@@ -628,9 +579,10 @@ public class UiTests
     }
 
     [Fact]
-    public void UIModelTextureShowsItsCameraAndTurnsTheModelOnDrag()
+    public void UIModelTextureShowsItsCameraAndTurnsTheModelOnDrag() => GameCopy.Run(UIModelTextureDrag);
+
+    static void UIModelTextureDrag()
     {
-        if (Outside()) return;
         Windows();
         GameObject page = new GameObject("page");
         UIModelTexture view = new UIModelTexture();
@@ -658,9 +610,10 @@ public class UiTests
     }
 
     [Fact]
-    public void VideoImageTellsWhetherItsVideoLoaded()
+    public void VideoImageTellsWhetherItsVideoLoaded() => GameCopy.Run(VideoLoads);
+
+    static void VideoLoads()
     {
-        if (Outside()) return;
         Windows();
         GameObject page = new GameObject("page");
         var got = new List<string>();
@@ -671,16 +624,17 @@ public class UiTests
         Until(() => got.Count == 2);
         Assert.Equal(new[] { "missing False", "video True" }, got.OrderBy(g => g));
         UnityEngine.Video.VideoPlayer player = video.mainContent.GetComponent<UnityEngine.Video.VideoPlayer>();
-        Assert.Equal(Path.Combine(RepoData(), "res", "video", "bgVideo.mp4"), player.url);   // a plain path
+        Assert.Equal(Path.Combine(GameCopy.RepoData(), "res", "video", "bgVideo.mp4"), player.url);   // a plain path
         Assert.Same(player.targetTexture, page.GetComponentsInChildren<UITexture>().First().mainTexture);
         video.SetDimensions(640, 360);
         Assert.Equal(640, player.targetTexture.width);
     }
 
     [Fact]
-    public void AtlasImageFallsBackToItsDefaultOnce()
+    public void AtlasImageFallsBackToItsDefaultOnce() => GameCopy.Run(AtlasDefault);
+
+    static void AtlasDefault()
     {
-        if (Outside()) return;
         Windows();
         AtlasImage img = UICreate.createUIAtlasImage(new GameObject("page"), null, null);
         img.setDefault("autoUpdate_atlas", "ui_default");

@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Runtime.ExceptionServices;
-using System.Runtime.Loader;
 using System.Threading;
 using LuaInterface;
 using UnityEngine;
@@ -16,132 +11,38 @@ using Xunit;
 /// <summary>
 /// The world and its camera (jobs 12 and 15): entering the game, loading a map through the loader,
 /// map clicks, paths across areas and scenes; the camera rig, its orbit, post-processing and shadows.
-/// Each test body runs in its own copy of the game's assemblies (Isolated), since the world, the
+/// Each test body runs in its own copy of the game's assemblies (GameCopy.Run), since the world, the
 /// camera and their listeners stay registered process-wide.
 /// </summary>
 public class WorldTests
 {
-    sealed class GameCopy : AssemblyLoadContext
-    {
-        public GameCopy() : base("world") { }
-
-        protected override Assembly Load(AssemblyName name)
-        {
-            string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
-            return !name.Name.StartsWith("xunit") && File.Exists(path) ? LoadFromAssemblyPath(path) : null;
-        }
-    }
-
-    /// <summary>Runs the static method `body` of this class in a fresh copy of this test assembly and the game's.</summary>
-    static void Isolated(string body)
-    {
-        Type t = new GameCopy().LoadFromAssemblyPath(typeof(WorldTests).Assembly.Location).GetType(nameof(WorldTests));
-        try { t.GetMethod(body, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null); }
-        catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-        finally
-        {
-            string dir = (string)t.GetField(nameof(dataDir), BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            if (dir != null) Directory.Delete(dir, true);
-        }
-    }
-
     // ---- the host, the data and the frame loop ----
 
-    static string dataDir;
-
     /// <summary>
-    /// The host's part as the start does it (Android paths, the boot scene) and the Lua side the code
-    /// calls: config look-ups over CFG and the tables the actors read.
+    /// The host's part as the start does it (Android paths in the test's folder, the boot scene) and the Lua side the
+    /// code calls: config look-ups over CFG and the tables the actors read.
     /// </summary>
-    static LuaState Start(string config, [CallerFilePath] string source = "")
+    static LuaState Start(string config)
     {
-        Engine.Reset();
-        dataDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "world-" + Guid.NewGuid().ToString("N"))).FullName;
-        string repo = Path.GetDirectoryName(source);
-        while (!File.Exists(Path.Combine(repo, "data", "Resources", "anyfixKey.txt"))) repo = Path.GetDirectoryName(repo);
-        Directory.CreateDirectory(Path.Combine(dataDir, "Resources"));
-        File.Copy(Path.Combine(repo, "data", "Resources", "anyfixKey.txt"), Path.Combine(dataDir, "Resources", "anyfixKey.txt"));
-        Application.dataPath = dataDir;
-        Application.persistentDataPath = dataDir;
-        Application.platform = RuntimePlatform.Android;
+        Directory.CreateDirectory(Path.Combine(GameCopy.Dir, "Resources"));
+        File.Copy(Path.Combine(GameCopy.RepoData(), "Resources", "anyfixKey.txt"), Path.Combine(GameCopy.Dir, "Resources", "anyfixKey.txt"));
+        GameCopy.Host(GameCopy.Dir, GameCopy.Dir);
         UrlManager.initFixKeyStr();
         BuildSceneUtil.buildScene();
-
-        LuaState lua = new LuaState();
-        lua.Start();
-        LuaBinder.Bind(lua);
-        while (!LuaBinder.firstBind(lua)) { }
-        lua.DoString("CFG = { scene = {}, playerHanger = {}, common = { default_mode_path = { arr = { [9] = '1001' } } } } DataCenter = {} " + config + @"
-local function walk(...) local t = CFG for i = 1, select('#', ...) do if type(t) ~= 'table' then return nil end t = t[(select(i, ...))] end return t end
-function getConfigInLua(...) return walk(...) end
-function getConfigInLuaInt(...) return tonumber(walk(...)) or 0 end
-function getConfigInLuaLen(...) local t = walk(...) return type(t) == 'table' and #t or 0 end
-function getConfigInLuaContain(...) return walk(...) ~= nil end
-function c_isTargetSuit() return true end
-function LuaGC() end
-Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = function(t, p) t.player = p end } end }");
-        LuaManager.getInstance().lua = lua;
+        LuaState lua = GameCopy.Lua("CFG = { scene = {}, playerHanger = {}, common = { default_mode_path = { arr = { [9] = '1001' } } } } DataCenter = {} " + config
+            + GameCopy.Lookups + "function c_isTargetSuit() return true end function LuaGC() end");
         LuaManager.getInstance().isBind = true;  // bound at the start, before entering the game
         return lua;
     }
 
     /// <summary>A resource file where the loader looks for it (the app's own files on Android).</summary>
-    static void Res(string url, byte[] bytes)
-    {
-        string path = dataDir + "/assets/" + UrlManager.resName + url;
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllBytes(path, bytes);
-    }
+    static void Res(string url, byte[] bytes) => GameCopy.Put(GameCopy.Dir + "/assets/" + UrlManager.resName, (url, bytes));
 
     /// <summary>A map: its navigation file (.mpt) and its scene bundle (any bytes load as a bundle).</summary>
     static void Map(int id, byte[] mpt)
     {
         Res("/maps/s" + id + "/s" + id + ".mpt", mpt);
         Res("/maps/s" + id + "/s" + id + ".ab", new byte[] { 1 });
-    }
-
-    /// <summary>
-    /// The .mpt layout MapData.read decodes, for squares {x, z, size, area} on the ground: each square
-    /// two clockwise triangles, as the map exporter writes them, linked where they share an edge; one
-    /// BSP leaf holding every cell.
-    /// </summary>
-    static byte[] Mpt(params int[][] squares)
-    {
-        List<Vector3> verts = new List<Vector3>();
-        List<int[]> tris = new List<int[]>();
-        Func<int, int, int> v = (x, z) =>
-        {
-            int i = verts.IndexOf(new Vector3(x, 0, z));
-            if (i < 0) { verts.Add(new Vector3(x, 0, z)); i = verts.Count - 1; }
-            return i;
-        };
-        foreach (int[] s in squares)
-        {
-            int a = v(s[0], s[1]), b = v(s[0] + s[2], s[1]), c = v(s[0] + s[2], s[1] + s[2]), d = v(s[0], s[1] + s[2]);
-            tris.Add(new[] { a, d, c, s[3] });
-            tris.Add(new[] { a, c, b, s[3] });
-        }
-        MemoryStream ms = new MemoryStream();
-        BinaryWriter w = new BinaryWriter(ms);
-        w.Write((byte)1);
-        w.Write(verts.Count);
-        foreach (Vector3 p in verts) { w.Write((int)p.x); w.Write((int)p.y); w.Write((int)p.z); }
-        w.Write(tris.Count);
-        for (int c = 0; c < tris.Count; c++)
-        {
-            int[] t = tris[c];
-            w.Write((short)t[3]);
-            for (int k = 0; k < 3; k++) w.Write((short)t[k]);
-            for (int k = 0; k < 3; k++)
-                w.Write((short)tris.FindIndex(o => o != t && Array.IndexOf(o, t[k], 0, 3) >= 0 && Array.IndexOf(o, t[(k + 1) % 3], 0, 3) >= 0));
-            for (int k = 0; k < 4; k++) w.Write(0f);
-            for (int k = 0; k < 3; k++)
-                w.Write((short)Vector3.Distance((verts[t[k]] + verts[t[(k + 1) % 3]]) / 2f, (verts[t[(k + 1) % 3]] + verts[t[(k + 2) % 3]]) / 2f));
-        }
-        w.Write((short)0); w.Write((byte)0); w.Write((byte)tris.Count);
-        for (int c = 0; c < tris.Count; c++) w.Write((short)c);
-        w.Write((byte)0); w.Write((byte)0);
-        return ms.ToArray();
     }
 
     /// <summary>Frames as the program runs them: the engine's, and GameEnter's frame work (timers, loader, sockets).</summary>
@@ -169,7 +70,7 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
     // ---- 12. World and scene ----
 
     [Fact]
-    public void EnteringTheGameLoadsTheMapPlacesTheRoleAndMapClicksMoveIt() => Isolated(nameof(EnterGame));
+    public void EnteringTheGameLoadsTheMapPlacesTheRoleAndMapClicksMoveIt() => GameCopy.Run(EnterGame);
 
     static void EnterGame()
     {
@@ -179,13 +80,10 @@ CFG.scene[9201] = { scene = 's9201', toward = { 200, 0, 2000 }, camera = { defau
     exits = { { id = 9202, posX = 900, posY = 0, posZ = 900, targetPosX = 100, targetPosY = 0, targetPosZ = 100 } },
     jump_point = { { r = 50, posX = 100, posY = 0, posZ = 100, targetX = 300, targetY = 0, targetZ = 100, mid_points = { { 200, 100, 100 } } } } }
 CFG.scene[9202] = { scene = 's9202' }");
-        Map(9201, Mpt(new[] { 0, 0, 1000, 1 }));
-        Map(9202, Mpt(new[] { 0, 0, 1000, 1 }));
+        Map(9201, GameCopy.Mpt(new[] { 0, 0, 1000, 1 }));
+        Map(9202, GameCopy.Mpt(new[] { 0, 0, 1000, 1 }));
         Ground();
-        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-        server.Start();
-        ConnectionManager.getInstace().connectionSocket(ConnType.GAME, "127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port, false, false);
-        using TcpClient client = server.AcceptTcpClient();
+        using GameCopy.Server server = new GameCopy.Server();
         RoleData rd = PlayerData.getInstance().data;
         GlobalVar.roleId = rd.roleId = 920101;
         rd.scene_id = 9201;
@@ -227,7 +125,6 @@ CFG.scene[9202] = { scene = 's9202' }");
         Assert.Same(rp, ThingUtil.instance.getThingById(rd.roleId));
         Assert.True(Pump(() => !GlobalVar.isMapLoading));
         Assert.Same(MapConfigData.getConfigData(9202), Scene3DControl.getInstance().MapConfig);
-        server.Stop();
     }
 
     /// <summary>Opens a map as GameWorld does and runs frames until Scene3DControl reports; the error id, or null.</summary>
@@ -241,13 +138,13 @@ CFG.scene[9202] = { scene = 's9202' }");
     }
 
     [Fact]
-    public void MapLoadingReportsProgressOnceAndItsErrors() => Isolated(nameof(MapLoading));
+    public void MapLoadingReportsProgressOnceAndItsErrors() => GameCopy.Run(MapLoading);
 
     static void MapLoading()
     {
         Start("CFG.scene[9211] = { scene = 's9211' } CFG.scene[9212] = { scene = 's9212' } CFG.scene[9213] = {}");
-        Map(9211, Mpt(new[] { 0, 0, 1000, 1 }));
-        Res("/maps/s9212/s9212.mpt", Mpt(new[] { 0, 0, 1000, 1 }));   // no scene bundle
+        Map(9211, GameCopy.Mpt(new[] { 0, 0, 1000, 1 }));
+        Res("/maps/s9212/s9212.mpt", GameCopy.Mpt(new[] { 0, 0, 1000, 1 }));   // no scene bundle
         List<int> bar = new List<int>();
         MsgUtil.addEventListener("WIN_SHOW_HIDE", o => { WinParam p = (WinParam)o; if (p.action == 1) bar.Add(((LoadingScreenData)p.data).curValue); });
 
@@ -280,7 +177,7 @@ CFG.scene[9202] = { scene = 's9202' }");
     }
 
     [Fact]
-    public void PathsCrossAreasByJumpsAndTeleports() => Isolated(nameof(AreaPaths));
+    public void PathsCrossAreasByJumpsAndTeleports() => GameCopy.Run(AreaPaths);
 
     static void AreaPaths()
     {
@@ -289,7 +186,7 @@ CFG.scene[9202] = { scene = 's9202' }");
     jump_point = { { r = 50, posX = 900, posY = 0, posZ = 500, targetX = 2100, targetY = 0, targetZ = 500 },
                    { r = 50, posX = 2900, posY = 0, posZ = 500, targetX = 4100, targetY = 0, targetZ = 500, mid_points = { { 3500, 300, 500 } } } },
     teleport_point = { { r = 50, posX = 100, posY = 0, posZ = 900, targetX = 2500, targetY = 0, targetZ = 900, name = 'gate' } } }");
-        Map(9221, Mpt(new[] { 0, 0, 1000, 1 }, new[] { 2000, 0, 1000, 2 }, new[] { 4000, 0, 1000, 3 }));
+        Map(9221, GameCopy.Mpt(new[] { 0, 0, 1000, 1 }, new[] { 2000, 0, 1000, 2 }, new[] { 4000, 0, 1000, 3 }));
         PlayerData.getInstance().data.scene_id = 9221;
         Assert.Equal(0, Open(9221));
 
@@ -315,7 +212,7 @@ CFG.scene[9202] = { scene = 's9202' }");
     }
 
     [Fact]
-    public void MovingToAnotherSceneChainsTheExitsOnTheWay() => Isolated(nameof(SceneRoute));
+    public void MovingToAnotherSceneChainsTheExitsOnTheWay() => GameCopy.Run(SceneRoute);
 
     static void SceneRoute()
     {
@@ -324,7 +221,7 @@ CFG.scene[9202] = { scene = 's9202' }");
 CFG.scene[9232] = { scene = 's9232', exits = { { id = 9231, posX = 100, posY = 0, posZ = 100 }, { id = 9233, posX = 800, posY = 0, posZ = 200 } } }
 CFG.scene[9233] = { scene = 's9233', exits = { { id = 9232, posX = 500, posY = 0, posZ = 500 } } }
 CFG.scene[9234] = { scene = 's9234' }");
-        Map(9231, Mpt(new[] { 0, 0, 1000, 1 }));
+        Map(9231, GameCopy.Mpt(new[] { 0, 0, 1000, 1 }));
         RoleData rd = PlayerData.getInstance().data;
         GlobalVar.roleId = rd.roleId = 923101;
         rd.scene_id = 9231; rd.career = 9; rd.spd = 300; rd.hp = rd.maxHp = 100; rd.showShadow = false;
@@ -361,7 +258,7 @@ CFG.scene[9234] = { scene = 's9234' }");
     }
 
     [Fact]
-    public void CameraFollowsTheRoleAndTurnsAndZoomsWithinItsLimits() => Isolated(nameof(CameraFollow));
+    public void CameraFollowsTheRoleAndTurnsAndZoomsWithinItsLimits() => GameCopy.Run(CameraFollow);
 
     static void CameraFollow()
     {
@@ -408,7 +305,7 @@ CFG.scene[9234] = { scene = 's9234' }");
     }
 
     [Fact]
-    public void DraggingTurnsTheCameraAndPinchingZoomsIt() => Isolated(nameof(CameraTouch));
+    public void DraggingTurnsTheCameraAndPinchingZoomsIt() => GameCopy.Run(CameraTouch);
 
     static void CameraTouch()
     {
@@ -435,7 +332,7 @@ CFG.scene[9234] = { scene = 's9234' }");
     }
 
     [Fact]
-    public void BloomProfileIsLoadedOnAndItsChargeGivenBackOff() => Isolated(nameof(CameraProfile));
+    public void BloomProfileIsLoadedOnAndItsChargeGivenBackOff() => GameCopy.Run(CameraProfile);
 
     static void CameraProfile()
     {
@@ -458,7 +355,7 @@ CFG.scene[9234] = { scene = 's9234' }");
     }
 
     [Fact]
-    public void ShadowsFollowTheRigOnlyWhileOn() => Isolated(nameof(Shadows));
+    public void ShadowsFollowTheRigOnlyWhileOn() => GameCopy.Run(Shadows);
 
     static void Shadows()
     {
@@ -495,7 +392,7 @@ CFG.scene[9234] = { scene = 's9234' }");
     }
 
     [Fact]
-    public void PostEffectsSwitchOnAndOffOnTheInterfaceCamera() => Isolated(nameof(PostEffects));
+    public void PostEffectsSwitchOnAndOffOnTheInterfaceCamera() => GameCopy.Run(PostEffects);
 
     static void PostEffects()
     {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -9,168 +8,122 @@ using Xunit;
 
 public class WrapTests
 {
-    /// <summary>The Lua state as LuaManager.buildLua makes it, with every wrap registered by LuaBinder.</summary>
-    static LuaState Build()
-    {
-        var lua = new LuaState();
-        lua.OpenLibs(LuaDLL.luaopen_pb);
-        lua.OpenLibs(LuaDLL.luaopen_struct);
-        lua.OpenLibs(LuaDLL.luaopen_lpeg);
-        lua.LuaGetField(LuaIndexes.LUA_REGISTRYINDEX, "_LOADED");
-        lua.OpenLibs(LuaDLL.luaopen_cjson);
-        lua.LuaSetField(-2, "cjson");
-        lua.OpenLibs(LuaDLL.luaopen_cjson_safe);
-        lua.LuaSetField(-2, "cjson.safe");
-        lua.LuaSetTop(0);
-        lua.Start();
-        LuaBinder.Bind(lua);
-        DelegateFactory.Init();
-        while (!LuaBinder.firstBind(lua)) { }
-        return lua;
-    }
-
     [Fact]
-    public void LuaRaisesAndHearsTheEventsOfTheBus()
+    public void LuaRaisesAndHearsTheEventsOfTheBus() => GameCopy.Run(EventBus);
+
+    static void EventBus()
     {
         object got = null;
         MsgUtil.addEventListener("WRAP_TEST_FROM_LUA", o => got = o);
-        using (var lua = Build())
-        {
-            lua.DoString("K = MsgUtil.addEventListener('WRAP_TEST_TO_LUA', function(o) HEARD = o end) MsgUtil.callFunc('WRAP_TEST_FROM_LUA', 'hi')");
-            Assert.Equal("hi", got);
-            MsgUtil.callFunc("WRAP_TEST_TO_LUA", 5);
-            Assert.Equal(5.0, Convert.ToDouble(lua.DoString<object>("return HEARD")));
-            lua.DoString("MsgUtil.removeEventListener('WRAP_TEST_TO_LUA', K) HEARD = nil");
-            MsgUtil.callFunc("WRAP_TEST_TO_LUA", 6);
-            Assert.Null(lua.DoString<object>("return HEARD"));
-        }
+        LuaState lua = GameCopy.Lua();
+        lua.DoString("K = MsgUtil.addEventListener('WRAP_TEST_TO_LUA', function(o) HEARD = o end) MsgUtil.callFunc('WRAP_TEST_FROM_LUA', 'hi')");
+        Assert.Equal("hi", got);
+        MsgUtil.callFunc("WRAP_TEST_TO_LUA", 5);
+        Assert.Equal(5.0, Convert.ToDouble(lua.DoString<object>("return HEARD")));
+        lua.DoString("MsgUtil.removeEventListener('WRAP_TEST_TO_LUA', K) HEARD = nil");
+        MsgUtil.callFunc("WRAP_TEST_TO_LUA", 6);
+        Assert.Null(lua.DoString<object>("return HEARD"));
     }
 
     [Fact]
-    public void LuaCreatesAndSetsTextFieldAndProgressBarThroughUICreate()
+    public void LuaCreatesAndSetsTextFieldAndProgressBarThroughUICreate() => GameCopy.Run(LabelAndBar);
+
+    static void LabelAndBar()
     {
         // Labels need the default font; an empty atlas name loads nothing.
-        try { MyUISettings.instance.getFontByName(MyUISettings.defaultFontName); }
-        catch (KeyNotFoundException) { MyUISettings.instance.setFontStyle(MyUISettings.defaultFontName, new GameObject("font").AddComponent<UIFont>()); }
+        MyUISettings.instance.setFontStyle(MyUISettings.defaultFontName, new GameObject("font").AddComponent<UIFont>());
         var parent = new GameObject("WrapTestsUI");
-        try
-        {
-            using (var lua = Build())
-            {
-                lua.DoString(@"function make(p)
-                    local t = UICreate.createLabel(p, 'hello', 10, 20, 200, 40, 24)
-                    t.text = t.text .. ' world'
-                    t.fontSize = 30
-                    t.overflowMethod = 2
-                    t.maxLineCount = 3
-                    t.clickScale = true
-                    t:setDepth(7)
-                    local b = UICreate.createProgressBar(p, '', 'bar_bg', '', 'bar', 0, 0, 200, 20)
-                    b:setMaxValue(50)
-                    b:setText('{1}/50')
-                    b:setValue(25)
-                    b.txt.fontSize = 18
-                    T1, B1 = t, b
-                end");
-                LuaFunction make = lua.GetFunction("make");
-                make.Call(parent);
-                make.Dispose();
-                var t = lua.DoString<TextField>("return T1");
-                var b = lua.DoString<ProgressBar>("return B1");
-                // Members of the bases come through the class chain; NoToLua members stay out of Lua.
-                Assert.Equal(200, lua.DoString<int>("return B1.width"));
-                Assert.Equal(7, lua.DoString<int>("return T1.depth"));
-                Assert.True(lua.DoString<bool>("return T1.updateParent == nil and B1.addSlidingFun ~= nil and T1.addClickFuntion ~= nil"));
-                var label = (UILabel)t.widget;
-                Assert.Equal("hello world", t.text);
-                Assert.Equal("hello world", label.text);
-                Assert.Equal(30, label.fontSize);
-                Assert.Equal(UILabel.Overflow.ResizeHeight, label.overflowMethod);
-                Assert.Equal(3, label.maxLineCount);
-                Assert.True(t.clickScale);
-                Assert.Equal(7, t.depth);
-                Assert.Same(parent.transform, t.mainContent.transform.parent);
-                Assert.Equal("25/50", b.txt.text);
-                Assert.Equal(18, ((UILabel)b.txt.widget).fontSize);
-            }
-        }
-        finally { UnityEngine.Object.DestroyImmediate(parent); }
-    }
-
-    // A server frame: len (bytes after itself) + serial + id + error code + body.
-    static byte[] Frame(int id, byte[] body)
-    {
-        byte[] f = new byte[16 + body.Length];
-        BitConverter.GetBytes(12 + body.Length).CopyTo(f, 0);
-        BitConverter.GetBytes(id).CopyTo(f, 8);
-        body.CopyTo(f, 16);
-        return f;
+        LuaState lua = GameCopy.Lua();
+        lua.DoString(@"function make(p)
+            local t = UICreate.createLabel(p, 'hello', 10, 20, 200, 40, 24)
+            t.text = t.text .. ' world'
+            t.fontSize = 30
+            t.overflowMethod = 2
+            t.maxLineCount = 3
+            t.clickScale = true
+            t:setDepth(7)
+            local b = UICreate.createProgressBar(p, '', 'bar_bg', '', 'bar', 0, 0, 200, 20)
+            b:setMaxValue(50)
+            b:setText('{1}/50')
+            b:setValue(25)
+            b.txt.fontSize = 18
+            T1, B1 = t, b
+        end");
+        LuaFunction make = lua.GetFunction("make");
+        make.Call(parent);
+        make.Dispose();
+        var t = lua.DoString<TextField>("return T1");
+        var b = lua.DoString<ProgressBar>("return B1");
+        // Members of the bases come through the class chain; NoToLua members stay out of Lua.
+        Assert.Equal(200, lua.DoString<int>("return B1.width"));
+        Assert.Equal(7, lua.DoString<int>("return T1.depth"));
+        Assert.True(lua.DoString<bool>("return T1.updateParent == nil and B1.addSlidingFun ~= nil and T1.addClickFuntion ~= nil"));
+        var label = (UILabel)t.widget;
+        Assert.Equal("hello world", t.text);
+        Assert.Equal("hello world", label.text);
+        Assert.Equal(30, label.fontSize);
+        Assert.Equal(UILabel.Overflow.ResizeHeight, label.overflowMethod);
+        Assert.Equal(3, label.maxLineCount);
+        Assert.True(t.clickScale);
+        Assert.Equal(7, t.depth);
+        Assert.Same(parent.transform, t.mainContent.transform.parent);
+        Assert.Equal("25/50", b.txt.text);
+        Assert.Equal(18, ((UILabel)b.txt.widget).fontSize);
     }
 
     [Fact]
-    public void LuaHandlerAddedWithAddLuaMsgGetsTheReceivedPacket()
+    public void LuaHandlerAddedWithAddLuaMsgGetsTheReceivedPacket() => GameCopy.Run(AddLuaMsg);
+
+    static void AddLuaMsg()
     {
         const int msgId = 97000001;
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        // Its own Connection (not in ConnectionManager's list, which other tests pump).
+        // Its own Connection (not in ConnectionManager's list).
         var con = new Connection("", 0, Connection.KUAFU_SOCKET);
-        try
+        LuaState lua = GameCopy.Lua();
+        lua.DoString(@"H = { got = {} }
+            function H:onMsg(mp) table.insert(self.got, 'f' .. mp.id .. ':' .. mp.data) end
+            function H:byName(mp) table.insert(self.got, 'n' .. mp.errno) end
+            LuaUtil.addLuaMsg(" + msgId + @", H, H.onMsg)
+            LuaUtil.addLuaMsg(" + msgId + @", H, H.onMsg)
+            LuaUtil.addLuaMsg(" + msgId + @", H, 'byName', false)");
+        con.connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false);
+        using TcpClient server = listener.AcceptTcpClient();
+        listener.Stop();
+        byte[] frame = GameCopy.Frame(msgId, new byte[] { 104, 105 });
+        server.GetStream().Write(frame, 0, frame.Length);
+        for (int i = 0; i < 300 && lua.DoString<int>("return #H.got") < 2; i++)
         {
-            using (var lua = Build())
-            {
-                lua.DoString(@"H = { got = {} }
-                    function H:onMsg(mp) table.insert(self.got, 'f' .. mp.id .. ':' .. mp.data) end
-                    function H:byName(mp) table.insert(self.got, 'n' .. mp.errno) end
-                    LuaUtil.addLuaMsg(" + msgId + @", H, H.onMsg)
-                    LuaUtil.addLuaMsg(" + msgId + @", H, H.onMsg)
-                    LuaUtil.addLuaMsg(" + msgId + @", H, 'byName', false)");
-                con.connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false);
-                using TcpClient server = listener.AcceptTcpClient();
-                byte[] frame = Frame(msgId, new byte[] { 104, 105 });
-                server.GetStream().Write(frame, 0, frame.Length);
-                for (int i = 0; i < 300 && lua.DoString<int>("return #H.got") < 2; i++)
-                {
-                    con.onBagTimer();
-                    Thread.Sleep(10);
-                }
-                // The same function added twice is called once; the by-name handler is found on the table.
-                Assert.Equal("f" + msgId + ":hi|n0", lua.DoString<string>("return table.concat(H.got, '|')"));
-            }
+            con.onBagTimer();
+            Thread.Sleep(10);
         }
-        finally
-        {
-            LuaUtil.getLusMsgOperate(msgId)?.Clear();
-            con.close();
-            listener.Stop();
-        }
+        // The same function added twice is called once; the by-name handler is found on the table.
+        Assert.Equal("f" + msgId + ":hi|n0", lua.DoString<string>("return table.concat(H.got, '|')"));
+        con.close();
     }
 
     [Fact]
-    public void LuaStartsATweenThatCompletesAndCallsBack()
+    public void LuaStartsATweenThatCompletesAndCallsBack() => GameCopy.Run(Tween);
+
+    static void Tween()
     {
         var go = new GameObject("WrapTestsTween");
-        try
+        LuaState lua = GameCopy.Lua();
+        lua.DoString(@"T = { done = -1 }
+            function T:onDone(p) self.done = p end
+            function start(go)
+                TweenUtil.getInstance():addTweenTargetPos(go, 0.1, 0, 5, 6, 7, T, T.onDone, 0, false, 3)
+            end");
+        LuaFunction start = lua.GetFunction("start");
+        start.Call(go);
+        start.Dispose();
+        for (int i = 0; i < 100 && lua.DoString<double>("return T.done") < 0; i++)
         {
-            using (var lua = Build())
-            {
-                lua.DoString(@"T = { done = -1 }
-                    function T:onDone(p) self.done = p end
-                    function start(go)
-                        TweenUtil.getInstance():addTweenTargetPos(go, 0.1, 0, 5, 6, 7, T, T.onDone, 0, false, 3)
-                    end");
-                LuaFunction start = lua.GetFunction("start");
-                start.Call(go);
-                start.Dispose();
-                for (int i = 0; i < 100 && lua.DoString<double>("return T.done") < 0; i++)
-                {
-                    Engine.RunFrame();
-                    TweenUtil.getInstance().onEnterFrame();
-                }
-                Assert.Equal(3, lua.DoString<double>("return T.done"));
-                Assert.Equal(new Vector3(5, 6, 7), go.transform.localPosition);
-            }
+            Engine.RunFrame();
+            TweenUtil.getInstance().onEnterFrame();
         }
-        finally { UnityEngine.Object.DestroyImmediate(go); }
+        Assert.Equal(3, lua.DoString<double>("return T.done"));
+        Assert.Equal(new Vector3(5, 6, 7), go.transform.localPosition);
     }
 }
