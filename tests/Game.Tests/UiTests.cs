@@ -644,4 +644,40 @@ public class UiTests
         Assert.Equal("ui_default", img.spiteName);
         Assert.Null(img.mainContent.GetComponent<UISprite>().atlas);
     }
+
+    [Fact]
+    public void ModelPlayerShowsTheRoleModelAndCallsLuaBackOnce() => GameCopy.Run(ModelPlayerLoads);
+
+    static void ModelPlayerLoads()
+    {
+        Windows(Res(("model/1001.ab", GameCopy.Zip("1001.prefab", "UnityEngine.Animator"))));   // the role's default model
+        var configs = (Dictionary<string, IConfigDataBase>)typeof(ConfigManager).GetField("configs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ConfigManager.getInstance());
+        configs["bodily"] = new BodilyConfigData { configs = new Dictionary<string, BodilyConfigStruct>() };   // first configs: model sizes (none)
+        GlobalVar.roleId = 77;                          // logged in, in the world: other models wait their turn on DelayManager
+        DelayManager.getInstance().start();
+        LuaState lua = GameCopy.Lua(@"
+            CFG = { common = { default_mode_path = { arr = { '1001' } }, default_mode_id = { arr = { '1001' } } } }
+            loaded = 0
+            function show(p)
+                local d = UsData.New() d.career = 1 d.hp = 100 d.IsUI = true
+                M = ModelPlayer.New()
+                M:init(p, { x = 0, y = -100, z = 0 }, { x = 0, y = 180, z = 0 }, d, ModelPlayer.LoadCallback(function() loaded = loaded + 1 end), 2)
+            end" + GameCopy.Lookups);
+        UIModelTexture view = new UIModelTexture();
+        view.init(new GameObject("page"), Vector2.zero, new Vector2(200, 300), 5, Vector3.zero, Vector2.zero);
+        LuaFunction show = lua.GetFunction("show");
+        show.Call(view.root);
+        show.Dispose();
+
+        Until(() => lua.DoString<int>("return loaded") > 0);
+        Frames(30);
+        Assert.Equal(1, lua.DoString<int>("return loaded"));
+        GameObject model = lua.DoString<GameObject>("return M.Avatar");
+        // Under the render texture's root, placed as init asked, on the UI layer its camera draws.
+        Assert.Same(view.root.transform, model.transform.parent);
+        Assert.Equal((new Vector3(0, -100, 0), Vector3.one * 2, 180f), (model.transform.localPosition, model.transform.localScale, Mathf.Round(model.transform.localEulerAngles.y)));
+        Assert.NotNull(model.GetComponentInChildren<Animator>());   // the body
+        Assert.Equal(5, model.layer);
+        Assert.Equal(1 << 5, view.root.transform.parent.GetComponentInChildren<Camera>().cullingMask);
+    }
 }
