@@ -40,7 +40,7 @@ public class BootTests
         BuildSceneUtil.buildScene();
         UrlManager.initFixKeyStr();
         AutoUpdateManager.getInstance().init();
-        // Resources from the resource folder on disk: file://<data>/res/lua/main.data, a zip Lua pack.
+        // Resources from the resource folder on disk: file://<data>/assetbundles/lua/main.data, a zip Lua pack.
         SceneData.isMiniPackage = true;
         SceneData.isLuaUnPack = true;
         NoServerUtil.isLocalRes = true;

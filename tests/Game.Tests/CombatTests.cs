@@ -38,7 +38,7 @@ DataCenter = {}
         SceneData.cdn_server = "file://" + GameCopy.Dir;
         string root = UrlManager.getUrl().Substring("file://".Length);
         Directory.CreateDirectory(root + "/lua");
-        File.Copy(Path.Combine(GameCopy.RepoData(), "res", "lua", "main.data"), root + "/lua/main.data");
+        File.Copy(Path.Combine(GameCopy.RepoData(), "assetbundles", "lua", "main.data"), root + "/lua/main.data");
         foreach (string f in new[] { "model/9140", "model/act", "effects/camfx", "effects/cbfx", "effects/cbhurt", "effects/late", "effects/spray", "effects/aura", "effects/target_2", "uiatlas/number_atlas" })
         {
             string path = root + "/" + UrlManager.fixFileSuffix(f);

@@ -29,7 +29,7 @@ public class ConfigTests
 
     static void Loading()
     {
-        string data = GameCopy.CopyData(), cfg = Path.Combine(data, "res", "configs");
+        string data = GameCopy.CopyData(), cfg = Path.Combine(data, "assetbundles", "configs");
         void Cfg(string name, byte[] b) => File.WriteAllBytes(Path.Combine(cfg, name + ".lua"), b);
         // The list: name, sort (1 first, 2 on entering the game), type (1 binary, 2 a Lua module); roleName is always
         // added. The last first-phase load plays a sound, so sound is in the first phase (empty: nothing plays).

@@ -18,12 +18,12 @@ public class MediaTests
 {
     /// <summary>
     /// The host's part and the boot's first steps: the repo's data folder for the URL keys, the resources (files
-    /// under res/) from a folder of the test's own, the boot scene (Main Camera, UI Root). Answers that folder.
+    /// under assetbundles/) from a folder of the test's own, the boot scene (Main Camera, UI Root). Answers that folder.
     /// </summary>
     static string World(params (string path, byte[] bytes)[] files)
     {
         string root = GameCopy.Dir;
-        GameCopy.Put(Path.Combine(root, "res"), files.Append(("lua/main.data", File.ReadAllBytes(Path.Combine(GameCopy.RepoData(), "res", "lua", "main.data")))).ToArray());
+        GameCopy.Put(Path.Combine(root, "assetbundles"), files.Append(("lua/main.data", File.ReadAllBytes(Path.Combine(GameCopy.RepoData(), "assetbundles", "lua", "main.data")))).ToArray());
         GameCopy.Host(GameCopy.RepoData());
         UrlManager.initFixKeyStr();
         SceneData.isMiniPackage = true;

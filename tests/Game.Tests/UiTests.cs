@@ -14,7 +14,7 @@ using Xunit;
 public class UiTests
 {
     /// <summary>The host's part and GameEnter's first steps: data folder, URL keys, resources from the folder res
-    /// (default: the repo's data/, which holds res/), the boot's scene, the default font and WindowMananger.init.</summary>
+    /// (default: the repo's data/, which holds assetbundles/), the boot's scene, the default font and WindowMananger.init.</summary>
     static WindowMananger Windows(string res = null)
     {
         GameCopy.Host(GameCopy.RepoData());   // Android: the data's bundle suffixes (.ab)
@@ -54,7 +54,7 @@ public class UiTests
     static string Res(params (string path, byte[] bytes)[] files)
     {
         string root = GameCopy.NewDir();
-        GameCopy.Put(Path.Combine(root, "res"), files);
+        GameCopy.Put(Path.Combine(root, "assetbundles"), files);
         return root;
     }
 
@@ -624,7 +624,7 @@ public class UiTests
         Until(() => got.Count == 2);
         Assert.Equal(new[] { "missing False", "video True" }, got.OrderBy(g => g));
         UnityEngine.Video.VideoPlayer player = video.mainContent.GetComponent<UnityEngine.Video.VideoPlayer>();
-        Assert.Equal(Path.Combine(GameCopy.RepoData(), "res", "video", "bgVideo.mp4"), player.url);   // a plain path
+        Assert.Equal(Path.Combine(GameCopy.RepoData(), "assetbundles", "video", "bgVideo.mp4"), player.url);   // a plain path
         Assert.Same(player.targetTexture, page.GetComponentsInChildren<UITexture>().First().mainTexture);
         video.SetDimensions(640, 360);
         Assert.Equal(640, player.targetTexture.width);
