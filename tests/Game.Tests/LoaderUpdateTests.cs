@@ -316,8 +316,9 @@ public class LoaderUpdateTests
         foreach (string n in now) Put(srv + "/configs/" + n + ".txt", "server " + n);
         Put("web/v2/escape.txt", "outside");
         Put(srv + "/images/bg.png", "background");
+        Put(srv + "/video/intro.mp4", "video");
         BootToUpdateEnd(cdn, "/configs/same.txt,s1,4,2,0\n/configs/packed.txt,p1,4,2,0\n/configs/keep.txt,k1,4,2,0\n"
-            + "/../escape.txt,e1,4,2,0\n/images/bg.png,b1,4,0,0\n" + string.Concat(now.Select(n => "/configs/" + n + ".txt," + n + "9,4,2,0\n")));
+            + "/../escape.txt,e1,4,2,0\n/video/intro.mp4,v1,4,0,0\n/images/bg.png,b1,4,0,0\n" + string.Concat(now.Select(n => "/configs/" + n + ".txt," + n + "9,4,2,0\n")));
 
         Assert.Equal("/v2", SceneData.serverRootPath);
         string root = "save/" + Res;
@@ -341,9 +342,14 @@ public class LoaderUpdateTests
         Assert.Equal(cdn.Url + "v2/" + Res + "/images/bg.png", at("/images/bg.png"));
 
         // Entering the game starts the background download of the rest (GameWorld: initDefaultState, on Wi-Fi).
+        // A video the game shows meanwhile asked first for the first of them: both wait on one request, and
+        // VideoImage hands the file back at once (released now), so the background finds no resource; it goes on.
+        List<bool> shown = new List<bool>();
+        UICreate.createVideoImage(new GameObject("page"), "/video/intro.mp4").addLoadEndCSharpFun(shown.Add);
         List<object> bgEnded = GameCopy.Listen("BACKGROUND_DOWNLOAD_END");
         UpdateResourceBackground.getInstance().initDefaultState();
         GameCopy.Until(() => bgEnded.Count > 0);
+        Assert.True(shown.Single());
         Assert.Equal("background", Read(root + "/images/bg.png"));
         Assert.Contains("/images/bg.png,b1,", Read(root + "/update.data"));
         Assert.Equal("3", Read(root + "/resVersion.txt").Trim());
