@@ -66,7 +66,6 @@ public class RoleDefine {
 
     public const int MALE = 1;
     public const int FEMALE = 2;
-    public const int GENDER_FEMALE = FEMALE;
 
     public const int SABER = 1;
     public const int CASTER = 2;

@@ -720,10 +720,16 @@ public class RolePlayer : UserPlayer
                 {
                     var link = path[i + 1];
                     // The next link's entry is read from its own kind's table (jump 1, teleport 2).
-                    var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
-                    var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
-                    mEndAvo = link.type == 1 ? new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ)
-                        : new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
+                    if (link.type == 1)
+                    {
+                        var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
+                        mEndAvo = new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ);
+                    }
+                    else
+                    {
+                        var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
+                        mEndAvo = new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
+                    }
                     mEndAvo.next = nextAvo;
                     nextAvo = null;
                 }
@@ -771,10 +777,16 @@ public class RolePlayer : UserPlayer
                 {
                     var link = path[i + 1];
                     // The next link's entry is read from its own kind's table (jump 1, teleport 2).
-                    var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
-                    var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
-                    mEndAvo = link.type == 1 ? new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ)
-                        : new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
+                    if (link.type == 1)
+                    {
+                        var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
+                        mEndAvo = new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ);
+                    }
+                    else
+                    {
+                        var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
+                        mEndAvo = new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
+                    }
                     mEndAvo.next = nextAvo;
                     nextAvo = null;
                 }
@@ -1418,7 +1430,7 @@ public class RolePlayer : UserPlayer
         else
         {
             //如果和蒙版离的很近，直接调用服务器也没问题
-            if (Vector2.Distance(new Vector2(_lastSendPoints[_lastSendPoints.Count - 1].x, _lastSendPoints[_lastSendPoints.Count - 1].z), new Vector2(currentPoint.x, currentPoint.z)) < 5f)
+            if (MathUtil.getDistanceByTwoPoint(_lastSendPoints[_lastSendPoints.Count - 1].x, _lastSendPoints[_lastSendPoints.Count - 1].z, currentPoint.x, currentPoint.z) < 5f)
             {
                 base.stopMove(isNow, resetStopTime, resetAct);
             }
