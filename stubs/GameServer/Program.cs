@@ -51,36 +51,22 @@ public static class Program
                     Console.WriteLine("[" + n + "] sent id=" + BitConverter.ToInt32(packet, 8) + " err=" + BitConverter.ToInt32(packet, 12) + " body=" + (packet.Length - 16) + " bytes");
                 }
                 byte[] lenBytes = new byte[4];
-                while (ReadFull(stream, lenBytes))
+                while (stream.ReadAtLeast(lenBytes, 4, false) == 4)
                 {
                     int len = BitConverter.ToInt32(lenBytes, 0);
                     byte[] rest = new byte[len];
-                    if (len < 12 || !ReadFull(stream, rest))
+                    if (len < 12 || stream.ReadAtLeast(rest, len, false) < len)
                     {
                         Console.WriteLine("[" + n + "] bad frame, length " + len);
                         break;
                     }
                     int msgId = BitConverter.ToInt32(rest, 4);
-                    byte[] body = new byte[len - 12];
-                    Array.Copy(rest, 12, body, 0, body.Length);
-                    Console.WriteLine("[" + n + "] recv id=" + msgId + " seq=" + BitConverter.ToInt32(rest, 0) + " err=" + BitConverter.ToInt32(rest, 8) + " " + Describe(msgId, body));
+                    Console.WriteLine("[" + n + "] recv id=" + msgId + " seq=" + BitConverter.ToInt32(rest, 0) + " err=" + BitConverter.ToInt32(rest, 8) + " " + Describe(msgId, rest[12..]));
                 }
             }
             catch (IOException) { }
         }
         Console.WriteLine("[" + n + "] client closed");
-    }
-
-    private static bool ReadFull(Stream stream, byte[] buf)
-    {
-        int got = 0;
-        while (got < buf.Length)
-        {
-            int r = stream.Read(buf, got, buf.Length - got);
-            if (r <= 0) return false;
-            got += r;
-        }
-        return true;
     }
 
     private static Type MessageType(int id)

@@ -57,21 +57,21 @@ namespace LuaInterface
         public static double lua_tonumber(IntPtr L, int idx) => Of(L).ToNumber(idx);
         public static bool lua_toboolean(IntPtr L, int idx) => Of(L).ToBoolean(idx);
 
-        static LuaException ArgError(Lua l, int idx, string expected) =>
-            new LuaException(string.Format("bad argument #{0} ({1} expected, got {2})", idx, expected, l.TypeName(idx)));
+        internal static LuaException ArgError(int idx, string expected, string got) =>
+            new LuaException(string.Format("bad argument #{0} ({1} expected, got {2})", idx, expected, got));
 
         public static double luaL_checknumber(IntPtr L, int idx)
         {
             Lua l = Of(L);
             double? d = l.ToNumberX(idx);
-            if (d == null) throw ArgError(l, idx, "number");
+            if (d == null) throw ArgError(idx, "number", l.TypeName(idx));
             return d.Value;
         }
 
         public static bool luaL_checkboolean(IntPtr L, int idx)
         {
             Lua l = Of(L);
-            if (l.Type(idx) != LuaType.Boolean) throw ArgError(l, idx, "boolean");
+            if (l.Type(idx) != LuaType.Boolean) throw ArgError(idx, "boolean", l.TypeName(idx));
             return l.ToBoolean(idx);
         }
 
@@ -82,7 +82,7 @@ namespace LuaInterface
             long v;
             if (l.Type(idx) == LuaType.String && long.TryParse(l.ToString(idx, false), NumberStyles.Integer, CultureInfo.InvariantCulture, out v)) return v;
             double? d = l.ToNumberX(idx);
-            if (d == null) throw ArgError(l, idx, "int64");
+            if (d == null) throw ArgError(idx, "int64", l.TypeName(idx));
             return (long)d.Value;
         }
 

@@ -24,9 +24,7 @@ namespace LuaInterface
             if (f == null) return;
             try
             {
-                f.BeginPCall();
-                f.PushArgs(args);
-                f.PCall();
+                f.Run(args);
                 f.EndPCall();
             }
             catch (LuaException e) { Debug.LogError(e.Message); }

@@ -103,9 +103,5 @@ namespace LuaInterface
     }
 
     /// <summary>Debug record of a Lua hook (declared for LuaHookFunc; no hook is set here).</summary>
-    public struct Lua_Debug
-    {
-        public int eventcode;
-        public int currentline;
-    }
+    public struct Lua_Debug { }
 }

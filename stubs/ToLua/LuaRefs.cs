@@ -56,45 +56,24 @@ namespace LuaInterface
 
     /// <summary>
     /// A Lua function. Calls are protected: a Lua error becomes a LuaException with the Lua message.
-    /// BeginPCall / Push... / PCall / Check... / EndPCall is the step-by-step form; Call and Invoke wrap it.
+    /// Call and Invoke run it (Run) and end the call (EndPCall).
     /// </summary>
     public class LuaFunction : LuaBaseRef
     {
-        int oldTop = -1, argBase, resPos;
+        int oldTop = -1;
 
         public LuaFunction(int reference, LuaState state) : base(reference, state) { }
 
-        public void BeginPCall()
+        /// <summary>Calls the function; its results stay on the stack until EndPCall. A Lua error ends the call and is thrown.</summary>
+        internal void Run(params object[] args)
         {
             oldTop = Main.GetTop();
             PushSelf(luaState.L);
-            argBase = Main.GetTop();
-        }
-
-        public void Push(object o) => ToLua.Push(luaState.L, o);
-
-        public void PushArgs(params object[] args)
-        {
             foreach (object o in args) ToLua.Push(luaState.L, o);
+            LuaStatus st = Main.PCall(args.Length, -1, 0);
+            try { luaState.Check(st); }
+            catch (LuaException) { EndPCall(); throw; }
         }
-
-        public void PCall()
-        {
-            Lua l = Main;
-            LuaStatus st = l.PCall(l.GetTop() - argBase, -1, 0);
-            resPos = oldTop + 1;
-            if (st == LuaStatus.OK) return;
-            string msg = l.Type(-1) == LuaType.String ? l.ToString(-1, false) : "(error object is a " + l.TypeName(-1) + " value)";
-            EndPCall();
-            throw new LuaException(msg) { FromLua = true };
-        }
-
-        public double CheckNumber() => LuaDLL.luaL_checknumber(luaState.L, resPos++);
-        public bool CheckBoolean() => LuaDLL.luaL_checkboolean(luaState.L, resPos++);
-        public string CheckString() => ToLua.CheckString(luaState.L, resPos++);
-        public object CheckObject(Type t) => ToLua.CheckObject(luaState.L, resPos++, t);
-        public LuaTable CheckLuaTable() => ToLua.CheckLuaTable(luaState.L, resPos++);
-        public T CheckValue<T>() => ToLua.CheckValue<T>(luaState.L, resPos++);
 
         /// <summary>Drops the call's results; does nothing when no call is open.</summary>
         public void EndPCall()
@@ -110,16 +89,9 @@ namespace LuaInterface
             base.Dispose();
         }
 
-        void Run(params object[] args)
-        {
-            BeginPCall();
-            foreach (object o in args) ToLua.Push(luaState.L, o);
-            PCall();
-        }
-
         R Result<R>()
         {
-            try { return CheckValue<R>(); }
+            try { return ToLua.CheckValue<R>(luaState.L, oldTop + 1); }
             finally { EndPCall(); }
         }
 

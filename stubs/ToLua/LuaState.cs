@@ -23,7 +23,7 @@ namespace LuaInterface
         /// <summary>
         /// Module loader hook: gets a path like "ui/login.lua" (module dots turned into '/', ".lua" added,
         /// as ToLua's file loader did) and returns the file's bytes, or null when it has none.
-        /// require, DoFile and Start use it before the search paths on disk.
+        /// require and Start use it before the search paths on disk.
         /// </summary>
         public static Func<string, byte[]> FileLoader;
 
@@ -232,7 +232,6 @@ return wrap, newclass, get, set
         public void LuaSetTop(int top) => lua.SetTop(top);
         public void LuaGetField(int idx, string key) => lua.GetField(idx, key);
         public void LuaSetField(int idx, string key) => lua.SetField(idx, key);
-        public void CheckTop() { if (lua.GetTop() != 0) { UnityEngine.Debug.LogWarning("Lua stack top is " + lua.GetTop()); lua.SetTop(0); } }
 
         public int LuaGC(LuaGCOptions what, int data = 0) => lua.GarbageCollector((KeraLua.LuaGC)(int)what, data);
 
@@ -267,13 +266,6 @@ return wrap, newclass, get, set
             finally { lua.SetTop(top); }
         }
 
-        public void DoFile(string fileName)
-        {
-            byte[] b = ReadFile(fileName);
-            if (b == null) throw new LuaException("cannot open " + fileName);
-            DoBuffer(b, fileName);
-        }
-
         public void Require(string name)
         {
             int top = lua.GetTop();
@@ -300,12 +292,13 @@ return wrap, newclass, get, set
         byte[] ReadFile(string name)
         {
             if (name.EndsWith(".lua")) name = name.Substring(0, name.Length - 4);
-            string file = name.Replace('.', '/') + ".lua";
+            name = name.Replace('.', '/');
+            string file = name + ".lua";
             byte[] b = FileLoader?.Invoke(file);
             if (b != null) return b;
             foreach (string dir in searchPaths)
             {
-                string path = dir.Contains("?") ? dir.Replace("?", name.Replace('.', '/')) : Path.Combine(dir, file);
+                string path = dir.Contains("?") ? dir.Replace("?", name) : Path.Combine(dir, file);
                 if (File.Exists(path)) return File.ReadAllBytes(path);
             }
             return null;

@@ -18,8 +18,7 @@ namespace LuaInterface
     {
         static Lua Of(IntPtr L) => Lua.FromIntPtr(L);
 
-        static LuaException TypeError(Lua l, int pos, string expected) =>
-            new LuaException(string.Format("bad argument #{0} ({1} expected, got {2})", pos, expected, TypeName(l, pos)));
+        static LuaException TypeError(Lua l, int pos, string expected) => LuaDLL.ArgError(pos, expected, TypeName(l, pos));
 
         static string TypeName(Lua l, int pos)
         {
@@ -230,54 +229,22 @@ namespace LuaInterface
             return d.HasValue ? (float)d.Value : def;
         }
 
-        static bool ReadVec(IntPtr L, int pos, string[] names, int n, float[] v, float last)
+        /// <summary>A table's named fields (missing ones 0, a fourth one `last`) made into T, else a T userdata, else default.</summary>
+        static T ToVec<T>(IntPtr L, int pos, string[] names, int n, float last, Func<float[], T> make)
         {
             Lua l = Of(L);
-            if (l.Type(pos) != LuaType.Table) return false;
+            if (l.Type(pos) != LuaType.Table) return ToObject(L, pos) is T o ? o : default(T);
             int abs = l.AbsIndex(pos);
+            float[] v = new float[n];
             for (int i = 0; i < n; i++) v[i] = Field(l, abs, names[i], i == 3 ? last : 0);
-            return true;
+            return make(v);
         }
 
-        public static Vector2 ToVector2(IntPtr L, int pos)
-        {
-            float[] v = new float[2];
-            if (ReadVec(L, pos, XYZW, 2, v, 0)) return new Vector2(v[0], v[1]);
-            object o = ToObject(L, pos);
-            return o is Vector2 ? (Vector2)o : default(Vector2);
-        }
-
-        public static Vector3 ToVector3(IntPtr L, int pos)
-        {
-            float[] v = new float[3];
-            if (ReadVec(L, pos, XYZW, 3, v, 0)) return new Vector3(v[0], v[1], v[2]);
-            object o = ToObject(L, pos);
-            return o is Vector3 ? (Vector3)o : default(Vector3);
-        }
-
-        public static Vector4 ToVector4(IntPtr L, int pos)
-        {
-            float[] v = new float[4];
-            if (ReadVec(L, pos, XYZW, 4, v, 0)) return new Vector4(v[0], v[1], v[2], v[3]);
-            object o = ToObject(L, pos);
-            return o is Vector4 ? (Vector4)o : default(Vector4);
-        }
-
-        public static Quaternion ToQuaternion(IntPtr L, int pos)
-        {
-            float[] v = new float[4];
-            if (ReadVec(L, pos, XYZW, 4, v, 1)) return new Quaternion(v[0], v[1], v[2], v[3]);
-            object o = ToObject(L, pos);
-            return o is Quaternion ? (Quaternion)o : default(Quaternion);
-        }
-
-        public static Color ToColor(IntPtr L, int pos)
-        {
-            float[] v = new float[4];
-            if (ReadVec(L, pos, RGBA, 4, v, 1)) return new Color(v[0], v[1], v[2], v[3]);
-            object o = ToObject(L, pos);
-            return o is Color ? (Color)o : default(Color);
-        }
+        public static Vector2 ToVector2(IntPtr L, int pos) => ToVec(L, pos, XYZW, 2, 0, v => new Vector2(v[0], v[1]));
+        public static Vector3 ToVector3(IntPtr L, int pos) => ToVec(L, pos, XYZW, 3, 0, v => new Vector3(v[0], v[1], v[2]));
+        public static Vector4 ToVector4(IntPtr L, int pos) => ToVec(L, pos, XYZW, 4, 0, v => new Vector4(v[0], v[1], v[2], v[3]));
+        public static Quaternion ToQuaternion(IntPtr L, int pos) => ToVec(L, pos, XYZW, 4, 1, v => new Quaternion(v[0], v[1], v[2], v[3]));
+        public static Color ToColor(IntPtr L, int pos) => ToVec(L, pos, RGBA, 4, 1, v => new Color(v[0], v[1], v[2], v[3]));
 
         static void PushVec(IntPtr L, string kind, string[] names, float a, float b, float c = 0, float d = 0, int n = 2)
         {

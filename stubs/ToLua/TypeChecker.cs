@@ -39,6 +39,8 @@ namespace LuaInterface
             return o != null && o.GetType() == t;
         }
 
+        static readonly string[] XY = { "x", "y" }, XYZ = { "x", "y", "z" }, RGB = { "r", "g", "b" };
+
         public static bool CheckType(Type t, IntPtr L, int pos)
         {
             Lua l = Lua.FromIntPtr(L);
@@ -53,8 +55,8 @@ namespace LuaInterface
             if (t == typeof(LuaFunction) || (typeof(Delegate).IsAssignableFrom(t) && lt == LuaType.Function)) return lt == LuaType.Function;
             if (lt == LuaType.Table)
             {
-                string[] f = t == typeof(Color) ? new[] { "r", "g", "b" } : t == typeof(Vector2) ? new[] { "x", "y" }
-                    : t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Quaternion) ? new[] { "x", "y", "z" } : null;
+                string[] f = t == typeof(Color) ? RGB : t == typeof(Vector2) ? XY
+                    : t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Quaternion) ? XYZ : null;
                 if (f == null) return false;
                 int abs = l.AbsIndex(pos);
                 foreach (string k in f)

@@ -14,10 +14,9 @@ namespace UnityEngine
         public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(string name, byte[] bytes) { this.name = name; _bytes = bytes ?? new byte[0]; }
         public byte[] bytes => _bytes;
-        public string text
-        {
-            get { int skip = _bytes.Length >= 3 && _bytes[0] == 0xEF && _bytes[1] == 0xBB && _bytes[2] == 0xBF ? 3 : 0; return Encoding.UTF8.GetString(_bytes, skip, _bytes.Length - skip); }
-        }
+        public string text => Utf8(_bytes);
+        // UTF-8 text without a leading byte-order mark (also read by DownloadHandler.text).
+        internal static string Utf8(byte[] b) { int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0; return Encoding.UTF8.GetString(b, skip, b.Length - skip); }
         public override string ToString() => text;
     }
 
@@ -75,8 +74,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
         readonly List<Object> handedOut = new List<Object>();
-        readonly List<string> paths = new List<string>();
-        static readonly List<AssetBundle> loaded = new List<AssetBundle>();
 
         AssetBundle(byte[] data)
         {
@@ -90,11 +87,9 @@ namespace UnityEngine
                     var n = Path.GetFileNameWithoutExtension(e.Name);
                     assets[n] = e.Name.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase) ? Prefab(n, ms.ToArray())
                         : e.Name.EndsWith(".wav", StringComparison.OrdinalIgnoreCase) ? Wav(n, ms.ToArray()) : new TextAsset(n, ms.ToArray());
-                    paths.Add(e.FullName.ToLowerInvariant());
                 }
             }
             catch (InvalidDataException) { }
-            loaded.Add(this);
         }
         // The stand-in's sound entry: a PCM .wav (44-byte header), a clip of its format and length that plays nothing.
         static AudioClip Wav(string name, byte[] b)
@@ -108,6 +103,7 @@ namespace UnityEngine
         static GameObject Prefab(string name, byte[] text)
         {
             var go = GameObject.Asset(name);
+            var near = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies; // component types are looked up among the assemblies loaded beside the engine
             foreach (var line in Encoding.UTF8.GetString(text).Split('\n'))
             {
                 var on = go; var tns = line.Trim(); int colon = tns.IndexOf(':');
@@ -123,8 +119,7 @@ namespace UnityEngine
                 }
                 foreach (var tn in tns.Split(' ', StringSplitOptions.RemoveEmptyEntries))
                 {
-                    Type t = null; // looked up among the assemblies loaded beside the engine
-                    var near = System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(GameObject).Assembly).Assemblies;
+                    Type t = null;
                     foreach (var asm in near) if ((t = asm.GetType(tn)) != null) break;
                     if (t != null && typeof(Component).IsAssignableFrom(t)) on.AddComponent(t); else Debug.LogWarning("Prefab " + name + ": no component type " + tn);
                 }
@@ -164,7 +159,7 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) { foreach (var a in assets.Values) a.destroyed = true; foreach (var a in handedOut) DestroyImmediate(a); }
-            handedOut.Clear(); loaded.Remove(this); destroyed = true;
+            handedOut.Clear(); destroyed = true;
         }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: audio (AudioClip holds samples, AudioSource/AudioListener hold settings, Microphone records silence) and UnityEngine.Video's VideoPlayer.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -52,14 +51,9 @@ namespace UnityEngine
 
     public static class Microphone
     {
-        static readonly Dictionary<string, (AudioClip clip, float start)> rec = new Dictionary<string, (AudioClip, float)>();
         public static string[] devices { get; set; } = { "Default Microphone" };
-        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
-        {
-            var c = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
-            rec[deviceName ?? ""] = (c, Time.realtimeSinceStartup); return c;
-        }
-        public static void End(string deviceName) => rec.Remove(deviceName ?? "");
+        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency) => AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+        public static void End(string deviceName) { }
     }
 }
 
@@ -87,11 +81,8 @@ namespace UnityEngine.Video
         public ushort controlledAudioTrackCount { get; set; }
         public bool isPrepared { get; private set; }
         public bool isPlaying { get; private set; }
-        readonly Dictionary<ushort, (bool mute, float vol)> tracks = new Dictionary<ushort, (bool, float)>();
-        public void SetDirectAudioMute(ushort track, bool mute) => tracks[track] = (mute, GetDirectAudioVolume(track));
-        public void SetDirectAudioVolume(ushort track, float volume) => tracks[track] = (GetDirectAudioMute(track), volume);
-        public bool GetDirectAudioMute(ushort track) => tracks.TryGetValue(track, out var t) && t.mute;
-        public float GetDirectAudioVolume(ushort track) => tracks.TryGetValue(track, out var t) ? t.vol : 1;
+        public void SetDirectAudioMute(ushort track, bool mute) { }
+        public void SetDirectAudioVolume(ushort track, float volume) { }
         public void Prepare() { isPrepared = true; prepareCompleted?.Invoke(this); }
         public void Play() { isPrepared = true; isPlaying = true; started?.Invoke(this); }
         public void Pause() { isPlaying = false; }

@@ -53,7 +53,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         internal static readonly List<(Object obj, float at)> destroyQueue = new List<(Object, float)>();
-        internal sealed class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
+        internal sealed class Invocation { public MonoBehaviour owner; public string method; public float at; }
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static float fixedAccum;
         static readonly Stopwatch clock = new Stopwatch();
@@ -98,7 +98,7 @@ namespace UnityEngine
             {
                 if (Object.IsNull(i.owner)) { invokes.Remove(i); continue; }
                 if (Time.time < i.at || !invokes.Contains(i)) continue;
-                if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
+                invokes.Remove(i);
                 Call(i.owner, i.method, null);
             }
             StepCoroutines(c => !(c.wait is WaitForEndOfFrame || c.wait is WaitForFixedUpdate) && c.yieldFrame < Time.frameCount && Ready(c));
@@ -202,7 +202,7 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat) => invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time) => invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time });
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
         {

@@ -35,10 +35,9 @@ namespace UnityEngine
     public static class Application
     {
         static string Norm(string p) => p?.Replace('\\', '/');
-        static string _data = Norm(Path.Combine(AppContext.BaseDirectory, "Data")), _stream, _persist;
-        /// <summary>Set by the start: the game's data folder (Resources/ and StreamingAssets/ live under it unless set apart).</summary>
+        static string _data = Norm(Path.Combine(AppContext.BaseDirectory, "Data")), _persist;
+        /// <summary>Set by the start: the game's data folder (Resources/ lives under it).</summary>
         public static string dataPath { get => _data; set => _data = Norm(value); }
-        public static string streamingAssetsPath { get => _stream ?? _data + "/StreamingAssets"; set => _stream = Norm(value); }
         public static string persistentDataPath { get => _persist ?? Norm(Path.Combine(Path.GetTempPath(), "GamePersistent")); set => _persist = Norm(value); }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
         public static bool runInBackground { get; set; }
@@ -69,7 +68,6 @@ namespace UnityEngine
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetFloat(string key, float value) => values[key] = value;
-        public static void SetString(string key, string value) => values[key] = value;
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;

@@ -6,8 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-    public enum Space { World, Self }
     public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public class Object
@@ -17,7 +15,6 @@ namespace UnityEngine
         internal bool destroyed, keepOnLoad;
         string _name = "";
         public virtual string name { get => _name; set => _name = value ?? ""; }
-        public HideFlags hideFlags { get; set; }
         public override int GetHashCode() => id;
         public override bool Equals(object o) => o is Object ob ? this == ob : o == null && destroyed;
         public override string ToString() => $"{name} ({GetType().FullName})";
@@ -80,8 +77,6 @@ namespace UnityEngine
                     if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(c) is Object v && map.TryGetValue(v, out var n)) f.SetValue(c, n);
         }
 
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type) { var a = FindObjectsOfType(type); return a.Length > 0 ? a[0] : null; }
         public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
         public static Object[] FindObjectsOfType(Type type)
         {
@@ -150,11 +145,9 @@ namespace UnityEngine
         }
         public T GetComponentInParent<T>() { for (var t = transform; t != null; t = t.parent) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; } return default; }
         public Component GetComponentInParent(Type type) { for (var t = transform; t != null; t = t.parent) { var c = t.gameObject.GetComponent(type); if (c != null) return c; } return null; }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) { var r = new List<T>(); for (var t = transform; t != null; t = t.parent) r.AddRange(t.gameObject.GetComponents<T>()); return r.ToArray(); }
 
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { foreach (var c in comps.ToArray()) if (c is MonoBehaviour m) Engine.Call(m, method, value); }
         public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { foreach (var m in GetComponentsInChildren<MonoBehaviour>()) Engine.Call(m, method, value); }
 
         public static GameObject Find(string name)
         {
@@ -180,7 +173,7 @@ namespace UnityEngine
 
         internal static GameObject Clone(GameObject src, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name, true) { _active = src._active, layer = src.layer, tag = src.tag, hideFlags = src.hideFlags };
+            var go = new GameObject(src.name, true) { _active = src._active, layer = src.layer, tag = src.tag };
             map[src] = go; map[src.transform] = go.transform;
             go.transform.SetLocal(src.transform);
             foreach (var c in src.comps)
@@ -216,9 +209,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => gameObject.GetComponentsInChildren(type, includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObject.GetComponentsInParent<T>(includeInactive);
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(method, value, options);
-        public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.BroadcastMessage(method, value, options);
     }
 
     public class Transform : Component, IEnumerable
@@ -229,11 +220,10 @@ namespace UnityEngine
         Quaternion _lr = Quaternion.identity;
         internal Transform() { }
         internal void SetLocal(Transform s) { _lp = s._lp; _lr = s._lr; _ls = s._ls; }
-        public Vector3 localPosition { get => _lp; set { _lp = value; hasChanged = true; } }
-        public Quaternion localRotation { get => _lr; set { _lr = value.N; hasChanged = true; } }
-        public Vector3 localScale { get => _ls; set { _ls = value; hasChanged = true; } }
+        public Vector3 localPosition { get => _lp; set => _lp = value; }
+        public Quaternion localRotation { get => _lr; set => _lr = value.N; }
+        public Vector3 localScale { get => _ls; set => _ls = value; }
         public Vector3 localEulerAngles { get => _lr.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public bool hasChanged { get; set; }
         public Vector3 position { get => _parent == null ? _lp : _parent.TransformPoint(_lp); set => localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
         public Quaternion rotation { get => _parent == null ? _lr : _parent.rotation * _lr; set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
@@ -247,10 +237,9 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var q = Quaternion.Inverse(_lr) * ((_parent == null ? p : _parent.InverseTransformPoint(p)) - _lp);
-            return new Vector3(_ls.x == 0 ? 0 : q.x / _ls.x, _ls.y == 0 ? 0 : q.y / _ls.y, _ls.z == 0 ? 0 : q.z / _ls.z);
+            return Vector3.Unscale(q, _ls);
         }
         public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
         public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
 
@@ -265,7 +254,7 @@ namespace UnityEngine
             if (worldPositionStays)
             {
                 position = wp; rotation = wr;
-                if (p != null) { var s = p.lossyScale; _ls = new Vector3(s.x == 0 ? 0 : ws.x / s.x, s.y == 0 ? 0 : ws.y / s.y, s.z == 0 ? 0 : ws.z / s.z); } else _ls = ws;
+                _ls = p != null ? Vector3.Unscale(ws, p.lossyScale) : ws;
             }
             gameObject?.RefreshTree();
         }
@@ -285,16 +274,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
-        public void Translate(Vector3 t, Space space) { position += space == Space.World ? t : TransformDirection(t); }
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo == null ? t : relativeTo.TransformDirection(t); }
-        public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
-        public void Rotate(Vector3 euler, Space space) { var q = Quaternion.Euler(euler); if (space == Space.Self) localRotation = _lr * q; else rotation = q * rotation; }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Rotate(float x, float y, float z, Space space) => Rotate(new Vector3(x, y, z), space);
-        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
-        public void Rotate(Vector3 axis, float angle, Space space) { if (space == Space.Self) localRotation = _lr * Quaternion.AngleAxis(angle, axis); else rotation = Quaternion.AngleAxis(angle, axis) * rotation; }
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
         public void LookAt(Transform target, Vector3 up) => LookAt(target.position, up);
         public void LookAt(Vector3 p) => LookAt(p, Vector3.up);
@@ -326,10 +305,6 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(c => c.owner == this && c.root == routine);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(c => c.owner == this && c.method == methodName);
 
-        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1);
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking() => Engine.invokes.Exists(i => i.owner == this);
-        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
+        public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time);
     }
 }

@@ -17,8 +17,7 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
         internal override float Hit(Ray ray)
         {
-            Vector3 o = transform.InverseTransformPoint(ray.origin) - center, d = transform.InverseTransformDirection(ray.direction), s = transform.lossyScale;
-            d = new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
+            Vector3 o = transform.InverseTransformPoint(ray.origin) - center, d = Vector3.Unscale(transform.InverseTransformDirection(ray.direction), transform.lossyScale);
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
@@ -61,7 +60,6 @@ namespace UnityEngine
         int m; public int value { get => m; set => m = value; }
         public static implicit operator int(LayerMask l) => l.m;
         public static implicit operator LayerMask(int i) => new LayerMask { m = i };
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
     }
 
     public static class Physics
@@ -101,7 +99,7 @@ namespace UnityEngine
     // No input device: the host (or a test) sets the mouse, touches and keys that the code then reads.
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static int keyFrame = -1;
         public static Vector3 mousePosition { get; set; }
         public static Touch[] touches { get; set; } = new Touch[0];
@@ -112,8 +110,8 @@ namespace UnityEngine
         /// frame, as the engine reads input at a frame's start.</summary>
         public static void SetKey(KeyCode key, bool pressed)
         {
-            if (keyFrame != Time.frameCount + 1) { down.Clear(); up.Clear(); keyFrame = Time.frameCount + 1; }
-            if (pressed) { if (held.Add(key)) down.Add(key); } else if (held.Remove(key)) up.Add(key);
+            if (keyFrame != Time.frameCount + 1) { down.Clear(); keyFrame = Time.frameCount + 1; }
+            if (pressed) { if (held.Add(key)) down.Add(key); } else held.Remove(key);
         }
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => Fresh() && down.Contains(key);

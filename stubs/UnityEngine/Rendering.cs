@@ -34,7 +34,6 @@ namespace UnityEngine
     public class Shader : Object
     {
         static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
-        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         internal static readonly Dictionary<string, object> globals = new Dictionary<string, object>();
         // Every shader name is known: Find hands back one shared shader per name.
         public static Shader Find(string name) { if (name == null) return null; if (!found.TryGetValue(name, out var s) || s.destroyed) found[name] = s = new Shader { name = name }; return s; }
@@ -47,7 +46,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        readonly HashSet<string> keywords = new HashSet<string>();
         Shader _shader; int _queue = -1;
         public Material(Shader shader) { _shader = shader; name = shader?.name ?? ""; }
         public Material(Material source) { _shader = source._shader; _queue = source._queue; name = source.name; foreach (var kv in source.props) props[kv.Key] = kv.Value; }
@@ -141,12 +139,9 @@ namespace UnityEngine
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
         public bool useMipMap { get; set; }
-        bool created;
-        public bool Create() { created = true; return true; }
-        public void Release() { created = false; }
         public static RenderTexture active { get; set; }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0, RenderTextureFormat format = RenderTextureFormat.Default) => new RenderTexture(width, height, depthBuffer, format);
-        public static void ReleaseTemporary(RenderTexture temp) { temp?.Release(); }
+        public static void ReleaseTemporary(RenderTexture temp) { }
     }
 
     public class Sprite : Object
@@ -182,14 +177,12 @@ namespace UnityEngine
     }
     public static class QualitySettings
     {
-        static int level = 3;
-        public static void SetQualityLevel(int index) => level = index;
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) => level = index;
+        public static void SetQualityLevel(int index) { }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
         public static AnisotropicFiltering anisotropicFiltering { get; set; }
         public static SkinWeights skinWeights { get; set; } = SkinWeights.FourBones;
         public static int masterTextureLimit { get; set; }
         public static bool softVegetation { get; set; }
-        public static int antiAliasing { get; set; }
     }
 
     public class Camera : Behaviour
@@ -228,8 +221,7 @@ namespace UnityEngine
         public bool allowHDR { get; set; }
         public bool allowMSAA { get; set; }
         public void Render() { }
-        public void SetReplacementShader(Shader shader, string replacementTag) => replacementShader = shader;
-        internal Shader replacementShader;
+        public void SetReplacementShader(Shader shader, string replacementTag) { }
 
         public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1, 1, -1)) * transform.worldToLocalMatrix;
         public Matrix4x4 projectionMatrix

@@ -36,10 +36,9 @@ namespace UnityEngine.SceneManagement
         }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
-            var op = new AsyncOperation(); int f = Time.frameCount;
-            op.Begin(() => Time.frameCount > f);
+            var op = new AsyncOperation();
             op.onFinish = () => Load(sceneName, mode);
-            return op;
+            return op.Begin();
         }
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {

@@ -53,15 +53,7 @@ namespace UnityEngine.Networking
         byte[] _data;
         public bool isDone { get; internal set; }
         public byte[] data => _data;
-        public string text
-        {
-            get
-            {
-                if (_data == null) return null;
-                int skip = _data.Length >= 3 && _data[0] == 0xEF && _data[1] == 0xBB && _data[2] == 0xBF ? 3 : 0;
-                return Encoding.UTF8.GetString(_data, skip, _data.Length - skip);
-            }
-        }
+        public string text => _data == null ? null : TextAsset.Utf8(_data);
         internal virtual void Complete(byte[] bytes, bool ok) { _data = bytes; isDone = true; }
         public virtual void Dispose() { }
     }
@@ -127,7 +119,6 @@ namespace UnityEngine.Networking
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public bool isNetworkError { get; private set; }
-        public bool isHttpError => responseCode >= 400;
         public long responseCode { get; private set; }
         public float downloadProgress => isDone ? 1 : job == null ? -1 : 0;
         public ulong downloadedBytes { get; private set; }
