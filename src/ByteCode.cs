@@ -10,9 +10,13 @@ public class ByteCode
     private int errorCode;
     private byte[] body;
 
+    /// <summary>
+    /// The body is empty until setBody: Connection hands over a copy of its own whenever the packet
+    /// has one, so an array of bodyLength would only be thrown away.
+    /// </summary>
     public ByteCode(int bodyLength)
     {
-        body = new byte[bodyLength > 0 ? bodyLength : 0];
+        body = new byte[0];
     }
 
     /// <summary>

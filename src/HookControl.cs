@@ -10,7 +10,6 @@ public class HookControl
 {
     private static HookControl _instance;
     public int monsterTarget;
-    public int dailytask;
     public float controlEndTime;
 
     public static HookControl getInstance()
@@ -29,7 +28,6 @@ public class HookControl
 
     public void start(int dailytask)
     {
-        this.dailytask = dailytask;
         GlobalVar.hooking = true;
         LuaInterface.LuaFunction func = LuaManager.getInstance().getFuntion("c_start");
         if (func != null)

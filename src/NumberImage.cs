@@ -3,32 +3,20 @@ using UnityEngine;
 
 /// <summary>
 /// A whole number drawn with one atlas sprite per character, named prefix + character ("g_1",
-/// "h_-"), laid left to right numWidth apart from the content's origin.
+/// "h_-"), laid left to right numWidth apart from the content's origin. Setting num draws it with
+/// the prefix of that moment.
 /// </summary>
 public class NumberImage : DisplayObject
 {
     public string numAtlas = "number_atlas";
     public int numWidth = 26;
+    public string prefix = "";
 
-    private string _prefix = "";
     private int _num;
     private List<AtlasImage> digits = new List<AtlasImage>();
 
     public NumberImage(GameObject go) : base(go)
     {
-    }
-
-    public string prefix
-    {
-        get { return _prefix; }
-        set
-        {
-            _prefix = value;
-            if (digits.Count > 0)
-            {
-                build();
-            }
-        }
     }
 
     public int num
@@ -47,7 +35,7 @@ public class NumberImage : DisplayObject
         string str = _num.ToString();
         for (int i = 0; i < str.Length; i++)
         {
-            AtlasImage img = UICreate.createUIAtlasImage(content, numAtlas, _prefix + str[i]);
+            AtlasImage img = UICreate.createUIAtlasImage(content, numAtlas, prefix + str[i]);
             img.setLocation(i * numWidth + numWidth / 2f, 0);
             img.depth = _depth;
             digits.Add(img);

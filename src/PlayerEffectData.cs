@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// What AnimalPlayer.addHangerEffect hangs on a body: the effect config entry named by id (model
 /// path and folder, hangPath as the bone, "base" or empty meaning the root), and the hanger slot
@@ -15,18 +13,15 @@ public class PlayerEffectData
         public string bone;
     }
 
-    public string id;
     public int type;
     public string path;
     public string floder;
 
-    private List<PosData> posList = new List<PosData>();
+    private PosData pos = new PosData();
 
     public PlayerEffectData(string id)
     {
-        this.id = id;
         EffectConfigData config = EffectConfigData.getEffectConfig(id);
-        PosData pos = new PosData();
         pos.bone = BASE_BONE;
         if (config != null)
         {
@@ -45,20 +40,15 @@ public class PlayerEffectData
         {
             floder = "effects";
         }
-        posList.Add(pos);
     }
 
     /// <summary>
     /// Hanging place for a ride state (ThingPlayer.getRideState). One place serves every state: the
-    /// effect follows its bone wherever the avatar sits. Unknown states fall back to entry 0.
+    /// effect follows its bone wherever the avatar sits.
     /// </summary>
     public PosData getPosData(int rideState)
     {
-        if (rideState >= 0 && rideState < posList.Count)
-        {
-            return posList[rideState];
-        }
-        return posList[0];
+        return pos;
     }
 
     /// <summary>Bundle path of the effect model, as BaseEffect builds it.</summary>

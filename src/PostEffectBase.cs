@@ -5,14 +5,11 @@ using UnityEngine;
 /// the subclass names (shaderStr), taken from the shared shader bundle; OnRenderImage hands the
 /// frame to doRenderImage, or copies it through unchanged while there is no material.
 /// </summary>
-public class PostEffectBase : MonoBehaviour
+public abstract class PostEffectBase : MonoBehaviour
 {
     private Material _material;
 
-    protected virtual string shaderStr
-    {
-        get { return null; }
-    }
+    protected abstract string shaderStr { get; }
 
     protected Material _Material
     {
@@ -30,10 +27,7 @@ public class PostEffectBase : MonoBehaviour
         }
     }
 
-    protected virtual void doRenderImage(RenderTexture source, RenderTexture destination)
-    {
-        Graphics.Blit(source, destination, _Material, 0);
-    }
+    protected abstract void doRenderImage(RenderTexture source, RenderTexture destination);
 
     private void OnRenderImage(RenderTexture source, RenderTexture destination)
     {

@@ -8,7 +8,6 @@ using System.Text;
 public class WAV
 {
     public float[] LeftChannel;
-    public int ChannelCount;
     public int SampleCount;
     public int Frequency;
 
@@ -18,6 +17,7 @@ public class WAV
         {
             throw new ArgumentException("not a RIFF WAVE file");
         }
+        int channels = 0;
         int bits = 16;
         int pos = 12;
         while (pos + 8 <= wav.Length)
@@ -27,13 +27,13 @@ public class WAV
             int body = pos + 8;
             if (id == "fmt ")
             {
-                ChannelCount = BitConverter.ToInt16(wav, body + 2);
+                channels = BitConverter.ToInt16(wav, body + 2);
                 Frequency = BitConverter.ToInt32(wav, body + 4);
                 bits = BitConverter.ToInt16(wav, body + 14);
             }
             else if (id == "data")
             {
-                readSamples(wav, body, Math.Min(size, wav.Length - body), bits);
+                readSamples(wav, body, Math.Min(size, wav.Length - body), channels, bits);
                 return;
             }
             // Chunks are padded to an even length.
@@ -42,18 +42,18 @@ public class WAV
         throw new ArgumentException("WAVE file without data");
     }
 
-    private void readSamples(byte[] wav, int start, int length, int bits)
+    private void readSamples(byte[] wav, int start, int length, int channels, int bits)
     {
-        if (ChannelCount <= 0 || (bits != 8 && bits != 16))
+        if (channels <= 0 || (bits != 8 && bits != 16))
         {
             throw new ArgumentException("unsupported WAVE format");
         }
         int bytesPerSample = bits / 8;
-        SampleCount = length / (bytesPerSample * ChannelCount);
+        SampleCount = length / (bytesPerSample * channels);
         LeftChannel = new float[SampleCount];
         for (int i = 0; i < SampleCount; i++)
         {
-            int p = start + i * bytesPerSample * ChannelCount;
+            int p = start + i * bytesPerSample * channels;
             LeftChannel[i] = bits == 16 ? BitConverter.ToInt16(wav, p) / 32768f : (wav[p] - 128) / 128f;
         }
     }

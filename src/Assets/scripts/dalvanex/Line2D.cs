@@ -121,7 +121,7 @@ namespace dalvanex.geom
 
         private static bool samePoint(Vector3 a, Vector3 b)
         {
-            return Mathf.Abs(a.x - b.x) < 1e-3f && Mathf.Abs(a.z - b.z) < 1e-3f;
+            return MathUtil.equalsVector2(a.x, a.z, b.x, b.z, 1e-3f);
         }
     }
 }
