@@ -26,7 +26,7 @@ function c_findTarget(isAuto) return TARGET end
 function c_hookCurMonsterTarget(id, b) end
 function c_isTargetSuit(id, isAuto) return true end
 DataCenter = {}
-" + more, bind: false);
+" + more);
 
     /// <summary>The resource server's folder (a small game's, served from disk), with placeholder bundles (any bytes
     /// load as one): models, effects and the fly numbers' atlas.</summary>
@@ -168,12 +168,11 @@ DataCenter = {}
         AnimalPlayer mob = Monster(MobId, 0, 150);
         Monster(MobId + 1, 0, 600); // outside the area around the target
 
-        // The server's skill list, then the skill use on the target Lua picks: USE_SKILL with Lua's table, raised here
-        // since MsgUtil has no way in from Lua.
+        // The server's skill list, then the skill use on the target Lua picks: USE_SKILL raised by Lua with its table.
         server.Send(50400701, new Proto50400701 { skill_list = { new ProtoSkillInfo { skill_id = Slash, skill_level = 1 } } });
         Frames(() => PlayerData.getInstance().skillData.getSkillData(Slash) != null);
         Target(lua, MobId);
-        MsgUtil.callFunc("USE_SKILL", lua.DoString<LuaTable>("return { skillId = '" + Slash + "', targetId = '" + MobId + "' }"));
+        lua.DoString("MsgUtil.callFunc('USE_SKILL', { skillId = '" + Slash + "', targetId = '" + MobId + "' })");
 
         Proto10400201 attack = server.Next<Proto10400201>(10400201);
         Assert.Equal(Slash, attack.skill_id);

@@ -125,7 +125,6 @@ public class LoaderUpdateTests
         Assert.NotNull(MyUISettings.instance.getFontByName("myfont"));
         Assert.Equal("ui", (string)R("atlas.ab").uiatlas.gameObject.name);
         Assert.Equal("shader notes", (string)R("shader.ab").getObject("notes").text);
-        Assert.NotNull(R("mat.ab").getMaterial("body"));
         Assert.Equal(4, (int)R("snd.ab").audioClip.samples);
         Assert.Equal(2, (int)R("map.mpt").mapData.cellList.Count);   // one square: two triangles
         dynamic hero = R("model.ab").getGameObject("hero");

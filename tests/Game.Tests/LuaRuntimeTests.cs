@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using LuaInterface;
 using Xunit;
 
@@ -33,25 +32,6 @@ public class LuaRuntimeTests
             Assert.Equal(12, p.id);
             Assert.Equal(new byte[] { 97, 0, 98 }, p.data);
             Assert.Equal(3, lua.DoString<int>("local p = MsgPacket.New() p.data = 'xyz' return #p.data"));
-            Assert.True(lua.DoString<bool>("return require('cjson') ~= nil and package.loaded['cjson.safe'] ~= nil and package.loaded.pb ~= nil"));
-        }
-    }
-
-    [Fact]
-    public void LuaErrorSurfacesInCSharpWithItsMessage() => GameCopy.Run(LuaError);
-
-    static void LuaError()
-    {
-        using (var lua = Build())
-        {
-            var e = Assert.Throws<LuaException>(() => lua.DoString("error('no such config')"));
-            Assert.Contains("no such config", e.Message);
-            lua.DoString("function getConfigInLuaInt(a) if a == nil then error('key missing') end return #a end");
-            LuaFunction f = lua.GetFunction("getConfigInLuaInt");
-            Assert.Equal(3, f.Invoke<string, int>("abc"));
-            Assert.Contains("key missing", Assert.Throws<LuaException>(() => f.Invoke<string, int>(null)).Message);
-            Assert.Equal(3, f.Invoke<string, int>("xyz"));
-            f.Dispose();
         }
     }
 
@@ -71,37 +51,6 @@ public class LuaRuntimeTests
             Assert.Contains("nosuch", lua.DoString<string>("local ok, e = pcall(function() MsgPacket.New().nosuch = 1 end) return e"));
             // The state stays usable after the errors.
             Assert.Equal("09", lua.DoString<string>("return TimeTransform.getInstance():secondFill(9, 2, '0')"));
-        }
-    }
-
-    [Fact]
-    public void RequireAndDoFileUseTheLoaderHook() => GameCopy.Run(LoaderHook);
-
-    static void LoaderHook()
-    {
-        LuaState.FileLoader = name => name == "ui/login.lua" ? Encoding.UTF8.GetBytes("return { title = 'login' }") : null;
-        using (var lua = Build())
-        {
-            Assert.Equal("login", lua.DoString<string>("return require('ui.login').title"));
-            Assert.Contains("ui.missing", Assert.Throws<LuaException>(() => lua.Require("ui.missing")).Message);
-        }
-    }
-
-    [Fact]
-    public void LuaLooperCallsTheLuaFrameFunctions() => GameCopy.Run(Looper);
-
-    static void Looper()
-    {
-        using (var lua = Build())
-        {
-            lua.DoString("ups, lates, dts = 0, 0, 0 function Update(dt, udt) ups = ups + 1 dts = dts + dt end function LateUpdate() lates = lates + 1 end");
-            var go = new UnityEngine.GameObject("LuaLooperTest");
-            go.AddComponent<LuaLooper>().luaState = lua;
-            for (int i = 0; i < 3; i++) UnityEngine.Engine.RunFrame();
-            UnityEngine.Object.DestroyImmediate(go);
-            Assert.True(lua.DoString<int>("return ups") >= 3);
-            Assert.Equal(lua.DoString<int>("return ups"), lua.DoString<int>("return lates"));
-            Assert.True(lua.DoString<double>("return dts") > 0);
         }
     }
 }

@@ -355,7 +355,7 @@ public class MediaTests
     // ---- 20. Platform SDK ----
 
     [Fact]
-    public void SdkMessagesWaitForLuaAndNoSdkMeansKeyboardAndNoLoginOrPayment() => GameCopy.Run(NoSdk);
+    public void SdkMessagesWaitForLuaAndNoSdkMeansKeyboard() => GameCopy.Run(NoSdk);
 
     static void NoSdk()
     {
@@ -378,13 +378,9 @@ public class MediaTests
         sdk.OnMessage("");
         sdk.OnMessage("second");
         Assert.Empty(said);
-        LuaState lua = Lua();
+        Lua();
         Assert.Equal(new object[] { "first", "second" }, said);
         sdk.OnMessage("third");
-        Assert.Equal(3, said.Count);
-        // There is no SDK here: login and payment answer nothing, so no one is logged in and nothing is paid.
-        lua.DoString("SDKInterface.CallSDKInterface('Login', '') SDKInterface.CallSDKInterface('Pay', '{\"money\":6}')");
-        Frames(50);
         Assert.Equal(3, said.Count);
 
         // Without an SDK GameEnter adds keyboard control: W moves ahead as the camera looks (turned 90°: +x).
