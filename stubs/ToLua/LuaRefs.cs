@@ -6,7 +6,8 @@ namespace LuaInterface
 {
     /// <summary>
     /// A registry reference to a Lua value. Two handles are == when they refer to the same Lua value.
-    /// Dispose releases the reference; a handle left to the GC is released by LuaState.Collect.
+    /// Dispose releases the reference once every holder (AddRef) has disposed it; a handle left to the GC
+    /// is released by LuaState.Collect.
     /// </summary>
     public class LuaBaseRef : IDisposable
     {
@@ -14,6 +15,7 @@ namespace LuaInterface
         protected LuaState luaState;
         readonly IntPtr ptr;
         bool disposed;
+        int count = 1;
 
         public LuaBaseRef(int reference, LuaState state)
         {
@@ -31,9 +33,17 @@ namespace LuaInterface
 
         public bool IsAlive => !disposed && luaState.lua != null;
 
+        /// <summary>One more holder of a live handle; false when it is no longer alive.</summary>
+        internal bool AddRef()
+        {
+            if (!IsAlive) return false;
+            count++;
+            return true;
+        }
+
         public virtual void Dispose()
         {
-            if (disposed) return;
+            if (disposed || --count > 0) return;
             disposed = true;
             if (luaState.lua != null) luaState.lua.Unref(LuaRegistry.Index, reference);
             GC.SuppressFinalize(this);

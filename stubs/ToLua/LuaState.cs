@@ -1,5 +1,6 @@
 // Stand-in for the ToLua runtime: LuaState (the Lua VM on KeraLua, module/class registration, object userdata, module loading).
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +48,7 @@ namespace LuaInterface
         readonly Dictionary<string, int> vecMeta = new Dictionary<string, int>();
         readonly List<string> searchPaths = new List<string>();
         internal readonly ConcurrentQueue<int> deadRefs = new ConcurrentQueue<int>();
+        internal readonly Dictionary<IntPtr, WeakReference<LuaFunction>> funcs = new Dictionary<IntPtr, WeakReference<LuaFunction>>();
         int sentRef, uboxRef, wrapRef, newClassRef, objectMetaRef;
         internal int getRef, setRef;
         readonly KeraLua.LuaFunction gcFn, searcherFn;
@@ -75,7 +77,12 @@ local function find(c, k, field)
     c = rawget(c, '.base')
   until c == nil
 end
-local function index(o, k) return lookup(getmetatable(o), k, o) end
+local function index(o, k)
+  local c = getmetatable(o)
+  local v = lookup(c, k, o)
+  if v == nil then local item = lookup(c, '.item') if item then return item(o, k) end end
+  return v
+end
 local function newindex(o, k, v)
   local f = find(getmetatable(o), k, '.set')
   if f == nil then error('field or property ' .. tostring(k) .. ' does not exist', 2) end
@@ -124,6 +131,75 @@ return wrap, newclass, get, set
             lua.RawSetInteger(-2, lua.RawLen(-2) + 1);
             lua.Pop(2);
             PushFunction(Guard(Print)); lua.SetGlobal("print");
+            OpenBaseLibs();
+        }
+
+        /// <summary>
+        /// ToLua's base classes of the containers that cross to Lua: arrays (System.Array: Length), lists
+        /// (System.Collections.Generic.List: Count, New(typeof(item type)), Add) and dictionaries (.Dictionary: Count).
+        /// A key that is no member reads an item: arr[i] and list[i] by C#'s 0-based index, dict[key] by key (nil when missing).
+        /// </summary>
+        void OpenBaseLibs()
+        {
+            BeginModule(null);
+            RegFunction("typeof", TypeOf);
+            BeginModule("System");
+            BeginClass(typeof(Array), null);
+            RegVar("Length", p => { Of(p).PushInteger(((Array)ToLua.ToObject(p, 1)).Length); return 1; }, null);
+            RegFunction(".item", Item);
+            EndClass();
+            BeginModule("Collections");
+            BeginModule("Generic");
+            BeginClass(typeof(List<>), null);
+            RegFunction("New", p => { ToLua.PushObject(p, Activator.CreateInstance(typeof(List<>).MakeGenericType((Type)ToLua.CheckObject(p, 1, typeof(Type))))); return 1; });
+            RegFunction("Add", p =>
+            {
+                IList list = (IList)ToLua.ToObject(p, 1);
+                list.Add(ToLua.CheckValue(p, 2, list.GetType().GetGenericArguments()[0]));
+                return 0;
+            });
+            RegVar("Count", Count, null);
+            RegFunction(".item", Item);
+            EndClass();
+            BeginClass(typeof(Dictionary<,>), null);
+            RegVar("Count", Count, null);
+            RegFunction(".item", Item);
+            EndClass();
+            EndModule(); EndModule(); EndModule(); EndModule();
+        }
+
+        /// <summary>typeof(class table) or typeof("Full.Type.Name"): the System.Type, or nil.</summary>
+        int TypeOf(IntPtr p)
+        {
+            Lua l = Of(p);
+            Type found = null;
+            if (l.Type(1) == LuaType.String)
+                found = Type.GetType(l.ToString(1, false)) ?? typeof(UnityEngine.Object).Assembly.GetType(l.ToString(1, false));
+            else
+                foreach (var t in typeRefs)
+                {
+                    l.RawGetInteger(LuaRegistry.Index, t.Value);
+                    bool same = l.RawEqual(1, -1);
+                    l.Pop(1);
+                    if (same) { found = t.Key; break; }
+                }
+            ToLua.PushObject(p, found);
+            return 1;
+        }
+
+        static int Count(IntPtr p)
+        {
+            Of(p).PushInteger(((ICollection)ToLua.ToObject(p, 1)).Count);
+            return 1;
+        }
+
+        static int Item(IntPtr p)
+        {
+            object o = ToLua.ToObject(p, 1);
+            if (o is IDictionary d) ToLua.Push(p, d[ToLua.CheckValue(p, 2, d.GetType().GetGenericArguments()[0])]);
+            else if (Of(p).Type(2) == LuaType.Number) ToLua.Push(p, ((IList)o)[(int)Of(p).ToNumber(2)]);
+            else Of(p).PushNil();
+            return 1;
         }
 
         /// <summary>ToLua's print: the arguments through tostring, tab-separated, to the engine's log.</summary>

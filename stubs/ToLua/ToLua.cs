@@ -132,12 +132,20 @@ namespace LuaInterface
             return new LuaTable(l.Ref(LuaRegistry.Index), LuaState.Get(L));
         }
 
+        /// <summary>One LuaFunction per Lua function while a holder keeps it (each call adds a holder).</summary>
         public static LuaFunction ToLuaFunction(IntPtr L, int pos)
         {
             Lua l = Of(L);
             if (l.Type(pos) != LuaType.Function) return null;
+            LuaState s = LuaState.Get(L);
+            IntPtr p = l.ToPointer(pos);
+            WeakReference<LuaFunction> w;
+            LuaFunction f;
+            if (s.funcs.TryGetValue(p, out w) && w.TryGetTarget(out f) && f.AddRef()) return f;
             l.PushCopy(pos);
-            return new LuaFunction(l.Ref(LuaRegistry.Index), LuaState.Get(L));
+            f = new LuaFunction(l.Ref(LuaRegistry.Index), s);
+            s.funcs[p] = new WeakReference<LuaFunction>(f);
+            return f;
         }
 
         public static LuaTable CheckLuaTable(IntPtr L, int pos)
@@ -325,10 +333,15 @@ namespace LuaInterface
             return 1;
         }
 
-        /// <summary>Lua value at pos as T (results of LuaFunction calls, DoString&lt;T&gt;).</summary>
+        /// <summary>Lua value at pos as T (results of LuaFunction calls, DoString&lt;T&gt;, items Lua adds to a list).</summary>
         internal static T CheckValue<T>(IntPtr L, int pos)
         {
-            Type t = typeof(T);
+            object o = CheckValue(L, pos, typeof(T));
+            return o == null ? default(T) : (T)o;
+        }
+
+        internal static object CheckValue(IntPtr L, int pos, Type t)
+        {
             Lua l = Of(L);
             object o;
             if (t == typeof(object)) o = ToVarObject(L, pos);
@@ -346,7 +359,7 @@ namespace LuaInterface
                 o = ToVarObject(L, pos);
                 if (o != null && !t.IsInstanceOfType(o)) throw TypeError(l, pos, t.Name);
             }
-            return o == null ? default(T) : (T)o;
+            return o;
         }
     }
 }

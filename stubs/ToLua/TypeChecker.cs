@@ -1,6 +1,7 @@
 // Stand-in for the ToLua runtime: TypeChecker and the generic traits (TypeTraits, StackTraits, DelegateTraits).
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using KeraLua;
 
@@ -93,35 +94,34 @@ namespace LuaInterface
     /// </summary>
     public static class DelegateTraits<T>
     {
-        static Func<LuaFunction, LuaTable, bool, T> create;
-
         public static void Init(Func<LuaFunction, LuaTable, bool, T> creator)
         {
-            create = creator;
             DelegateTraits.creators[typeof(T)] = (f, s, b) => (Delegate)(object)creator(f, s, b);
         }
 
         public static T Create(LuaFunction func) => Create(func, null);
 
-        public static T Create(LuaFunction func, LuaTable self)
-        {
-            if (func == null) return default(T);
-            if (create == null) throw new LuaException("delegate " + typeof(T).FullName + " not registered (DelegateFactory.Init)");
-            return create(func, self, self != null);
-        }
+        public static T Create(LuaFunction func, LuaTable self) => (T)(object)DelegateTraits.Create(typeof(T), func, self);
     }
 
-    /// <summary>Delegate creators by runtime type (for ToLua.CheckDelegate(Type, ...)).</summary>
+    /// <summary>
+    /// Delegate creators by runtime type (for ToLua.CheckDelegate(Type, ...)). A Lua function (with the same self)
+    /// gives one delegate of a type, so that the delegates made of it are equal.
+    /// </summary>
     public static class DelegateTraits
     {
         internal static readonly Dictionary<Type, Func<LuaFunction, LuaTable, bool, Delegate>> creators = new Dictionary<Type, Func<LuaFunction, LuaTable, bool, Delegate>>();
+        static readonly ConditionalWeakTable<LuaFunction, Dictionary<(Type, LuaTable), Delegate>> made = new ConditionalWeakTable<LuaFunction, Dictionary<(Type, LuaTable), Delegate>>();
 
         public static Delegate Create(Type t, LuaFunction func, LuaTable self)
         {
             Func<LuaFunction, LuaTable, bool, Delegate> c;
             if (func == null) return null;
             if (!creators.TryGetValue(t, out c)) throw new LuaException("delegate " + t.FullName + " not registered (DelegateFactory.Init)");
-            return c(func, self, self != null);
+            Dictionary<(Type, LuaTable), Delegate> mine = made.GetOrCreateValue(func);
+            Delegate d;
+            if (!mine.TryGetValue((t, self), out d)) mine[(t, self)] = d = c(func, self, self != null);
+            return d;
         }
     }
 }

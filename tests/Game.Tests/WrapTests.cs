@@ -26,6 +26,51 @@ public class WrapTests
     }
 
     [Fact]
+    public void OneLuaFunctionIsOneListener() => GameCopy.Run(OneListener);
+
+    static void OneListener()
+    {
+        LuaState lua = GameCopy.Lua();
+        lua.DoString("N = 0 function F() N = N + 1 end MsgUtil.addEventListener('WRAP_TEST_ONE', F) MsgUtil.addEventListener('WRAP_TEST_ONE', F)");
+        MsgUtil.callFunc("WRAP_TEST_ONE");
+        lua.DoString("MsgUtil.removeEventListener('WRAP_TEST_ONE', F)");
+        MsgUtil.callFunc("WRAP_TEST_ONE");
+        Assert.Equal(1, lua.DoString<int>("return N"));
+    }
+
+    [Fact]
+    public void LuaAsksWhetherALoadIsPendingWithItsFunction() => GameCopy.Run(LoadPending);
+
+    static void LoadPending()
+    {
+        LuaState lua = GameCopy.Lua();
+        Assert.False(lua.DoString<bool>("return LoadManager.getInstance():isLoading('http://127.0.0.1:1/none.ab', function(req, o) end)"));
+    }
+
+    [Fact]
+    public void LuaReadsAndBuildsTheContainersOfTheWraps() => GameCopy.Run(Containers);
+
+    static void Containers()
+    {
+        LuaState lua = GameCopy.Lua();
+        WindowMananger.getInstance().moduleDic["Lua_TestWindow"] = "test";
+        string png = System.IO.Path.Combine(GameCopy.NewDir(), "a.png");
+        System.IO.File.WriteAllBytes(png, GameCopy.Png(70, 70));
+        int cut = ImageManager.getInstance().cutImage(png, 35, 35, 5, 5, 20, 10).Length;
+        string got = lua.DoString<string>(@"
+            local items = System.Collections.Generic.List.New(typeof('System.Int32'))
+            items:Add(6) items:Add(30)
+            local php = PlayerData.getInstance().phpData
+            php.recharge_items = items
+            local sdk = LanUtil.decodeSdkString('{""uid"":""u7""}')
+            local modules = WindowMananger.getInstance().moduleDic
+            return php:getRechargeItemsStr() .. '|' .. php.recharge_items.Count .. ' ' .. php.recharge_items[1] .. '|' .. sdk.uid .. ' ' .. sdk.Count
+                .. '|' .. modules['Lua_TestWindow'] .. ' ' .. tostring(modules.nosuch)
+                .. '|' .. ImageManager.getInstance():cutImage('" + png + @"', 35, 35, 5, 5, 20, 10).Length .. ' ' .. ImageManager.getInstance():cutImage('" + png + @"', 35, 35, 5, 5, 20, 10)[1]");
+        Assert.Equal("6_30|2 30|u7 1|test nil|" + cut + " 80", got);
+    }
+
+    [Fact]
     public void LuaCreatesAndSetsTextFieldAndProgressBarThroughUICreate() => GameCopy.Run(LabelAndBar);
 
     static void LabelAndBar()
