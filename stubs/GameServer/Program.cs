@@ -12,11 +12,12 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 using System.Threading.Tasks;
 
 public static class Program
 {
-    private static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
+    private static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true, Converters = { new BytesAsLength() } };
 
     public static int Main(string[] args)
     {
@@ -84,6 +85,14 @@ public static class Program
         }
         object msg = Proto.ProtoFactory.Instance().Deserialize(new MemoryStream(body), null, type);
         return JsonSerializer.Serialize(msg, type, json);
+    }
+
+    /// <summary>A bytes field is logged as its length; in a packet file it is base64.</summary>
+    private sealed class BytesAsLength : JsonConverter<byte[]>
+    {
+        public override byte[] Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options) => reader.GetBytesFromBase64();
+
+        public override void Write(Utf8JsonWriter writer, byte[] value, JsonSerializerOptions options) => writer.WriteStringValue(value.Length + " bytes");
     }
 
     private static List<byte[]> ReadPackets(string file)
