@@ -1,11 +1,12 @@
-using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
+using Proto;
 
 /// <summary>
 /// Chat helpers for the Lua chat: input length in bytes (a wide character counts 2), the face
-/// sprites, filtering, and the channel a tab sends on. ChatData keeps channels 1-6, with 8 the tab
-/// that shows every channel.
+/// sprites, filtering, the channel a tab sends on, and sending on the chat socket. ChatData keeps
+/// channels 1-6, with 8 the tab that shows every channel.
 /// </summary>
 public class ChatUtil
 {
@@ -57,28 +58,51 @@ public class ChatUtil
         return tab == 8 ? 1 : tab;
     }
 
-    public static void sendPrivateMsg(string roleId, string content, bool isVoice = false)
+    /// <summary>
+    /// A line to the role named, on the private channel.
+    /// </summary>
+    public static void sendPrivateMsg(string roleName, string content, bool isVoice = false)
     {
-        throw noChatRequest();
+        sendWordMsg(ChatDefine.CHANEL_PRIVATE, content, roleName, isVoice);
     }
 
+    /// <summary>
+    /// A line on the channel the tab sends on, to the role named by target; isVoice and voiceLength mark it as
+    /// voice, of that length.
+    /// </summary>
     public static void sendWordMsg(int channel, string content, string target = null, bool isVoice = false, int voiceLength = 0)
     {
-        throw noChatRequest();
+        send(channel, content, target, isVoice, voiceLength, null);
     }
 
+    /// <summary>
+    /// The recording at path on the world channel.
+    /// </summary>
     public static void sendVoiceMsg(string path)
     {
-        throw noChatRequest();
+        sendVoiceMsg(ChatDefine.CHANEL_WORLD, path);
     }
 
+    /// <summary>
+    /// The recording at path (ChatRecordSound's packed sound) as ChatProxy reads a voice: type 1, then the bytes.
+    /// </summary>
     public static void sendVoiceMsg(int channel, string path, int voiceLength = 0)
     {
-        throw noChatRequest();
+        WriteByteArray voice = new WriteByteArray();
+        voice.writeInt32(1);
+        voice.writeByteList(File.ReadAllBytes(path));
+        send(channel, "", null, true, voiceLength, voice.getBytes());
     }
 
-    private static NotSupportedException noChatRequest()
+    private static void send(int channel, string content, string target, bool isVoice, int voiceLength, byte[] voice)
     {
-        return new NotSupportedException("the chat server's send request is not in this repository");
+        Proto10200003 msg = new Proto10200003();
+        msg.channel = getSendChanel(channel);
+        msg.content = content;
+        msg.target_name = target;
+        msg.type = isVoice ? 1 : 0;
+        msg.voice_len = voiceLength;
+        msg.voice = voice;
+        ConnectionManager.getInstace().getConnection(Connection.CHAT_SOCKET).sendMsg(msg);
     }
 }

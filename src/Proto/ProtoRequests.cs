@@ -17,6 +17,24 @@ namespace Proto
         [ProtoMember(3)] public string session;
     }
 
+    /// <summary>
+    /// A chat line or voice, on the chat socket (2). Not in the repo, so chosen here: the id is in the chat
+    /// module (102, as the login above and 50200006, 80200002) and takes 0003, the first number no chat message
+    /// of the repo uses; the fields are named as the received ones are read: channel, content, type (0 text,
+    /// 1 voice), voice_len and target_name as ProtoChatInfo, voice as Proto50200006.content (int32 type, then a
+    /// byte list).
+    /// </summary>
+    [ProtoContract]
+    public class Proto10200003 : ProtoMessage
+    {
+        [ProtoMember(1)] public int channel;
+        [ProtoMember(2)] public string content;
+        [ProtoMember(3)] public string target_name;
+        [ProtoMember(4)] public int type;
+        [ProtoMember(5)] public int voice_len;
+        [ProtoMember(6)] public byte[] voice;
+    }
+
     /// <summary>Pick up a drop.</summary>
     [ProtoContract]
     public class Proto10400002 : ProtoMessage

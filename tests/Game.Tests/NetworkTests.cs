@@ -83,6 +83,24 @@ public class NetworkTests
     }
 
     [Fact]
+    public void ChatFromLuaReachesTheChatServer() => GameCopy.Run(ChatSends);
+
+    static void ChatSends()
+    {
+        string path = Path.Combine(GameCopy.Dir, "voice");
+        File.WriteAllBytes(path, new byte[] { 7, 8, 9 });
+        using GameCopy.Server chat = new GameCopy.Server(port => ConnectionManager.getInstace().connectionSocket(Connection.CHAT_SOCKET, "127.0.0.1", port, false, true));
+        GameCopy.Lua("ChatUtil.sendWordMsg(8, 'hello') ChatUtil.sendPrivateMsg('Bob', 'hi') ChatUtil.sendVoiceMsg(3, [[" + path + "]], 4)");
+        // The tab of every channel sends on the world channel; a private line goes to the role named.
+        Proto10200003 word = chat.Next<Proto10200003>(10200003), said = chat.Next<Proto10200003>(10200003), voice = chat.Next<Proto10200003>(10200003);
+        Assert.Equal((1, "hello", null, 0), (word.channel, word.content, word.target_name, word.type));
+        Assert.Equal((6, "hi", "Bob"), (said.channel, said.content, said.target_name));
+        // The voice: the file's bytes as ChatProxy reads a voice message (type 1, then the bytes).
+        Assert.Equal((3, 1, 4), (voice.channel, voice.type, voice.voice_len));
+        Assert.Equal(new byte[] { 1, 0, 0, 0, 3, 0, 0, 0, 7, 8, 9 }, voice.voice);
+    }
+
+    [Fact]
     public void BufferCutsWholePacketsAndKeepsTheRest()
     {
         byte[] a = GameCopy.Frame(1, new byte[] { 9 });
