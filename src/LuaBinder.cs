@@ -88,11 +88,13 @@ public static class LuaBinder
         binds.Add(new LuaBindFun(UIEffectWrap.Register, L));
         binds.Add(new LuaBindFun(UILabel_EffectWrap.Register, L, "UILabel"));
         binds.Add(new LuaBindFun(UIModelTextureWrap.Register, L));
+        binds.Add(new LuaBindFun(UIPanelWrap.Register, L));
         binds.Add(new LuaBindFun(UIPanel_RenderQueueWrap.Register, L, "UIPanel"));
         binds.Add(new LuaBindFun(UITweener_StyleWrap.Register, L, "UITweener"));
         binds.Add(new LuaBindFun(UIWidgetContainerWrap.Register, L));
         binds.Add(new LuaBindFun(UnityEngine_CameraClearFlagsWrap.Register, L, "UnityEngine"));
         binds.Add(new LuaBindFun(UnityEngine_CoroutineWrap.Register, L, "UnityEngine"));
+        binds.Add(new LuaBindFun(UnityEngine_GameObjectWrap.Register, L, "UnityEngine"));
         binds.Add(new LuaBindFun(UnityEngine_PlayModeWrap.Register, L, "UnityEngine"));
         binds.Add(new LuaBindFun(UnityEngine_QueueModeWrap.Register, L, "UnityEngine"));
         binds.Add(new LuaBindFun(UnityEngine_RuntimePlatformWrap.Register, L, "UnityEngine"));

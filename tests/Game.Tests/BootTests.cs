@@ -29,6 +29,19 @@ public class BootTests
         Assert.Equal(1, AutoUpdateManager.getInstance().isUpdateEnd);
         Assert.Equal(1, ConfigManager.getInstance().firstConfigLoaded);
         Assert.True(WindowMananger.getInstance().isWindowShowing("Lua_StartWindow"));
+
+        // The window's table went through setWinTable: its panel and the Lua side took the window's depth.
+        LuaWindow win = (LuaWindow)WindowMananger.getInstance().moduleDic["Lua_StartWindow"];
+        Assert.Equal((win.windowDepth, win.windowDepth), (((UIPanel)win.getWinTable()["contentPanel"]).depth, lua.lua.DoString<int>("return Lua_StartWindow.depth")));
+        // Hidden through WIN_SHOW_HIDE: its Lua close runs and its objects go; opened again with a panel inside
+        // its content, that panel is one offsetDepth deeper.
+        GameObject shown = (GameObject)win.getWinTable()["windowObj"];
+        MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam("Lua_StartWindow", WinParam.ACTION_CLOSE));
+        Engine.RunFrame();
+        Assert.True(shown == null && !lua.lua.DoString<bool>("return Lua_StartWindow.opened"));
+        lua.lua.DoString("local open = Lua_StartWindow.open function Lua_StartWindow:open(p, d) open(self, p, d) INNER = UICreate.createGameObject(self.content, 0, 0, 0):AddComponent(typeof(UIPanel)) end");
+        MsgUtil.callFunc("WIN_SHOW_HIDE", WinParam.getWinParam("Lua_StartWindow", WinParam.ACTION_OPEN));
+        Assert.Equal(win.windowDepth + 10, lua.lua.DoString<UIPanel>("return INNER").depth);
     }
 
     [Fact]
