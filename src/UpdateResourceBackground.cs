@@ -240,9 +240,9 @@ public class UpdateResourceBackground {
 			LogManager.getInstance ().showLog ("UpdateResourceBackground error=" + error.requestURl);
 		}
 
-		// An errored file is skipped. _curLoadingData is not cleared here, so beginUpdate returns
-		// early while it is still set.
+		// An errored file is skipped: beginUpdate takes the next one.
 		_currentIndex ++;
+		_curLoadingData = null;
 		beginUpdate();
 	}
 

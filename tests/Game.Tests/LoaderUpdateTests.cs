@@ -317,7 +317,7 @@ public class LoaderUpdateTests
         Put(srv + "/images/bg.png", "background");
         Put(srv + "/video/intro.mp4", "video");
         BootToUpdateEnd(cdn, "/configs/same.txt,s1,4,2,0\n/configs/packed.txt,p1,4,2,0\n/configs/keep.txt,k1,4,2,0\n"
-            + "/../escape.txt,e1,4,2,0\n/video/intro.mp4,v1,4,0,0\n/images/bg.png,b1,4,0,0\n" + string.Concat(now.Select(n => "/configs/" + n + ".txt," + n + "9,4,2,0\n")));
+            + "/../escape.txt,e1,4,2,0\n/video/intro.mp4,v1,4,0,0\n/images/gone.png,g1,4,0,0\n/images/bg.png,b1,4,0,0\n" + string.Concat(now.Select(n => "/configs/" + n + ".txt," + n + "9,4,2,0\n")));
 
         Assert.Equal("/v2", SceneData.serverRootPath);
         string root = "save/" + Res;
@@ -342,7 +342,8 @@ public class LoaderUpdateTests
 
         // Entering the game starts the background download of the rest (GameWorld: initDefaultState, on Wi-Fi).
         // A video the game shows meanwhile asked first for the first of them: both wait on one request, and
-        // VideoImage hands the file back at once (released now), so the background finds no resource; it goes on.
+        // VideoImage hands the file back at once (released now), so the background finds no resource; it goes on. A
+        // file the server lacks is skipped: the files after it still come before the end.
         List<bool> shown = new List<bool>();
         UICreate.createVideoImage(new GameObject("page"), "/video/intro.mp4").addLoadEndCSharpFun(shown.Add);
         List<object> bgEnded = GameCopy.Listen("BACKGROUND_DOWNLOAD_END");
