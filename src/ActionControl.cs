@@ -32,9 +32,8 @@ public class ActionControl
 
     public bool isDoingAction(int act)
     {
-        // Reads only LOCKED, so a timed lock whose endTime has passed still counts as doing until
-        // disableActionState.
-        return states[act].getState((int)STATE.LOCKED);
+        // A timed lock counts until its endTime, as in getCanDoAction.
+        return states[act].getState((int)STATE.LOCKED) && (states[act].endTime == -1 || states[act].endTime > Time.time);
     }
 
     public bool getCanDoAction(int can_act)

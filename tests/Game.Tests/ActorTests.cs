@@ -70,14 +70,15 @@ function c_clearExcutingTaskId() end
 " + GameCopy.Lookups;
 
     /// <summary>The boot scene, the Lua side, a navmesh scene (a 300x300 floor of 100-unit squares with the
-    /// middle one missing) and the own role as the login message and GameWorld.onSceneLoaded make it.</summary>
-    static RolePlayer World(float x = 50, float z = 50, int scene = SCENE)
+    /// middle one missing) and the own role as the login message and GameWorld.onSceneLoaded make it; with bind, every
+    /// wrap is registered.</summary>
+    static RolePlayer World(float x = 50, float z = 50, int scene = SCENE, bool bind = false)
     {
         BuildSceneUtil.buildScene();
         var configs = (Dictionary<string, IConfigDataBase>)typeof(ConfigManager).GetField("configs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ConfigManager.getInstance());
         configs["bodily"] = new BodilyConfigData { configs = new Dictionary<string, BodilyConfigStruct>() };   // first configs: model sizes,
         configs["sound"] = new SoundConfigData { configs = new Dictionary<string, SoundStruct>() };              // sounds (none here)
-        GameCopy.Lua("DIR = '" + Models() + "'" + Lua, bind: false);
+        GameCopy.Lua("DIR = '" + Models() + "'" + Lua, bind);
         Scene3DControl.getInstance().mptRes = new MptLoadParam();
         Scene3DControl.getInstance().mptRes.initByBytes(GameCopy.Mpt(GameCopy.Floor(scene == AREAS)));
         AudioManager.init();                      // as GameWorld.init does
@@ -386,6 +387,22 @@ function c_clearExcutingTaskId() end
         Assert.True(rp.ac.getCanDoAction(ActionLockConfig.JUMP));
         GameCopy.Packet(50400110, new Proto50400110 { scene_id = SCENE, pixel_x = 50, pixel_z = 150 });
         Assert.Equal(new Vector3(50, 0, 150), rp.currentPoint);
+    }
+
+    [Fact]
+    public void AHoldLuaSetsForATimeEndsWithIt() => Isolated(TimedHold);
+
+    static void TimedHold()
+    {
+        World(bind: true);
+        // Lua holds the role in the map change (11) for a second and reads the hold through the role's ac.
+        LuaState lua = LuaManager.getInstance().lua;
+        lua.DoString("LuaUtil.setPlayerState({ isOn = true, state = 11, canMove = false, canFight = false, canRush = false, canJump = false,"
+            + " canChangeAction = false, canJoyMove = false, noMoveSpeed = false, lastTime = 1 }) ac = ThingUtil.instance:getThingById(" + ME + ").ac");
+        Func<bool> held = () => lua.DoString<bool>("return ac:isDoingAction(11)");
+        Assert.True(held());
+        Frames(60);
+        Assert.False(held());
     }
 
     [Fact]
