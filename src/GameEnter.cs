@@ -10,10 +10,7 @@ public class GameEnter : MonoBehaviour
 {
     public static string PACK_FILE = "gameInfo.os";
     private const string RES_PATH = "/res_path.txt";
-    /// <summary>
-    /// Starts at 1, so step 0 (loadPackInfoFile) is skipped unless this is reset.
-    /// </summary>
-    private int initGameStep = 1;
+    private int initGameStep = 0;
     private bool bUpdateLiuhai = false;
     private bool bAllInitConfig = false;
     private bool bEnterUpdateEnd = false;
@@ -134,8 +131,8 @@ public class GameEnter : MonoBehaviour
 
     void loadPackInfoFile()
     {
-        bLoadingInProgress = false;
-        initGameStep++;
+        bLoadingInProgress = true;
+        LoadManager.getInstance().LoadJson(AutoUpdateDefine.inlayPackFile, onGameInfoLoaded, null, onGameInfoLoadError);
     }
 
     void onGameInfoLoaded(LoadRequest lr, object o)

@@ -57,7 +57,7 @@ public static class Program
     }
 
     static readonly FieldInfo stepField = typeof(GameEnter).GetField("initGameStep", BindingFlags.NonPublic | BindingFlags.Instance);
-    static int step = 1;
+    static int step = 0;
     static bool built, bound, configs;
 
     static void Trace()

@@ -20,6 +20,9 @@ public class BootTests
         using GameCopy.Http cdn = new GameCopy.Http(data);
         string sdk = Path.Combine(data, "assets", "sdkConfig.txt");
         File.WriteAllText(sdk, Regex.Replace(File.ReadAllText(sdk), @"127\.0\.0\.1:\d+", cdn.Host));
+        // The package's game info (step 0) names a pack in the package to unpack into the local resources.
+        File.WriteAllText(Path.Combine(data, "assets", "gameInfo.os"), "{\"unP\":{\"/configs/packed.txt\":\"pack.zip\"}}");
+        File.WriteAllBytes(Path.Combine(data, "assets", "pack.zip"), GameCopy.Zip("packed.txt", "unpacked"));
         GameCopy.Host(data);
         new GameObject("CodeUpdate").AddComponent<CodeUpdate>();
         LuaManager lua = LuaManager.getInstance();
@@ -29,6 +32,7 @@ public class BootTests
         Assert.Equal(1, AutoUpdateManager.getInstance().isUpdateEnd);
         Assert.Equal(1, ConfigManager.getInstance().firstConfigLoaded);
         Assert.True(WindowMananger.getInstance().isWindowShowing("Lua_StartWindow"));
+        Assert.Equal("unpacked", File.ReadAllText(Path.Combine(GameCopy.Dir, "save", "assetbundles", "configs", "packed.txt")));
     }
 
     [Fact]

@@ -278,22 +278,15 @@ public class LoaderUpdateTests
         Put("web/" + Res + "/res_path.txt", "9,v9\n1,v2\n");
         Put("web/v2/" + Res + "/version_android.txt", "{\"res\":\"3\",\"dll\":\"1\"}");
         Put("web/v2/" + Res + "/all_android.data", serverList);
-        // What GameEnter's step 0 (onGameInfoLoaded; the boot starts at step 1) hands UnpackFileManager from the
-        // package's game info: another path for the inlay version file, and a zip to unpack. It is handed on once
-        // GameEnter.Start has written the unpack state, as step 0 would.
+        // The package's game info, read by GameEnter's step 0: another path for the inlay version file, and a zip
+        // to unpack.
+        Put("data/assets/gameInfo.os", "{\"noChange\":{\"/unPackageVersion.txt\":\"ver/unPackageVersion.txt\"},\"unP\":{\"/configs/packed.txt\":\"pack.zip\"}}");
         Put("data/assets/pack.zip", GameCopy.Zip("packed.txt", "unpacked", "other.txt", "not listed"));
-        string unpackState = Path.Combine(Save, Res, "unpackFile.txt");
-        bool unp = false;
 
         GameCopy.Host(Data);
         List<object> ended = GameCopy.Listen("UPDATE_END");
         new GameObject("CodeUpdate").AddComponent<CodeUpdate>();
-        GameCopy.Until(() => ended.Count > 0, () =>
-        {
-            if (!unp && File.Exists(unpackState) && (unp = true))
-                UnpackFileManager.getInstance().initUnPInfo("{\"noChange\":{\"/unPackageVersion.txt\":\"ver/unPackageVersion.txt\"},\"unP\":{\"/configs/packed.txt\":\"pack.zip\"}}");
-            each?.Invoke();
-        });
+        GameCopy.Until(() => ended.Count > 0, each);
         Assert.Equal(1, AutoUpdateManager.getInstance().isUpdateEnd);
     }
 
