@@ -550,8 +550,7 @@ public class PlayerProxy : BaseProxy
     private void rGetHangUpPanelInfo(object bc)
     {
         var result = ((ByteCode)bc).getErrorCode();
-        // The auto-pick setting is stored only when the error code is non-zero.
-        if (result != 0)
+        if (result == 0)
         {
             var msg = MsgUtil.unSerialize(((ByteCode)bc).getBody(), typeof(Proto51401001)) as Proto51401001;
             PlayerData.getInstance().setSettingValue("PICK_ITEM", msg.hook_detail.auto_pick_color);

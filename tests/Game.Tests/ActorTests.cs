@@ -205,6 +205,13 @@ function c_clearExcutingTaskId() end
         skills.skill_list.Add(new ProtoSkillInfo { skill_id = 11, skill_level = 3 });
         GameCopy.Packet(50400701, skills);
         Assert.Equal(3, PlayerData.getInstance().skillData.getSkillData(11).skillLvl);
+        // The hang-up panel's auto-pick colour is kept from a good reply only.
+        Proto51401001 hang = new Proto51401001();
+        hang.hook_detail.auto_pick_color = 3;
+        GameCopy.Packet(51401001, hang);
+        hang.hook_detail.auto_pick_color = 5;
+        GameCopy.Packet(51401001, hang, 1);
+        Assert.Equal(3, PlayerData.getInstance().getSettingValue("PICK_ITEM"));
 
         // A move correction applies only with an error code, and only for the current scene.
         Proto50400109 fix = new Proto50400109 { scene_id = SCENE, coord = At(250, 250) };
