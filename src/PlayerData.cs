@@ -251,8 +251,8 @@ public class PlayerData
         {
             initSettingData();
         }
-        // Only the in-memory map changes here; nothing in this class writes PlayerPrefs.
         settingDic[key] = val;
+        UnityEngine.PlayerPrefs.SetInt(key, val);
 
     }
     /**

@@ -161,5 +161,6 @@ public class ConfigTests
         Assert.Equal(2, pd.getSettingValue("SHOW_MONSTER_NUM"));
         pd.dispose();                            // on logout: settings are read again from PlayerPrefs
         Assert.Equal(1, pd.getSettingValue("SHOW_MONSTER_NUM"));
+        Assert.Equal(10, pd.getSettingValue("MUSIC_VOLUME"));   // as the game set it
     }
 }
