@@ -118,7 +118,7 @@ public class UploadManager
 		// batch is used for one request only.
 		string jsonStr = _upPHPDataInfo.jsonStr;
 		cleanUpPHPDataInfo ();
-		uploadPhpPost(uploadUrl,jsonStr,lt,doneFun,errorFun,bDecryptText);
+		uploadPhpPostByEncryTokenstr(uploadUrl,jsonStr,lt,doneFun,errorFun,bDecryptText);
 	}
 
 	public void uploadPhpPost( string uploadUrl, string tokenstr) {

@@ -258,11 +258,10 @@ public class MediaTests
             + " function(t, e) answer = 'error: ' .. e end, true)");
         Until(() => lua.DoString<string>("return answer") != null);
         Assert.Equal(json, lua.DoString<string>("return answer"));
-        // The parameters go as JSON sealed with a random key, in the form's tokenstr field: sealed twice, as
-        // UpPHPDataInfo.jsonStr seals it and the overload it is handed to seals what it gets.
+        // The parameters go as JSON sealed once with a random key (UpPHPDataInfo.jsonStr), in the form's tokenstr field.
         var got = php.Got.Single();
         Assert.Equal("/api.php", got.path);
-        Assert.Equal("{\"func\":\"notice\",\"server\":\"7\"}", AESClass.getDecryptPhpContent(AESClass.getDecryptPhpContent(Field(got.body, "tokenstr"))));
+        Assert.Equal("{\"func\":\"notice\",\"server\":\"7\"}", AESClass.getDecryptPhpContent(Field(got.body, "tokenstr")));
 
         // Missing or empty values keep the defaults; zero recharge items are left out; percents become fractions.
         PhpDefineData d = PlayerData.getInstance().phpData, defaults = new PhpDefineData();
