@@ -132,7 +132,12 @@ public class AudioItem : MonoBehaviour
         clearRes();
         _path = path;
         loading = true;
-        LoadManager.getInstance().LoadAudio(path, onAudioLoaded);
+        LoadManager.getInstance().LoadAudio(path, onAudioLoaded, null, onAudioLoadErr);
+    }
+
+    private void onAudioLoadErr(LoadRequest lr)
+    {
+        loading = false;
     }
 
     private void onAudioLoaded(LoadRequest lr, object paramObj)

@@ -118,7 +118,7 @@ public class MediaTests
 
     static void SoundByName()
     {
-        World(Sounds(("ui_btn_1", 1, AudioDefine.UI_PLAYER, 0, "click")), Audio("click"));
+        World(Sounds(("ui_btn_1", 1, AudioDefine.UI_PLAYER, 0, "click"), ("lost", 1, AudioDefine.UI_PLAYER, 0, "none")), Audio("click"));
         LoadSounds();
         LuaState lua = Lua();
         GameObject cam = Camera.main.gameObject;
@@ -136,6 +136,10 @@ public class MediaTests
         lua.DoString("AudioUtil.playClickBtnSound()");
         Assert.Same(src, Playing(cam).Single());
         Assert.Single(cam.GetComponents<AudioSource>());
+        // A sound whose bundle is missing frees its player once the load fails.
+        AudioManager.play("lost");
+        Assert.True(AudioManager.isPlaying(AudioDefine.UI_PLAYER, "lost"));
+        Until(() => !AudioManager.isPlaying(AudioDefine.UI_PLAYER, "lost"));
     }
 
     [Fact]
