@@ -118,7 +118,7 @@ public class MediaTests
 
     static void SoundByName()
     {
-        World(Sounds(("ui_btn_1", 1, AudioDefine.UI_PLAYER, 0, "click")), Audio("click"));
+        World(Sounds(("ui_btn_1", 1, AudioDefine.UI_PLAYER, 0, "click"), ("lost", 1, AudioDefine.UI_PLAYER, 0, "none")), Audio("click"));
         LoadSounds();
         LuaState lua = Lua();
         GameObject cam = Camera.main.gameObject;
@@ -136,6 +136,10 @@ public class MediaTests
         lua.DoString("AudioUtil.playClickBtnSound()");
         Assert.Same(src, Playing(cam).Single());
         Assert.Single(cam.GetComponents<AudioSource>());
+        // A sound whose bundle is missing frees its player once the load fails.
+        AudioManager.play("lost");
+        Assert.True(AudioManager.isPlaying(AudioDefine.UI_PLAYER, "lost"));
+        Until(() => !AudioManager.isPlaying(AudioDefine.UI_PLAYER, "lost"));
     }
 
     [Fact]
@@ -258,11 +262,10 @@ public class MediaTests
             + " function(t, e) answer = 'error: ' .. e end, true)");
         Until(() => lua.DoString<string>("return answer") != null);
         Assert.Equal(json, lua.DoString<string>("return answer"));
-        // The parameters go as JSON sealed with a random key, in the form's tokenstr field: sealed twice, as
-        // UpPHPDataInfo.jsonStr seals it and the overload it is handed to seals what it gets.
+        // The parameters go as JSON sealed once with a random key (UpPHPDataInfo.jsonStr), in the form's tokenstr field.
         var got = php.Got.Single();
         Assert.Equal("/api.php", got.path);
-        Assert.Equal("{\"func\":\"notice\",\"server\":\"7\"}", AESClass.getDecryptPhpContent(AESClass.getDecryptPhpContent(Field(got.body, "tokenstr"))));
+        Assert.Equal("{\"func\":\"notice\",\"server\":\"7\"}", AESClass.getDecryptPhpContent(Field(got.body, "tokenstr")));
 
         // Missing or empty values keep the defaults; zero recharge items are left out; percents become fractions.
         PhpDefineData d = PlayerData.getInstance().phpData, defaults = new PhpDefineData();
