@@ -694,12 +694,6 @@ public class ThingProxy : BaseProxy
     {
         Proto80400104 msg = MsgUtil.unSerialize((bc as ByteCode).getBody(), typeof(Proto80400104)) as Proto80400104;
         long roleId = msg.mover_id;
-        // The collect id is cleared first, so the collect-cancel check further down never matches
-        // this role.
-        if (PlayerData.getInstance().collectId == roleId)
-        {
-            PlayerData.getInstance().collectId = 0;
-        }
         // Pets, escort cars, the follow sprite and an owned cooperative mount are removed along
         // with a departing player; the local player is never removed here.
         if (!roleId.Equals(PlayerData.getInstance().data.roleId))

@@ -492,7 +492,8 @@ function c_clearExcutingTaskId() end
         Assert.Equal(new[] { 7, 9 }, rp.anData.buffDataList.ConvertAll(b => b.buffId));
         Assert.False(rp.anData.getBuffCanDo(BuffVo.CANNOT_MOVE));
 
-        // Collecting: asked of the server, refused (the id is freed), asked again and started, then ended by the server.
+        // Collecting: asked of the server, refused (the id is freed), asked again and started, called off when the herb
+        // leaves, then ended by the server.
         Proto80400111 herb = new Proto80400111 { ai_id = 7002, ai_sort = 5001, ai_blood = 1, coord = At(60, 60) };
         GameCopy.Packet(80400111, herb);
         List<object> windows = GameCopy.Listen("WIN_SHOW_HIDE");
@@ -506,6 +507,8 @@ function c_clearExcutingTaskId() end
         Assert.True(rp.ac.isDoingAction(ActionLockConfig.DO));
         MsgUtil.callFunc("PLAYER_STOP");                          // a stop does not break off a collect
         Assert.True(rp.ac.isDoingAction(ActionLockConfig.DO));
+        GameCopy.Packet(80400104, new Proto80400104 { mover_id = 7002 });   // the herb leaves: the collect is called off
+        Assert.NotNull(server.Last<Proto10400010>(10400011));               // (a head only)
         GameCopy.Packet(80400320, new Proto80400320 { role_id = ME, state = 0 });
         Assert.Equal(0, PlayerData.getInstance().collectId);
         // Another player's collecting is only shown.
