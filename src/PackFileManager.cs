@@ -33,9 +33,7 @@ public class PackFileManager
                 UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsPlayer)
             {
                 UrlStruct tempStruct = UrlManager.GetRealResourcesRootPath(LanUtil.StringProfile("/configs/gameInfo.os"));
-                // No error callback is passed here, so on Windows a failed load never sends
-                // FILE_PACK_INIT.
-                LoadManager.getInstance().LoadJson(tempStruct.rsUrl, this.onFileLoaded, null);
+                LoadManager.getInstance().LoadJson(tempStruct.rsUrl, this.onFileLoaded, null, this.onLoadError);
             }
             else
             {

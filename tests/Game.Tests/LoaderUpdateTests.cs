@@ -223,6 +223,12 @@ public class LoaderUpdateTests
         float from = Time.realtimeSinceStartup;
         Loading(() => timedOut);
         Assert.True(Time.realtimeSinceStartup - from > 1f);
+
+        // The pack list (on Windows from the resources root) that can't be loaded still lets the boot go on.
+        Application.platform = RuntimePlatform.WindowsPlayer;
+        List<object> packs = GameCopy.Listen("FILE_PACK_INIT");
+        PackFileManager.getInstance().initPackConfig();
+        Loading(() => packs.Count > 0);
     }
 
     [Fact]
