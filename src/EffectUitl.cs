@@ -89,9 +89,9 @@ public class EffectUitl
         }
 
         // The key space for saved shaders is start*10 plus the material slot. A child at position
-        // i recurses with start = sIndex + i, so keys repeat once a node has 10 or more materials
-        // or the tree is wide and deep. Example: a root with start 0 gives child 1 sIndex 10, and
-        // that child's child 2 gets sIndex 120.
+        // i recurses with start = sIndex + i + 1, so each node's sIndex spells its path in decimal
+        // digits and keys stay apart while no node has 10 or more materials or children. Example:
+        // a root with start 0 gives child 1 sIndex 20, and that child's child 2 gets sIndex 230.
         int sIndex = start*10;
         if (t.gameObject.GetComponent<ParticleSystem>() == null)
         {
@@ -172,7 +172,7 @@ public class EffectUitl
         int childNum = t.childCount;
         for (int i = 0; i < childNum; i++)
         {
-            setShader(t.GetChild(i), shaderDic, shader, sIndex + i, callBack, showPar, parShader);
+            setShader(t.GetChild(i), shaderDic, shader, sIndex + i + 1, callBack, showPar, parShader);
         }
     }
 
@@ -265,9 +265,7 @@ public class EffectUitl
 
     public static void setParticleState(GameObject go,bool val)
     {
-        // GetComponents searches only go itself, so every hit is go, and this toggles go when it
-        // has at least one ParticleSystem.
-        ParticleSystem[] pArr = go.GetComponents<ParticleSystem>();
+        ParticleSystem[] pArr = go.GetComponentsInChildren<ParticleSystem>(true);
         int len = pArr.Length;
         for (int i = 0; i < len; i++)
         {

@@ -546,11 +546,11 @@ public class UiTests
     }
 
     [Fact]
-    public void UIEffectLoadsItsModelDrawsAfterItsWidgetAndExpires() => GameCopy.Run(UIEffectModel);
+    public void UIEffectLoadsItsModelDrawsAfterItsWidgetExpiresAndSwitchesItsParts() => GameCopy.Run(UIEffectModel);
 
     static void UIEffectModel()
     {
-        Windows(Res(("effects/fx_star.ab", GameCopy.Zip("fx_star.prefab", "UnityEngine.Animator"))));
+        Windows(Res(("effects/fx_star.ab", GameCopy.Zip("fx_star.prefab", "UnityEngine.Animator")), ("shader/shader.ab", GameCopy.Zip("x.txt", "-"))));
         LuaState lua = GameCopy.Lua();
         GameObject panel = new GameObject("panel");
         panel.AddComponent<UIPanel>();
@@ -560,7 +560,6 @@ public class UiTests
             function make(p) E = UICreate.createUIEffect(p, '/effects/fx_star', 'fx_star', 0, 0) E:addLuaLoadedCallBack(T, T.onLoaded) end");
         LuaFunction make = lua.GetFunction("make");
         make.Call(panel);
-        make.Dispose();
         UIEffect effect = lua.DoString<UIEffect>("return E");
 
         Until(() => effect.mainContent.GetComponentInChildren<Animator>() != null);
@@ -576,6 +575,27 @@ public class UiTests
         Assert.Equal(3002, front.renderQueue);
         Until(() => effect.mainContent == null, 200);       // gone after its time
         Assert.Equal(1, lua.DoString<int>("return T.loaded"));
+
+        // Another, its parts switched and greyed from Lua: the body, a wing, sparks under the wing.
+        make.Call(panel);
+        make.Dispose();
+        effect = lua.DoString<UIEffect>("return E");
+        Until(() => effect.mainContent.GetComponentInChildren<Animator>() != null);
+        model = effect.mainContent.GetComponentInChildren<Animator>().gameObject;
+        GameObject wing = new GameObject("wing"), sparks = new GameObject("sparks");
+        wing.transform.parent = model.transform;
+        sparks.transform.parent = wing.transform;
+        Material body = model.AddComponent<MeshRenderer>().material = new Material(Shader.Find("fx"));
+        Material feathers = wing.AddComponent<MeshRenderer>().material = new Material(Shader.Find("wing"));
+        sparks.AddComponent<ParticleSystem>();
+        lua.DoString("E:setParticleState(false)");
+        Assert.False(sparks.activeInHierarchy);
+        lua.DoString("E:setParticleState(true)");
+        Assert.True(sparks.activeInHierarchy);
+        lua.DoString("E:setGray(true)");
+        Until(() => body.shader.name == "Transparent_Gray");
+        lua.DoString("E:setGray(false)");                   // each part gets its own shader again
+        Assert.Equal(("fx", "wing", true), (body.shader.name, feathers.shader.name, sparks.activeInHierarchy));
     }
 
     [Fact]
