@@ -31,8 +31,8 @@ public class ThingUtil {
         /// </summary>
         public void initSceneConfigObject()
         {
-                // The order of these steps decides which object claims a shared roleId. Scene
-                // effects are added before the safe-area markers that reuse the 70000 range.
+                // Scene effects are added before the safe-area markers, which number on after
+                // them in the same 70000 range.
                 genrateSound();
                 initNpcs();
                 initExits();
@@ -346,9 +346,9 @@ public class ThingUtil {
         private void initSafeEffect()
         {
                 List<SafeAreaData> safeAreaList = MapConfigData.getConfigData(PlayerData.getInstance().data.scene_id).safeAreaList;
-                // idx keeps counting across all safe areas, so every marker gets its own roleId of
-                // 70000 + idx.
-                int idx = 1;
+                // idx starts after the configured scene effects and keeps counting across all safe
+                // areas, so every marker gets its own roleId of 70000 + idx.
+                int idx = MapConfigData.getConfigData(PlayerData.getInstance().data.scene_id).sceneEffects.Count;
                 for (int i = 0; i < safeAreaList.Count; i++) {
                         SafeAreaData info = safeAreaList[i];
                         // A safe area with no effect count gets no markers. This check also keeps
@@ -416,8 +416,7 @@ public class ThingUtil {
 
         /// <summary>
         /// The roleId 70000 + idx shares its range with the configured scene effects, which use
-        /// 70000 + i. With idx starting at 1, a marker can collide with a scene effect of the same
-        /// number.
+        /// 70000 + i; initSafeEffect passes the indexes after theirs.
         /// </summary>
         public ThingPlayer addSafeAreaEff(int idx, Vector3 pos)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using LuaInterface;
 using Proto;
@@ -51,12 +52,14 @@ CFG.buff[7] = { canMove = 0 }
 CFG.scene = { [10102] = { name = 'test map', teleport_point = { { r = 30, posX = 250, posY = 0, posZ = 250, targetX = 50, targetY = 0, targetZ = 150 } } },
     [10103] = { name = 'next map' }, [10106] = { name = 'high map', level = 99 } }
 -- 10104: a wall across the lower corridor, a jump point at its end up to the upper corridor, two exits along it
--- (the first to a map above the role's level), an NPC
+-- (the first to a map above the role's level), an NPC, two scene effects and a safe area marked by two more
 CFG.scene[10104] = { tempWall = { { id = 1, type = 0, minH = -100, maxH = 100, leftX = 150, leftY = 0, rightX = 150, rightY = 100 } },
     jump_point = { { r = 30, posX = 250, posY = 0, posZ = 50, targetX = 250, targetY = 0, targetZ = 250 } },
     exits = { { id = 10106, posX = 150, posY = 0, posZ = 290, targetPosX = 1, targetPosY = 0, targetPosZ = 1 },
               { id = 10103, posX = 20, posY = 0, posZ = 250, targetPosX = 10, targetPosY = 0, targetPosZ = 20 } },
-    npc = { { id = 6001, posX = 60, posY = 0, posZ = 290, dir = 45 } } }
+    npc = { { id = 6001, posX = 60, posY = 0, posZ = 290, dir = 45 } },
+    sceneEffect = { { posX = 10, effectFile = 'fog', effectName = 'fog' }, { posX = 20, effectFile = 'fog', effectName = 'fog' } },
+    safe_area = { { center = { 150, 0, 150 }, r = 50, effectNum = 2 } } }
 -- 10105 (one area per column): a jump from the left column to the middle one, a portal from there to the right one
 CFG.scene[10105] = { jump_point = { { r = 30, posX = 50, posY = 0, posZ = 50, targetX = 150, targetY = 0, targetZ = 50 } },
     teleport_point = { { r = 30, posX = 150, posY = 0, posZ = 250, targetX = 250, targetY = 0, targetZ = 250 } } }
@@ -398,6 +401,9 @@ function c_clearExcutingTaskId() end
         ThingUtil.instance.initSceneConfigObject();               // as GameWorld.onSceneLoaded does
         WallPlayer wall = ThingUtil.instance.getThingById(1) as WallPlayer;
         Assert.NotNull(wall);
+        // The safe area's markers number on after the scene effects.
+        Assert.Equal(new[] { "fog", "fog", "safe_area", "safe_area" },
+            ThingUtil.instance.getAllThings().Values.OfType<SceneEffect>().OrderBy(e => e.data.roleId).Select(e => ((SceneEffectData)e.data).effectName));
         // The NPC's task marker stays over it when its model loads, and goes when cleared.
         NpcPlayer npc = ThingUtil.instance.getThingById(6001) as NpcPlayer;
         Assert.Equal(new Vector3(60, 0, 290), npc.currentPoint);
