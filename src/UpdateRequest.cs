@@ -49,6 +49,7 @@ public class UpdateRequest
 	public int updateFile(string url, byte[] bytes, string saveName)
 	{
 		st = Time.realtimeSinceStartup;
+		uploadFileName = url;
 
 		//  提交Post 
 		WWWForm form = new WWWForm();

@@ -205,8 +205,7 @@ public class UploadManager
 	/// <param name="bytes">整形数组</param>   
 	public void uploadFile(string uploadUrl, byte[] bytes, string saveName, LuaTable lt, LuaFunction doneFun, LuaFunction errorFun)
     {
-        // The match uses the upload URL as the key, but updateFile(byte[]) never sets
-        // uploadFileName, so this lookup is compared against a null field.
+        // The upload URL is the key here, the uploadFileName set by updateFile(byte[]).
         UpdateRequest cur = getByUploadFile(uploadUrl, null, saveName);
         if (cur == null)
         {

@@ -296,12 +296,18 @@ public class MediaTests
             + " up:uploadFile(URL .. 'head', IMG, 'head.png', { name = 'file' }, ok, bad)"
             + " up:uploadFile(URL .. 'head', IMG .. '.gone', 'x.png', { name = 'gone' }, ok, bad)"
             + " up:uploadPhpPost(URL .. 'missing', 'a=1', { name = 'missing' }, ok, bad, false)"
-            + " up:uploadPhpPost(URL .. 'slow', 'a=2', { name = 'slow' }, ok, bad, false)");
+            + " up:uploadPhpPost(URL .. 'slow', 'a=2', { name = 'slow' }, ok, bad, false)"
+            // Bytes: sent again before the answer, they join the first upload (its last caller is told); cleared, nobody is.
+            + " function bytes(B) up:uploadFile(URL .. 'pic', B, 'a.png', { name = 'first' }, ok, bad) up:uploadFile(URL .. 'pic', B, 'a.png', { name = 'pic' }, ok, bad)"
+            + " local T = { name = 'cleared' } up:uploadFile(URL .. 'cleared', B, 'b.png', T, ok, bad) up:clearRequest(URL .. 'cleared', T, nil) end");
+        LuaFunction bytes = lua.GetFunction("bytes");
+        bytes.Call(GameCopy.Png(8, 8));
+        bytes.Dispose();
         // A file that can't be read fails at once, with no request.
         Assert.Equal(new[] { "gone:no file" }, Calls("failed"));
         PhpPostManager.Instance.loginReportedPost(LoginReportType.START_GAME);
         Until(() => Calls("failed").Length == 3, 800);   // the slow one after 10 s
-        Assert.Equal(new[] { "file:ok" }, Calls("done"));
+        Assert.Equal(new[] { "file:ok", "pic:ok" }, Calls("done").Order());
         Assert.Equal(new[] { "gone:no file", "missing:HTTP/1.1 404 Not Found", "slow:upload time out" }, Calls("failed"));
 
         // The file goes as "file" with its name, beside the role, the time and their signature.
