@@ -709,11 +709,12 @@ public class UIEffect : UIComponent
         }
 
         // Timed removal is checked here, so it only happens while the queue timer is running,
-        // which needs SetRenderQueue to have been called.
+        // which needs SetRenderQueue to have been called; the time is spent once the removal starts.
         if (_leftTime != -1 && startTime != -1)
         {
            if ((Time.realtimeSinceStartup - startTime > _leftTime))
            {
+               _leftTime = -1;
                dispose();
            }
         }

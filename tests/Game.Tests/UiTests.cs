@@ -546,7 +546,7 @@ public class UiTests
     }
 
     [Fact]
-    public void UIEffectLoadsItsModelDrawsAfterItsWidgetExpiresAndSwitchesItsParts() => GameCopy.Run(UIEffectModel);
+    public void UIEffectLoadsItsModelDrawsAfterItsWidgetExpiresOnceAndSwitchesItsParts() => GameCopy.Run(UIEffectModel);
 
     static void UIEffectModel()
     {
@@ -568,12 +568,15 @@ public class UiTests
         Assert.Equal(1, lua.DoString<int>("return T.loaded"));
         Material back = new Material(Shader.Find("fx")) { renderQueue = 3100 }, front = new Material(Shader.Find("fx")) { renderQueue = 3200 };
         model.AddComponent<MeshRenderer>().materials = new[] { front, back };   // what the model draws with
-        effect.SetRenderQueue(label, 1, UIEffect.NormalSort);
-        effect.setAutoDisposeTime(2f);
+        LuaFunction timed = lua.DoString<LuaFunction>("return function(L) E:SetRenderQueue(L, 1, UIEffect.NormalSort) E:setAutoDisposeTime(2) end");
+        timed.Call(label);
+        timed.Dispose();
         // Queues from the widget's draw call on, in their old order.
         Assert.Equal(3001, back.renderQueue);
         Assert.Equal(3002, front.renderQueue);
-        Until(() => effect.mainContent == null, 200);       // gone after its time
+        lua.DoString("E:setGray(true)");                    // the shader bundle loaded: the removal's ungrey redraws
+        Until(() => back.shader.name == "Transparent_Gray");
+        Until(() => effect.mainContent == null, 200);       // gone after its time, once
         Assert.Equal(1, lua.DoString<int>("return T.loaded"));
 
         // Another, its parts switched and greyed from Lua: the body, a wing, sparks under the wing.
