@@ -33,6 +33,7 @@ public class UpdateRequest
 		// The start time is taken from realtimeSinceStartup, so the 10-second timeout keeps
 		// counting while the game is paused or time-scaled.
 		st = Time.realtimeSinceStartup;
+		uploadFileName = url;
 
 		WWWForm form = new WWWForm();
 		form.headers["Content-Type"] ="multipart/form-data";

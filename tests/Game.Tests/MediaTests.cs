@@ -300,6 +300,10 @@ public class MediaTests
             + " up:uploadFile(URL .. 'head', IMG .. '.gone', 'x.png', { name = 'gone' }, ok, bad)"
             + " up:uploadPhpPost(URL .. 'missing', 'a=1', { name = 'missing' }, ok, bad, false)"
             + " up:uploadPhpPost(URL .. 'slow', 'a=2', { name = 'slow' }, ok, bad, false)"
+            // A post cleared at once: nobody is told. Sealed text sent again before the answer joins the first post.
+            + " local C = { name = 'cancelled' } up:uploadPhpPost(URL .. 'cancel', 'cancel me', C, ok, bad, false) up:clearRequest(URL .. 'cancel', C, nil)"
+            + " up:uploadPhpPostByEncryTokenstr(URL .. 'sealed', 'X2a', { name = 'sealed1' }, ok, bad, false)"
+            + " up:uploadPhpPostByEncryTokenstr(URL .. 'sealed', 'X2a', { name = 'sealed2' }, ok, bad, false)"
             // Bytes: sent again before the answer, they join the first upload (its last caller is told); cleared, nobody is.
             + " function bytes(B) up:uploadFile(URL .. 'pic', B, 'a.png', { name = 'first' }, ok, bad) up:uploadFile(URL .. 'pic', B, 'a.png', { name = 'pic' }, ok, bad)"
             + " local T = { name = 'cleared' } up:uploadFile(URL .. 'cleared', B, 'b.png', T, ok, bad) up:clearRequest(URL .. 'cleared', T, nil) end");
@@ -310,7 +314,8 @@ public class MediaTests
         Assert.Equal(new[] { "gone:no file" }, Calls("failed"));
         PhpPostManager.Instance.loginReportedPost(LoginReportType.START_GAME);
         Until(() => Calls("failed").Length == 3, 800);   // the slow one after 10 s
-        Assert.Equal(new[] { "file:ok", "pic:ok" }, Calls("done").Order());
+        Assert.Equal(new[] { "file:ok", "pic:ok", "sealed2:ok" }, Calls("done").Order());
+        Assert.Single(php.Got, g => g.path == "/sealed");
         Assert.Equal(new[] { "gone:no file", "missing:HTTP/1.1 404 Not Found", "slow:upload time out" }, Calls("failed"));
 
         // The file goes as "file" with its name, beside the role, the time and their signature.
