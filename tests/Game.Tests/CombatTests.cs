@@ -395,7 +395,7 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
         Scene();
         using GameCopy.Server server = new GameCopy.Server();
         LuaState lua = MainLua();
-        ActingPack(9160, @"{ endPos = { 9140, 300, 0, 450 }, preLoad = { { type = 1, resName = '/model/act' } }, timeList = {
+        ActingPack(9160, @"{ endPos = { 9140, 300, 0, 450 }, preLoad = { { type = 1, resName = '/model/act' }, { type = 1, resName = '/effects/aura' } }, timeList = {
             { type = 3, targetId = " + MobId + @", time = 100, effectName = 'aura', effectType = 7 },
             { type = 9, time = 200, eventName = 'ACT_SAID' },
             { type = 10, time = 300 } } }");
@@ -428,7 +428,8 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
         using GameCopy.Server server = new GameCopy.Server();
         LuaState lua = MainLua();
         const long other = MobId + 1;
-        ActingPack(9161, @"{ endPos = { 9140, 0, 0, 0 }, preLoad = {}, timeList = {
+        // The effects are preloaded: the time line starts once they have arrived, so no step waits on a load.
+        ActingPack(9161, @"{ endPos = { 9140, 0, 0, 0 }, preLoad = { { type = 1, resName = '/effects/camfx' }, { type = 1, resName = '/effects/aura' } }, timeList = {
             { type = 1, targetId = 7, time = 0, path = '/effects/camfx', modelName = 'camfx', pos = { 1, 2, 3 } },
             { type = 3, targetId = " + MobId + @", time = 0, effectName = 'aura', effectType = 7 },
             { type = 7, targetId = " + MobId + @", time = 0, pos = { 600, 0, 150 }, speed = 350, actSpeed = 3500 },
