@@ -601,6 +601,20 @@ public class RolePlayer : UserPlayer
         return moveTo(obj.currentPoint, actionVo);
     }
 
+    /// <summary>
+    /// The walk to a path link's entry, read from its own kind's table (jump 1, teleport 2).
+    /// </summary>
+    private static MoveArriveAction moveToLinkEntry(LinkStruct link)
+    {
+        if (link.type == 1)
+        {
+            var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
+            return new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ);
+        }
+        var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
+        return new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
+    }
+
     //移动到固定位置
     public Vector3 moveTo(Vector3 target, ArriveActionVo actionVo = null)
     {
@@ -719,17 +733,7 @@ public class RolePlayer : UserPlayer
                 else if (nextAvo != null)
                 {
                     var link = path[i + 1];
-                    // The next link's entry is read from its own kind's table (jump 1, teleport 2).
-                    if (link.type == 1)
-                    {
-                        var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
-                        mEndAvo = new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ);
-                    }
-                    else
-                    {
-                        var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
-                        mEndAvo = new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
-                    }
+                    mEndAvo = moveToLinkEntry(link);
                     mEndAvo.next = nextAvo;
                     nextAvo = null;
                 }
@@ -776,17 +780,7 @@ public class RolePlayer : UserPlayer
                 else if (nextAvo != null)
                 {
                     var link = path[i + 1];
-                    // The next link's entry is read from its own kind's table (jump 1, teleport 2).
-                    if (link.type == 1)
-                    {
-                        var nextjdata = MapDivider.instance.getJumpPointData(link.jumpPointKey);
-                        mEndAvo = new MoveArriveAction(nextjdata.posX, nextjdata.posY, nextjdata.posZ);
-                    }
-                    else
-                    {
-                        var nexttdata = MapDivider.instance.getTeleportPointData(link.jumpPointKey);
-                        mEndAvo = new MoveArriveAction(nexttdata.posX, nexttdata.posY, nexttdata.posZ);
-                    }
+                    mEndAvo = moveToLinkEntry(link);
                     mEndAvo.next = nextAvo;
                     nextAvo = null;
                 }
