@@ -17,6 +17,7 @@ public class ActingManager
     private List<PreLoadData> preLoadList;
     private Dictionary<string, LoadParam> loadedDic;
     private float startTime;
+    private bool _actStarted = false;
 
     private int endScene = 0;
     private Vector3 endPos;
@@ -45,6 +46,7 @@ public class ActingManager
     {
         this._curAct = actId;
         GlobalVar.isActing = true;
+        _actStarted = false;
         preLoadList = new List<PreLoadData>();
         loadedDic = new Dictionary<string, LoadParam>();
         LuaManager.getInstance().loadLuaModule("acting_lua", onLuaModuleLoaded);
@@ -94,8 +96,8 @@ public class ActingManager
     }
 
     /// <summary>
-    /// Only type 1 entries are downloaded, but checkAllLoadedStart waits on every entry's resName.
-    /// A list with any other type therefore never starts through this path.
+    /// Only type 1 entries are downloaded, and checkAllLoadedStart waits only on those entries' resName.
+    /// A list with no type 1 entries starts from the check after the loop.
     /// </summary>
     private void doProload()
     {
@@ -145,15 +147,16 @@ public class ActingManager
         bool isLoaded = true;
         for (int i = 0; i < preLoadList.Count; i++)
         {
-            if (!loadedDic.ContainsKey(preLoadList[i].resName))
+            if (preLoadList[i].type == 1 && !loadedDic.ContainsKey(preLoadList[i].resName))
             {
                 isLoaded = false;
                 break;
             }
         }
 
-        if (isLoaded)
+        if (isLoaded && !_actStarted)
         {
+            _actStarted = true;
             doStart();
         }
     }
