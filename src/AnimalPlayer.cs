@@ -654,7 +654,12 @@ public class AnimalPlayer : ThingPlayer {
             setPosPoint(rushTarget.x, rushTarget.y, rushTarget.z);
         }
         if(ac.isDoingAction(1)) {
-            setPosPoint(rushTarget.x, rushTarget.y, rushTarget.z);
+            if(_jumpTf == null) {
+                setPosPoint(rushTarget.x, rushTarget.y, rushTarget.z);
+            } else {
+                Vector3 _jumpPoint = _jumpTf.transform.localToWorldMatrix.MultiplyPoint(_jumpOffsetPos) * 100;
+                setPosPoint(_jumpPoint.x, _jumpPoint.y, _jumpPoint.z);
+            }
             ac.disableActionState(1);
         }
         if(ac.isDoingAction(7)) {
@@ -900,6 +905,7 @@ public class AnimalPlayer : ThingPlayer {
                 // For a jump onto a moving transform, the jump finishes early once past half of
                 // the remaining time and within 5 units of the target height.
                 if(t > a / 2 && d < 5) {
+                    ac.disableActionState(1);
                     OnCompleteJumping();
                 }
             }
@@ -1022,7 +1028,9 @@ public class AnimalPlayer : ThingPlayer {
                 effectList[i].gameObject.SetActive(value);
             }
         }
-        removeEffect(effectType);
+        if(!value) {
+            removeEffect(effectType);
+        }
     }
 
     public virtual void fightUpdate(ProtoFightInfo info) {
