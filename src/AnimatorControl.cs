@@ -32,6 +32,7 @@ public class AnimatorControl
 
 	public void SetPlayer(GameObject player)
 	{
+		roleAction = -1;
 		playerAnimator = GetAnimator(player);
 	}
 
