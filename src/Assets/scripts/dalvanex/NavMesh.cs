@@ -650,6 +650,11 @@ namespace Assets.scripts.dalvanex
                 cell = next;
             }
 
+            if (i == 50)
+            {
+                return null;
+            }
+
             return crossLine;
         }
 
