@@ -58,7 +58,9 @@ public class AudioLoadParam : LoadParam
                 }
                 else if (data[i] as GameObject != null)
                 {
-                    _audioClip = (data[i] as GameObject).GetComponent<AudioClip>();
+                    AudioSource source = (data[i] as GameObject).GetComponent<AudioSource>();
+                    if (source != null)
+                        _audioClip = source.clip;
                 }
                 if (_audioClip != null)
                     break;
