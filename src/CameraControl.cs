@@ -38,6 +38,7 @@ public class CameraControl : MonoBehaviour
     private Camera mainCamera;
     private bool updateCamPos = false;
     private ShaderLoadParam profileRes;
+    private string postProfileName;
     private string lastSceneName;
 
     protected float _AutoToBackSteps = 1f;
@@ -767,6 +768,7 @@ public class CameraControl : MonoBehaviour
     public void addPostProfile(string url, string profileName, bool isMain)
     {
         clearPostProfile();
+        postProfileName = profileName;
         LoadManager.getInstance().LoadShader(UrlManager.fixFileSuffix(url), onProfileLoaded, null);
     }
 
@@ -779,7 +781,7 @@ public class CameraControl : MonoBehaviour
         if (behaviour == null)
             behaviour = mainCamera.gameObject.AddComponent<PostProcessingBehaviour>();
         behaviour.enabled = true;
-        behaviour.profile = profileRes.getPostProfile("testprofile");
+        behaviour.profile = profileRes.getPostProfile(postProfileName);
     }
 
 

@@ -343,7 +343,7 @@ CFG.scene[9234] = { scene = 's9234' }");
         PostProcessingBehaviour post = null;
         Assert.True(Pump(() => (post = Camera.main.GetComponent<PostProcessingBehaviour>()) != null && post.profile != null));
         Assert.True(post.enabled);
-        Assert.Equal("testprofile", post.profile.name);
+        Assert.Equal("bloomfx", post.profile.name);
 
         MsgUtil.callFunc("BLOOM_OFF");
         Assert.False(post.enabled);
