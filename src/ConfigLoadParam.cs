@@ -15,7 +15,7 @@ public class ConfigLoadParam : LoadParam
         if (wwwObj.downloadHandler is DownloadHandlerAssetBundle)
         {
             _isAb = true;
-            _bytes = wwwObj.downloadHandler.data;
+            _bytes = null;
             _ab = (wwwObj.downloadHandler as DownloadHandlerAssetBundle).assetBundle;
             if (_ab != null)
             {
