@@ -56,7 +56,7 @@ public class ConfigManager
 	{
 		ConfigLoadParam cp=LoadManager.getInstance().getResource(lr, "config") as ConfigLoadParam;
 		IosReplaceConfigData data = cp.getConfig(obj as String) as IosReplaceConfigData;
-		configs.Add(obj as string, data);
+		configs[obj as string] = data;
 		LoadManager.getInstance().returnResource(cp, "config");
 		// Collects the first-phase entries whose names change under replacement; loadOtherConfig
 		// loads them again alongside the second list. Repeated calls append again.
