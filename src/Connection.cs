@@ -197,7 +197,20 @@ public class Connection
 			return;
 		}
 		
-		IPEndPoint ipe = new IPEndPoint(IPAddress.Parse(server), port);
+		string host = isIPv4 ? server : FromIPv4ToIPv6(server);
+		IPAddress addr;
+		if (!IPAddress.TryParse(host, out addr))
+		{
+			foreach (IPAddress a in Dns.GetHostEntry(host).AddressList)
+			{
+				if (a.AddressFamily == socket.AddressFamily)
+				{
+					addr = a;
+					break;
+				}
+			}
+		}
+		IPEndPoint ipe = new IPEndPoint(addr, port);
 
 		socket.BeginConnect(ipe, new AsyncCallback(connectCallback), socket);
 	}
