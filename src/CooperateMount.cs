@@ -159,6 +159,7 @@ public class CooperateMount : AnimalPlayer {
             else {
                 curMp.ac.disableActionState(15);
                 (this.data as CooperateMountData).cooperId = 0;
+                updateRiderState();
             }
         }
     }
@@ -187,12 +188,19 @@ public class CooperateMount : AnimalPlayer {
         }
     }
 
+    private bool _disposing;
+
     /// <summary>
     /// Riders are released before the base teardown.
     /// </summary>
     public override void dispose() {
+        if (_disposing) {
+            return;
+        }
+        _disposing = true;
         clearRider();
         base.dispose();
+        _disposing = false;
     }
 
     public void clearRider() {
