@@ -162,6 +162,8 @@ public class CreateRoleSceneController
 			curParamScene = null;
 		}
 		async = null;
+		isLoadComplete = false;
+		isInitScene = false;
 		curParamScene = null;
 		FrameTimerManager.getInstance().removeCallback(OnLoadCreateRoleSceneFrame);
 		AudioManager.stopLogin("chuangjuebgm");
