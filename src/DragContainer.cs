@@ -127,12 +127,12 @@ public class DragContainer : DisplayObject
 		{
 			_minPos = _offsetY;
 			// Example: offset 0, content height 500 and rect height 300 give a range of 0 to 200.
-			_maxPos = _offsetY +  h - _rect.w;
+			_maxPos = Math.Max(_offsetY, _offsetY +  h - _rect.w);
 		}
 		else
 		{
 			_minPos = _offsetX;
-			_maxPos = _offsetX + w - _rect.z ;
+			_maxPos = Math.Max(_offsetX, _offsetX + w - _rect.z);
 		}
 	}
 	
@@ -172,6 +172,7 @@ public class DragContainer : DisplayObject
 			// Registered under a 0.01 s interval so the container follows the pointer every frame.
 			FrameTimerManager.getInstance().add("Drag", 0.01f, onEnterFrame);//启动精度高的（移动流畅）
 			FrameTimerManager.getInstance().removeCallback(onBackPos);
+			FrameTimerManager.getInstance().removeCallback(onBackPostion);
 
 		}
 		else
