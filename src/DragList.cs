@@ -144,7 +144,7 @@ public class DragList : DragContainer
 			}
 			else
 			{
-				_maxPos = 0f;
+				_maxPos = _offsetY;
 			}
 		}
 		else
@@ -156,7 +156,7 @@ public class DragList : DragContainer
 			}
 			else
 			{
-				_maxPos = 0f;
+				_maxPos = _offsetX;
 			}
 		}
 	}
