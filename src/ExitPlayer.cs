@@ -8,7 +8,7 @@ public class ExitPlayer : ThingPlayer
 	/// </summary>
 	private const int TRIGGER_RANGE = 10000;
 
-	private bool firstCheck;
+	private bool firstCheck = true;
 
 	private bool bornInArea;
 
