@@ -42,10 +42,11 @@ public class FullSizeWindow : Window
 			int width = imgBg.width;
 			int imgHeight = imgBg.height;
 			// Scales to the virtual height while keeping the aspect ratio. If that would shrink
-			// the width, it fits the virtual width instead: with a height of 640 and a 1000×1000
+			// the width and the virtual width still gives at least the virtual height, it fits
+			// the virtual width instead: with a height of 640 and a 1000×1000
 			// image, the width is 640, which is below 1000, so it switches to the virtual width.
 			int Bgwidth = (int)((float)height / (float)imgHeight * width);
-			if (Bgwidth < width) {
+			if (Bgwidth < width && Bgwidth <= MainWinDefine.V_width) {
 				Bgwidth = MainWinDefine.V_width;
 				height = (int)((float)Bgwidth / (float)width * imgHeight);	
 			}
