@@ -182,6 +182,7 @@ public class GameEnter : MonoBehaviour
 
             return;
         }
+        bLoadingInProgress = true;
         LoadManager.getInstance().LoadFileList(AutoUpdateDefine.inlayFileList,
             onInlayFileListLoaded,
             null,
@@ -226,6 +227,7 @@ public class GameEnter : MonoBehaviour
             ServerConfig.localFileListStr = "";
             return;
         }
+        bLoadingInProgress = true;
         LoadManager.getInstance().LoadFileList("file://" + AutoUpdateDefine.localeAllFile,
             onLocalFileListLoaded,
             null,
