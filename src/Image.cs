@@ -194,7 +194,7 @@ public class Image:SimpleComponent
 				m.SetFloat("_Bright", PlayerData.getInstance().phpData.bright);
 				if(roundSize == 1)
 				{
-					showRadius.z = widget.width/widget.height;
+					showRadius.w = (float)widget.width/widget.height;
 					m.SetColor("_showRadius", showRadius);
 					m.SetColor("_showCenter", showCenter);
 				}
@@ -257,12 +257,12 @@ public class Image:SimpleComponent
 				//当图片未加载出来的时候，别的接口使用setRoundSize 需要传入一个默认的宽高比，以供图片加载出来之后重新修改
 				if(widget.width == 0 || widget.height == 0)
 				{
-					showRadius = new Vector4 (type, 0, r, res.texture2d.width/res.texture2d.height);
+					showRadius = new Vector4 (type, 0, r, (float)res.texture2d.width/res.texture2d.height);
 					showCenter = new Vector4(centerX,centerY,0,1);
 				}
 				else
 				{
-					showRadius = new Vector4 (type, 0, r, widget.width/widget.height);
+					showRadius = new Vector4 (type, 0, r, (float)widget.width/widget.height);
 					showCenter = new Vector4(centerX,centerY,0,1);
 				}
 
