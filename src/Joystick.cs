@@ -68,6 +68,7 @@ public class Joystick : DisplayObject
 
 	public override void dispose()
 	{
+		FrameTimerManager.getInstance().removeCallback(onUpdate);
 		base.dispose();
 		if (msgKey > 0)
 		{
