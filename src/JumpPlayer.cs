@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class JumpPlayer : ThingPlayer {
 	private const int TRIGGER_RANGE = 10000;
-	private bool firstCheck;//第一次检测
+	private bool firstCheck=true;//第一次检测
 	private bool bornInArea;//出生时是否在区域内
 	private float lastTipTime;//上次提示
 	
