@@ -116,6 +116,7 @@ public class LoadCallBackData
 		LoadCallBackStruct st = structList [index];
 		
 		List<Requester> callBackArr = st.list;
+		st.isDispose = 1;
 		
 		while(callBackArr.Count > 0){
 			
