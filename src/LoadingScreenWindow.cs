@@ -196,7 +196,8 @@ public class LoadingScreenWindow : FullSizeWindow
                         // Tries random screens and accepts the first one that is served from the
                         // server or whose isNewestFileInInlay result is not 2. After 7 failed
                         // tries it falls back to the first screen, except with lanType 4, where it
-                        // keeps trying.
+                        // keeps trying until it has tried as often as there are screens, with no
+                        // fallback.
                         do
                         {
                             int index = Random.Range(0, len);
@@ -204,7 +205,7 @@ public class LoadingScreenWindow : FullSizeWindow
                             if (UrlManager.serverRes ||
                                 UrlManager.isNewestFileInInlay(_bgPath) != 2) break;
                             tryNum++;
-                        } while (tryNum < 7 || CommonUtil.lanType == 4);
+                        } while (tryNum < 7 || (CommonUtil.lanType == 4 && tryNum < len));
                         if (tryNum >= 7 && CommonUtil.lanType != 4)
                         {
                             _bgPath = "/images/loading/" + PlayerData.getInstance().phpData.loading_screens[0];
