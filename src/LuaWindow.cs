@@ -124,6 +124,10 @@ public class LuaWindow : IWindow
             // The render queue starts at the same value, so draw order follows depth order.
             mainPanel.renderQueue = UIPanel.RenderQueue.StartAt;
         }
+        if (mainPanel == null)
+        {
+            return;
+        }
         // GetComponentsInChildren also returns mainPanel itself, which the loop skips.
         UIPanel[] childPanel = mainPanel.gameObject.GetComponentsInChildren<UIPanel>();
 
