@@ -45,7 +45,8 @@ public class MaskObj : DisplayObject
     public void SetDimensions(int w, int h)
     {
         // Y scale does not matter for a plane, whose surface lies in local X and Z.
-        panel.transform.localScale = new Vector3(w, 0, h);
+        // A quad's surface lies in local X and Y instead.
+        panel.transform.localScale = t == 0 ? new Vector3(w, 0, h) : new Vector3(w, h, 1);
     }
 
 
