@@ -321,7 +321,7 @@ public class MonsterData : AnData
 			{
 				_noSelect = LuaConfigUtil.getConfigInt("monster", objId, "noSelect");
 			}
-			return _noSelect == 1 && base.canBeAttacked;
+			return _noSelect != 1 && base.canBeAttacked;
 		}
 	}
 
