@@ -202,6 +202,7 @@ public class ProgressBar : UIComponent
         _barOffsetHeight = 4;
         _maxValue = 100;
         _text = null;
+        stopSliding();
         isSliding = false;
         startSliderPos = 0;
         startMousePos = 0;
