@@ -7,6 +7,8 @@ public class SDKInterface: MonoBehaviour
 {
     private int count = 0;
 
+    private bool backPressed = false;
+
     private List<string> _waitSdkMessagesList;
     public static SDKInterface Instance
     {
@@ -98,8 +100,17 @@ public class SDKInterface: MonoBehaviour
         }
     }
 
+    void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu))
+            backPressed = true;
+    }
+
     void FixedUpdate()
     {
+        bool pressed = backPressed;
+        backPressed = false;
+
         if (count > 0)
         {
             if (++count > 10)
@@ -108,7 +119,7 @@ public class SDKInterface: MonoBehaviour
             return;
         }
 
-        if (Input.GetKeyDown(KeyCode.Escape) || (Input.GetKeyDown(KeyCode.Menu) && count==0))
+        if (pressed)
         {
             count++;
             if (WindowMananger.getInstance().closeTopWindow() == false)
