@@ -422,6 +422,7 @@ public class Scene3DControl
     {
 
         LogManager.getInstance().showLog("onLoadMptError:"+request.url);
+        _LoadCompleteCallBack(111500);
 
 
 
@@ -925,7 +926,7 @@ public class Scene3DControl
 
 
 
-                    subPath = mptRes.mapData.nav.findPath(st, et);
+                    subPath = i == len - 1 ? mptRes.mapData.nav.findPath(st, et) : null;
 
 
 
