@@ -3,7 +3,7 @@
 /// the player stands within radius on the XZ plane.
 /// </summary>
 public class TeleportPlayer:ThingPlayer{
-	private bool firstCheck=false;
+	private bool firstCheck=true;
 	private bool bornInArea=false;
 	private float lastTipTime;
 	
