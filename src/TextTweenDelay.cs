@@ -186,6 +186,8 @@ public class TextTweenDelay {
                 }
             }
         }
+        if (nd == null)
+            return;
         nd.name = "num";
         nd.buildNums();
 
