@@ -722,12 +722,13 @@ public class MountPlayer : AnimalPlayer
     {
         get
         {
-            // On a shared mount, position comes from the CooperateMount found by comountRoleId.
-            // That lookup must succeed.
+            // On a shared mount, position comes from the CooperateMount found by comountRoleId;
+            // while that mount is absent, the rider's own values are used.
             if ((data as MpData).comountConfigId != 0)
             {
                 CooperateMount ct = ThingUtil.instance.getThingById((data as MpData).comountRoleId) as CooperateMount;
-                return ct.currentShowPoint;
+                if (ct != null)
+                    return ct.currentShowPoint;
             }
             return base.currentShowPoint;
         }
@@ -740,7 +741,8 @@ public class MountPlayer : AnimalPlayer
             if ((data as MpData).comountConfigId != 0)
             {
                 CooperateMount ct = ThingUtil.instance.getThingById((data as MpData).comountRoleId) as CooperateMount;
-                return ct.currentPoint;
+                if (ct != null)
+                    return ct.currentPoint;
             }
             return base.currentPoint;
         }
@@ -753,7 +755,8 @@ public class MountPlayer : AnimalPlayer
             if ((data as MpData).comountConfigId != 0)
             {
                 CooperateMount ct = ThingUtil.instance.getThingById((data as MpData).comountRoleId) as CooperateMount;
-                return ct.direction;
+                if (ct != null)
+                    return ct.direction;
             }
             return base.direction;
         }
@@ -763,7 +766,8 @@ public class MountPlayer : AnimalPlayer
             if ((data as MpData).comountConfigId != 0)
             {
                 CooperateMount ct = ThingUtil.instance.getThingById((data as MpData).comountRoleId) as CooperateMount;
-                ct.direction = value;
+                if (ct != null)
+                    ct.direction = value;
                 // The shared mount carries the heading, so the avatar's own rotation is zeroed.
                 if (_avatar != null && _avatar.transform != null)
                 {

@@ -290,7 +290,10 @@ public class ThingPlayer {
                 if (((MpData)data).comountRoleId != 0)
                 {
                     CooperateMount m = ThingUtil.instance.getThingById(((MpData)data).comountRoleId) as CooperateMount;
-                    m.setPosPoint(px, py, pz, toLand);
+                    if (m != null)
+                        m.setPosPoint(px, py, pz, toLand);
+                    else
+                        this._root.transform.localPosition = this._currentShowPoint;
                 }
                 else
                     this._root.transform.localPosition = this._currentShowPoint;
