@@ -57,7 +57,7 @@ public class TimeLineJumpToTf : TimeLineData
 
     /// <summary>
     /// Jumps the target actor to a bone of the tobjId thing. "root" uses the root transform
-    /// directly and skips the bone search. The target thing is not null-checked.
+    /// directly and skips the bone search. Nothing happens when the target thing is not found.
     /// </summary>
     public override void doAction()
     {
@@ -69,6 +69,10 @@ public class TimeLineJumpToTf : TimeLineData
         }
 
         ThingPlayer to = ThingUtil.instance.getThingById(this.tobjId);
+        if (to == null)
+        {
+            return;
+        }
 
 
         if (this.bone == "root")
