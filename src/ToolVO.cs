@@ -34,8 +34,8 @@ public class ToolVO
         this._counts = counts;
         this._bind = bind;
         this._idString = this._id.ToString();
-        // The config is looked up once here. Setting id later only refreshes _idString; config
-        // keeps the entry read for the constructor id.
+        // The config is looked up here. Setting id later refreshes _idString and config for the
+        // new id.
         this.config = ItemConfigData.getItemConfig(this._id);
     }
 
@@ -49,6 +49,7 @@ public class ToolVO
         {
             this._id = value;
             this._idString = this._id.ToString();
+            this.config = ItemConfigData.getItemConfig(this._id);
         }
     }
 
