@@ -316,6 +316,11 @@ public class TweenUtil
                     // by the stepwise update below and a time of zero.
                     if ( currentTime >= ttsd.delay + ttsd.time )
                     {
+                        if (ttsd.delayShow)
+                        {
+                            ttsd.delayShow = false;
+                            tf.gameObject.SetActive(true);
+                        }
                         if ( ttsd.targetPos != null )
                         {
                             tf.localPosition = ttsd.targetPos.Value;
@@ -672,14 +677,14 @@ public class TweenStateStruct
 
 
     /// <summary>
-    /// delayShow is not reset here; a pooled state keeps it until the next three-position addTween
-    /// overwrites it.
+    /// Resets every field, delayShow included, so a pooled state starts clean.
     /// </summary>
     public void setNull()
     {
         time = 0;
         delay = 0;
         offect = 0;
+        delayShow = false;
 
         startPos = null;
         startScale = null;
