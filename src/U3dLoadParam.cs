@@ -93,7 +93,7 @@ public class U3dLoadParam : LoadParam {
 				lpr = loadAssetList[i];
 				if(lpr.abr == null || lpr.abr.isDone){
 					loadAssetList.RemoveAt(i);
-					lpr.prefab = (GameObject)((lpr.abr == null)?null:lpr.abr.asset as GameObject) ;
+					lpr.prefab = (GameObject)((lpr.abr == null)?lpr.prefab:lpr.abr.asset as GameObject) ;
 
 					loadAssetComplete(lpr);
 				}
@@ -121,13 +121,13 @@ public class U3dLoadParam : LoadParam {
 						GameObject _temp = (GameObject)Object.Instantiate(uls.prefab);
 						uls.instanceNum++;
 						_temp.name = uls.modelName;
-						f.fun(_temp,f.param);
+						if(f.fun != null)f.fun(_temp,f.param);
 					}else{
 						uls.instanceNum++;
-						f.fun(uls.prefab,f.param);
+						if(f.fun != null)f.fun(uls.prefab,f.param);
 					}
 				}else{
-					f.fun(null,f.param);
+					if(f.fun != null)f.fun(null,f.param);
 				}
 			}
 		}
