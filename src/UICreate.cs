@@ -334,7 +334,11 @@ public class UICreate
         char[] strArr = { '一', '二', '三', '四', '五', '六', '七', '八', '九', '十' };
         // Convert.ToInt32 throws on a non-numeric string. Zero, negative values and values above
         // 20 fall outside the array and throw IndexOutOfRangeException.
-        if (Convert.ToInt32(str) > strArr.Length)
+        if (Convert.ToInt32(str) == 20)
+        {
+            str = string.Format("{0}{1}", strArr[1], strArr[9]);
+        }
+        else if (Convert.ToInt32(str) > strArr.Length)
         {
             str = "十" + string.Format("{0}", strArr[Convert.ToInt32(str) - 11]);
         }
