@@ -287,6 +287,8 @@ public class UIEffect : UIComponent
         circulate = false;
         _effectShowState = true;
         callBack =null;
+        callBackTable = null;
+        callBackFun = null;
         checkAddEffect = 1;
         FrameTimerManager.getInstance().removeCallback(onModelRoting);
         _leftTime = -1;
