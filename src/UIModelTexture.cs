@@ -125,7 +125,14 @@ public class UIModelTexture
     public void resetRenderTextureSize(Vector2 imgSize)
     {
         _renderTexture = new RenderTexture((int)imgSize.x, (int)imgSize.y, 16);
-        createCamera(_renderTexture);
+        if (_uiEffectCam != null)
+        {
+            _uiEffectCam.targetTexture = _renderTexture;
+        }
+        else
+        {
+            createCamera(_renderTexture);
+        }
 
         if (_effectImage != null)
         {
@@ -340,6 +347,16 @@ public class UIModelTexture
         if (_uiEffect != null)
         {
             _uiEffect.dispose();
+        }
+        if (_renderTexture != null)
+        {
+            if (_uiEffectCam != null)
+            {
+                _uiEffectCam.targetTexture = null;
+            }
+            _renderTexture.Release();
+            GameObject.Destroy(_renderTexture);
+            _renderTexture = null;
         }
         if (_uiEffectCamGo != null)
         {
