@@ -129,10 +129,10 @@ public class UserPlayer : MountPlayer
 
     protected override void setSwimState(bool value)
     {
-        // SWIM is set only while action 1 is running, so passing true at any other time clears the
+        // SWIM is not set while action 1 is running, so passing true mid-jump clears the
         // flag.
         bool bJumping = ac.isDoingAction(1);
-        usData.curState.setState(PlayerState.SWIM, value && bJumping);
+        usData.curState.setState(PlayerState.SWIM, value && !bJumping);
         if (!jumpingToMap) setState(usData.curState, false);
     }
 
