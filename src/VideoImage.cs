@@ -225,6 +225,7 @@ public class VideoImage : UIComponent
         base.SetDimensions(w, h);
         if (_renderTexture != null)
         {
+            _renderTexture.Release();
             _renderTexture.width = w;
             _renderTexture.height = h;
         }
@@ -370,24 +371,25 @@ public class VideoImage : UIComponent
     {
         if (loadEndCSharpList != null)
         {
-            // The count is read before the loop, so listeners added during dispatch are not called
-            // this round. A callback that removes an entry can push the index past the end of the
-            // list.
-            int i = 0, len = loadEndCSharpList.Count;
+            // The list is copied before the loop, so listeners added during dispatch are not called
+            // this round. A callback that removes an entry does not change the copy.
+            VideoCallback[] loadEndSnapshot = loadEndCSharpList.ToArray();
+            int i = 0, len = loadEndSnapshot.Length;
             while (i < len)
             {
-                loadEndCSharpList[i](val);
+                loadEndSnapshot[i](val);
                 ++i;
             }
         }
 
         if (loadEndLuaList != null)
         {
+            LuaCallBack[] loadEndLuaSnapshot = loadEndLuaList.ToArray();
             int i = 0;
-            int len = loadEndLuaList.Count;
+            int len = loadEndLuaSnapshot.Length;
             while (i < len)
             {
-                loadEndLuaList[i].fun.Call(loadEndLuaList[i].table, val);
+                loadEndLuaSnapshot[i].fun.Call(loadEndLuaSnapshot[i].table, val);
                 ++i;
             }
         }
@@ -481,21 +483,23 @@ public class VideoImage : UIComponent
     {
         if (videoEndCSharpList != null)
         {
-            int i = 0, len = videoEndCSharpList.Count;
+            VideoCallback[] videoEndSnapshot = videoEndCSharpList.ToArray();
+            int i = 0, len = videoEndSnapshot.Length;
             while (i < len)
             {
-                videoEndCSharpList[i](val);
+                videoEndSnapshot[i](val);
                 ++i;
             }
         }
 
         if (videoEndLuaList != null)
         {
+            LuaCallBack[] videoEndLuaSnapshot = videoEndLuaList.ToArray();
             int i = 0;
-            int len = videoEndLuaList.Count;
+            int len = videoEndLuaSnapshot.Length;
             while (i < len)
             {
-                videoEndLuaList[i].fun.Call(videoEndLuaList[i].table, val);
+                videoEndLuaSnapshot[i].fun.Call(videoEndLuaSnapshot[i].table, val);
                 ++i;
             }
         }
