@@ -169,6 +169,8 @@ public class WindowMananger {
                 if (data.type == 2) {
                     string url = LanUtil.StringProfile("/uiatlas/", UrlManager.fixFileSuffix(data.resName));
                     LoadManager.getInstance().LoadModuleResource(url, new DownCompleteDelegate(onPreLoadComplete), data, null, null, 2, 20f, false);
+                } else {
+                    onPreLoadComplete(null, data);
                 }
             }
             return;
