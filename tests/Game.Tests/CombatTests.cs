@@ -172,6 +172,7 @@ DataCenter = {}
         server.Send(50400701, new Proto50400701 { skill_list = { new ProtoSkillInfo { skill_id = Slash, skill_level = 1 } } });
         Frames(() => PlayerData.getInstance().skillData.getSkillData(Slash) != null);
         Target(lua, MobId);
+        Assert.True(lua.DoString<bool>("return ThingUtil.instance:getThingById(" + MobId + ").data.canBeAttacked")); // an ordinary monster
         lua.DoString("MsgUtil.callFunc('USE_SKILL', { skillId = '" + Slash + "', targetId = '" + MobId + "' })");
 
         Proto10400201 attack = server.Next<Proto10400201>(10400201);
@@ -395,7 +396,7 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
         Scene();
         using GameCopy.Server server = new GameCopy.Server();
         LuaState lua = MainLua();
-        ActingPack(9160, @"{ endPos = { 9140, 300, 0, 450 }, preLoad = { { type = 1, resName = '/model/act' }, { type = 1, resName = '/effects/aura' } }, timeList = {
+        ActingPack(9160, @"{ endPos = { 9140, 300, 0, 450 }, preLoad = { { type = 1, resName = '/model/act' }, { type = 1, resName = '/effects/aura' }, { type = 2, resName = 'x' } }, timeList = {
             { type = 3, targetId = " + MobId + @", time = 100, effectName = 'aura', effectType = 7 },
             { type = 9, time = 200, eventName = 'ACT_SAID' },
             { type = 10, time = 300 } } }");
@@ -408,6 +409,7 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
         Assert.True(GlobalVar.isActing);
         Assert.False(Started(lua)); // the acting module and the preload come first
         Frames(() => Started(lua));
+        Assert.True(Started(lua)); // an entry of another type is not waited on
         Assert.True(LoadManager.getInstance().hasResource(UrlManager.fixFileSuffix("/model/act")), "preloaded before the start");
         Frames(() => Shown("aura") > 0);
         Assert.Empty(events);
@@ -417,6 +419,12 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
         Assert.Equal(new[] { 9140, 300, 0, 450 }, new[] { end.scene_id, end.pixel_x, end.pixel_y, end.pixel_z });
         Assert.False(GlobalVar.isActing);
         Assert.Null(ThingUtil.instance.getThingById(MobId)); // what the act showed is gone
+
+        // Again, its preloads now at hand: it starts once, each step runs once.
+        events.Clear();
+        lua.DoString("ActingManager.getInstance():startAct(9160)");
+        Frames(() => !GlobalVar.isActing);
+        Assert.Equal(new object[] { "said", 9160 }, events);
     }
 
     [Fact]
@@ -433,6 +441,7 @@ Lua_ThingTableGen = { genPlayerTable = function(name) return { setPlayer = funct
             { type = 1, targetId = 7, time = 0, path = '/effects/camfx', modelName = 'camfx', pos = { 1, 2, 3 } },
             { type = 3, targetId = " + MobId + @", time = 0, effectName = 'aura', effectType = 7 },
             { type = 7, targetId = " + MobId + @", time = 0, pos = { 600, 0, 150 }, speed = 350, actSpeed = 3500 },
+            { type = 8, targetId = " + MobId + @", time = 100, tobjId = 9140999, bone = 'root' }, -- to a thing not there: no jump
             { type = 5, time = 100, objConfigId = 9140 },
             { type = 4, targetId = " + MobId + @", time = 300, effectType = 7 },
             { type = 2, targetId = 7, time = 300 },
