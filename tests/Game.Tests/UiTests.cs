@@ -347,6 +347,32 @@ public class UiTests
         Assert.True(wm.isWindowShowing("LoginBgWindow"));
     }
 
+    [Fact]
+    public void LuaWindowOpensThroughItsModuleOnceItsPreloadsAreIn() => GameCopy.Run(LuaWindowPreload);
+
+    static void LuaWindowPreload()
+    {
+        Windows();
+        WriteByteArray w = new WriteByteArray();   // moduleRe: the window in the module "main"
+        w.writeString(""); w.writeInt32(1); w.writeString("main"); w.writeInt16(1); w.writeString("Lua_BagWindow");
+        ModuleReData modules = new ModuleReData();
+        modules.decodeFromByteArray(new ByteArray(w.getBytes()));
+        var configs = (Dictionary<string, IConfigDataBase>)typeof(ConfigManager).GetField("configs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ConfigManager.getInstance());
+        configs["moduleRe"] = modules;
+        // main.lua's window functions, and a window whose one preload is not an atlas (nothing to load).
+        LuaState lua = GameCopy.Lua(@"
+            function setWindowTable(n) WindowMananger.getInstance():setWinTable(n, _G[n]) end
+            function openWin(n, t, p) t:open(p) end
+            function closeWin(t) end
+            Lua_BagWindow = { layer = 3500, offsetDepth = 10, isModel = false, showBlackMask = false, setHasBlackMask = false }
+            function Lua_BagWindow:getPreLoadList() return { { type = 1, resName = 'x' } } end
+            function Lua_BagWindow:open(p) self.windowObj = UICreate.createGameObject(p, 0, 0, 0) self.content = self.windowObj end
+            function Lua_BagWindow:setDepth(d) end");
+        Win("Lua_BagWindow", WinParam.ACTION_OPEN);
+        Frames(5);
+        Assert.Same(GameObject.Find("uiContainer"), lua.DoString<GameObject>("return Lua_BagWindow.windowObj")?.transform.parent.gameObject);   // opened
+    }
+
     // ---- 9. Widgets ----
 
     [Fact]
@@ -448,6 +474,14 @@ public class UiTests
         Frames(3);
         Assert.Equal(count, moves.Count);
         Assert.True(stops >= 1);
+
+        // Disposed while pressed: no more moves.
+        UICamera.Press(pad, true);
+        Frames(2);
+        stick.dispose();
+        count = moves.Count;
+        Frames(3);
+        Assert.Equal(count, moves.Count);
     }
 
     [Fact]
@@ -630,6 +664,13 @@ public class UiTests
         Input.mousePosition = new Vector3(290, 0);
         Frames(1);
         Assert.Equal(340, yaw());
+
+        // A new texture size keeps the model root and its effect; the camera draws into the new texture.
+        view.resetRenderTextureSize(new Vector2(100, 150));
+        Frames(1);
+        Assert.True(view.root != null && view.uiEffect.mainContent != null);
+        Assert.Equal(100, view.root.transform.parent.GetComponent<Camera>().targetTexture.width);
+        Assert.Same(view.root.transform.parent.GetComponent<Camera>().targetTexture, page.GetComponentsInChildren<UITexture>().Single(t => t.name == "effectImage").mainTexture);
     }
 
     [Fact]
@@ -641,11 +682,16 @@ public class UiTests
         GameObject page = new GameObject("page");
         var got = new List<string>();
         VideoImage video = UICreate.createVideoImage(page, "/video/bgVideo.mp4", 0, 0, 320, 180);
+        int once = 0;
+        VideoCallback self = null;
+        self = ok => { once++; video.removeLoadEndCSharpFun(self); };
+        video.addLoadEndCSharpFun(self);                    // removes itself as it runs; the next one is still called
         video.addLoadEndCSharpFun(ok => got.Add("video " + ok));
         VideoImage missing = UICreate.createVideoImage(page, "/video/none.mp4");
         missing.addLoadEndCSharpFun(ok => got.Add("missing " + ok));
         Until(() => got.Count == 2);
         Assert.Equal(new[] { "missing False", "video True" }, got.OrderBy(g => g));
+        Assert.Equal(1, once);
         UnityEngine.Video.VideoPlayer player = video.mainContent.GetComponent<UnityEngine.Video.VideoPlayer>();
         Assert.Equal(Path.Combine(GameCopy.RepoData(), "assetbundles", "video", "bgVideo.mp4"), player.url);   // a plain path
         Assert.Same(player.targetTexture, page.GetComponentsInChildren<UITexture>().First().mainTexture);
