@@ -400,6 +400,27 @@ function c_clearExcutingTaskId() end
     }
 
     [Fact]
+    public void APortalTheRoleStartsInWaitsForItToStepOutAndBackIn() => Isolated(BornInPortal);
+
+    static void BornInPortal()
+    {
+        RolePlayer rp = World(240, 240);
+        GameCopy.Server server = new GameCopy.Server();
+        ThingUtil.instance.initSceneConfigObject();               // as GameWorld.onSceneLoaded does
+        // Steps within the portal's radius it was placed in do not teleport.
+        rp.moveTo(new Vector3(255, 0, 255));
+        Frames(100, () => rp.walkingPath.Count == 0 || rp.ac.isDoingAction(AnConst.STATE_TELEPORT));
+        Assert.False(rp.ac.isDoingAction(AnConst.STATE_TELEPORT));
+        // Out of it and back in, it does.
+        rp.moveTo(new Vector3(250, 0, 150));
+        Frames(100, () => rp.walkingPath.Count == 0);
+        rp.moveTo(new Vector3(250, 0, 250));
+        Frames(100, () => rp.ac.isDoingAction(AnConst.STATE_TELEPORT));
+        Proto10400111 asked = server.Next<Proto10400111>(10400111);
+        Assert.Equal(new[] { 50, 150 }, new[] { asked.pixel_x, asked.pixel_z });
+    }
+
+    [Fact]
     public void AHoldLuaSetsForATimeEndsWithIt() => Isolated(TimedHold);
 
     static void TimedHold()
