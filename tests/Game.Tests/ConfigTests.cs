@@ -87,6 +87,9 @@ public class ConfigTests
         configs.loadOtherConfig();           // again: nothing to load, CONFIG_LOADED at once
         Assert.Equal(2, all.Count);
         Assert.Single(first);
+        // Lua reloads the replacement table later (the loader still holds it): it goes through, and names are still replaced.
+        lua.lua.DoString("ConfigManager.getInstance():reloadIosReplaceFile()");
+        Assert.Equal("moduleRe_ios", CommonUtil.getReplaceFileName("moduleRe"));
     }
 
     [Fact]
