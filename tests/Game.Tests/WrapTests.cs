@@ -154,14 +154,17 @@ public class WrapTests
     static void Tween()
     {
         var go = new GameObject("WrapTestsTween");
+        var hidden = new GameObject("WrapTestsTweenShown");
+        hidden.SetActive(false);
         LuaState lua = GameCopy.Lua();
         lua.DoString(@"T = { done = -1 }
             function T:onDone(p) self.done = p end
-            function start(go)
+            function start(go, hidden)
                 TweenUtil.getInstance():addTweenTargetPos(go, 0.1, 0, 5, 6, 7, T, T.onDone, 0, false, 3)
+                TweenUtil.getInstance():addTweenTargetPos(hidden, 0, 0.05, 1, 2, 3, 0, true)
             end");
         LuaFunction start = lua.GetFunction("start");
-        start.Call(go);
+        start.Call(go, hidden);
         start.Dispose();
         for (int i = 0; i < 100 && lua.DoString<double>("return T.done") < 0; i++)
         {
@@ -170,5 +173,6 @@ public class WrapTests
         }
         Assert.Equal(3, lua.DoString<double>("return T.done"));
         Assert.Equal(new Vector3(5, 6, 7), go.transform.localPosition);
+        Assert.True(hidden.activeInHierarchy);   // shown after its delay, though its time of zero ends it at once
     }
 }
