@@ -135,7 +135,7 @@ function c_clearExcutingTaskId() end
         return u;
     }
 
-    // ---- 11. Server message handlers ----
+    // ---- Server message handlers ----
 
     [Fact]
     public void ThingPacketsAddMoveAndRemoveThings() => Isolated(ThingPackets);
@@ -274,7 +274,7 @@ function c_clearExcutingTaskId() end
         Assert.True(ConnectionManager.getInstace().isConnection(2));
     }
 
-    // ---- 13. Actors ----
+    // ---- Actors ----
 
     [Fact]
     public void RoleWalksTheNavMeshAndSendsItsPath() => Isolated(RoleWalks);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The start on the shipped data/ (issue 14) and LuaManager's loading of the main Lua module (issue 9). Each test
+/// The start on the shipped data/ and LuaManager's loading of the main Lua module. Each test
 /// runs the game in its own copy of the game's assemblies (GameCopy: fresh singletons, engine loop and Lua state),
 /// so no other test's state reaches it and it reaches no other test.
 /// </summary>

@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Combat (job 14) and cut-scenes (job 16). The managers, the config caches (LuaConfigUtil, CommonConfig, BaseSkill)
+/// Combat and cut-scenes. The managers, the config caches (LuaConfigUtil, CommonConfig, BaseSkill)
 /// and the engine are process-wide, so each test body runs in its own copy of the game's assemblies and of this one
 /// (a fresh AssemblyLoadContext): typed code, nothing shared with other tests.
 /// </summary>
@@ -146,7 +146,7 @@ DataCenter = {}
         return numbers;
     }
 
-    // ---- 14. Combat ----
+    // ---- Combat ----
 
     [Fact]
     public void SkillUseSendsTheAttackAndTheHurtReplyFliesItsNumberAndShakes() => GameCopy.Run(SkillRoundTrip);
@@ -362,7 +362,7 @@ DataCenter = {}
         Assert.Equal(new[] { 0, 3, 0 }, shown());
     }
 
-    // ---- 16. Cut-scenes ----
+    // ---- Cut-scenes ----
 
     /// <summary>LuaManager's Lua as the start builds it: the main module from the resource server (its config look-ups
     /// require config modules), every wrap bound; then the game's other Lua that acts use: c_startAct, thing tables.</summary>

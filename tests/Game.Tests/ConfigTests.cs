@@ -4,7 +4,7 @@ using System.IO;
 using Xunit;
 
 /// <summary>
-/// Configs (job 5) and the player's data and settings (job 22). The loading tests run the game in its own copy of
+/// Configs and the player's data and settings. The loading tests run the game in its own copy of
 /// the assemblies (GameCopy: fresh ConfigManager, loader, Lua state, PlayerPrefs and event bus).
 /// </summary>
 public class ConfigTests

@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The loader queue (job 2), the resource update (job 3) and the paths and URLs (job 4). Each test runs the game
+/// The loader queue, the resource update and the paths and URLs. Each test runs the game
 /// in its own copy of its assemblies (GameCopy: fresh singletons, cached paths, engine clock and loader), on its own
 /// data folder, save folder and resource server (127.0.0.1).
 /// </summary>
@@ -60,7 +60,7 @@ public class LoaderUpdateTests
     /// <summary>Frames with the loader ticked (GameEnter's part, here without the boot) until done.</summary>
     static void Loading(Func<bool> done) => GameCopy.Until(done, () => LoadManager.getInstance().OnFrame(0f));
 
-    // ---- 2. Loader queue ----
+    // ---- Loader queue ----
 
     /// <summary>Loads with C# requesters: complete and error callbacks recording the request's url.</summary>
     sealed class Loads
@@ -266,7 +266,7 @@ public class LoaderUpdateTests
         Assert.Equal(new[] { Hang("i20.png"), Hang("i30.png") }, inFlight.Where(u => u.EndsWith(".png")).OrderBy(u => u));
     }
 
-    // ---- 3. Resource update ----
+    // ---- Resource update ----
 
     /// <summary>
     /// A full package (not mini, so the boot runs the update) at version 1 with its inlay file list and font, a
@@ -378,7 +378,7 @@ public class LoaderUpdateTests
         Assert.Contains("/configs/b.txt,b9,", Read("save/" + Res + "/update.data"));
     }
 
-    // ---- 4. Paths and URLs ----
+    // ---- Paths and URLs ----
 
     [Fact]
     public void UrlsFollowTheSdkConfigTheResPathAndThePlatform() => GameCopy.Run(Urls);

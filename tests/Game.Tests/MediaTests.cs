@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 17 (audio and voice), 18 (PHP and uploads), 20 (platform SDK) and 21 (create-role scene). Each test body runs
+/// Audio and voice, PHP and uploads, the platform SDK and the create-role scene. Each test body runs
 /// in its own copy of the game's assemblies (GameCopy: a fresh AssemblyLoadContext, this assembly included), so the
 /// static sound channels, URL caches, SDK state and PlayerPrefs start empty and nothing is left to other tests.
 /// </summary>
@@ -111,7 +111,7 @@ public class MediaTests
         GameCopy.Packet(50200006, new Proto.Proto50200006 { voice_id = id, content = content.getBytes(), voice_length = seconds });
     }
 
-    // ---- 17. Audio and voice ----
+    // ---- Audio and voice ----
 
     [Fact]
     public void SoundPlaysByNameThroughTheSoundConfigOnItsChannel() => GameCopy.Run(SoundByName);
@@ -244,7 +244,7 @@ public class MediaTests
         Assert.Equal(78L, played.Last());
     }
 
-    // ---- 18. PHP and uploads ----
+    // ---- PHP and uploads ----
 
     [Fact]
     public void PhpPostFromLuaReachesTheServerAndItsAnswerIsDecoded() => GameCopy.Run(PhpPost);
@@ -366,7 +366,7 @@ public class MediaTests
         Assert.Equal((20, 10), (BitConverter.ToInt32(cut.Skip(16).Take(4).Reverse().ToArray()), BitConverter.ToInt32(cut.Skip(20).Take(4).Reverse().ToArray())));
     }
 
-    // ---- 20. Platform SDK ----
+    // ---- Platform SDK ----
 
     [Fact]
     public void SdkMessagesWaitForLuaAndNoSdkMeansKeyboard() => GameCopy.Run(NoSdk);
@@ -411,7 +411,7 @@ public class MediaTests
         Assert.Single(stops);
     }
 
-    // ---- 21. Create-role scene ----
+    // ---- Create-role scene ----
 
     const string CjAll = "m1/m1_chuangjue: UnityEngine.Animator\nm1/10005@Camera: UnityEngine.Camera UnityEngine.AudioListener\nm1/busizu_chuangjue:\n"
         + "m2/m2_chuangjue: UnityEngine.Animator\nm2/20005@Camera: UnityEngine.Camera UnityEngine.AudioListener\nm2/qumoshi_chuangjue:\n"

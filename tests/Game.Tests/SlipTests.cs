@@ -3,7 +3,7 @@ using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Tests of the slips mended from issue 13, grouped by the job they sit in. Each runs in its own copy of the
+/// <summary>Tests of slips mended in the code, grouped by the part they sit in. Each runs in its own copy of the
 /// game (GameCopy).</summary>
 public class SlipTests
 {
@@ -73,7 +73,7 @@ function c_isTargetSuit(id, isAuto) return true end
         return done();
     }
 
-    // ---- 2. Loader queue ----
+    // ---- Loader queue ----
 
     [Fact]
     public void ConfigNotDecodedFromBytesLoadsAsABundle() => GameCopy.Run(ConfigAsBundle);
@@ -89,7 +89,7 @@ function c_isTargetSuit(id, isAuto) return true end
         Assert.NotNull(lr.wwwObj);
     }
 
-    // ---- 5. Configs ----
+    // ---- Configs ----
 
     [Fact]
     public void MapConfigReadsStringFieldsAsStrings() => GameCopy.Run(MapConfigStrings);
@@ -104,7 +104,7 @@ function c_isTargetSuit(id, isAuto) return true end
         Assert.False(map.jumpList[0].hideMid);
     }
 
-    // ---- 6. Lua runtime ----
+    // ---- Lua runtime ----
 
     [Fact]
     public void LuaSetPlayerStateKeepsNoMoveSpeedApartFromJoyMove() => GameCopy.Run(LuaPlayerState);
@@ -119,7 +119,7 @@ function c_isTargetSuit(id, isAuto) return true end
         Assert.False(rp.ac.getCanDoAction(ActionLockConfig.CHANGE_POS));
     }
 
-    // ---- 7. Events and timers ----
+    // ---- Events and timers ----
 
     [Fact]
     public void DelayManagerSkipsARemovedCallback() => GameCopy.Run(DelayRemoved);
@@ -137,7 +137,7 @@ function c_isTargetSuit(id, isAuto) return true end
         Assert.Equal(new[] { "b" }, calls);
     }
 
-    // ---- 8. Windows ----
+    // ---- Windows ----
 
     [Fact]
     public void LaBaWindowKeepsItsName() => GameCopy.Run(LaBaName);
@@ -165,7 +165,7 @@ function c_isTargetSuit(id, isAuto) return true end
         Assert.Contains(go.GetComponentsInChildren<UILabel>(true), l => l.text == "the only tip");
     }
 
-    // ---- 11. Server message handlers ----
+    // ---- Server message handlers ----
 
     [Fact]
     public void PetWingChangeDressesThePet() => GameCopy.Run(PetWing);
@@ -190,7 +190,7 @@ function c_isTargetSuit(id, isAuto) return true end
         Assert.True(Pump(() => LoadManager.getInstance().hasResource(wingUrl)), "the pet's wing model is loaded");
     }
 
-    // ---- 12. World and scene ----
+    // ---- World and scene ----
 
     [Fact]
     public void ClickMarkerIsMadeOnceAndReused() => GameCopy.Run(ClickMarker);
@@ -211,7 +211,7 @@ function c_isTargetSuit(id, isAuto) return true end
         Assert.Equal(300f, second.currentPoint.x);
     }
 
-    // ---- 13. Actors ----
+    // ---- Actors ----
 
     [Fact]
     public void RoleStopsMoveNearTheLastSentPointWithoutRecursing() => GameCopy.Run(RoleStops);
@@ -245,7 +245,7 @@ function c_isTargetSuit(id, isAuto) return true end
         Assert.True(lua.DoString<bool>("return JUMP_ASKED[1] and JUMP_ASKED[2]"));
     }
 
-    // ---- 14. Combat ----
+    // ---- Combat ----
 
     [Fact]
     public void AttackAreasMeasureOnTheGroundPlane() => GameCopy.Run(AttackAreas);

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 8 (windows) and 9 (widgets). Each test body runs in its own copy of the game's assemblies (GameCopy: a fresh
+/// Windows and widgets. Each test body runs in its own copy of the game's assemblies (GameCopy: a fresh
 /// AssemblyLoadContext, this assembly included), so WindowMananger, PoolManager, the event bus and the engine
 /// loop start empty and nothing is left to other tests.
 /// </summary>
@@ -67,7 +67,7 @@ public class UiTests
         Assert.True(done(), "timed out");
     }
 
-    // ---- 8. Windows ----
+    // ---- Windows ----
 
     [Fact]
     public void CSharpWindowsOpenWithTheirContentAndHide() => GameCopy.Run(CSharpWindows);
@@ -373,7 +373,7 @@ public class UiTests
         Assert.Same(GameObject.Find("uiContainer"), lua.DoString<GameObject>("return Lua_BagWindow.windowObj")?.transform.parent.gameObject);   // opened
     }
 
-    // ---- 9. Widgets ----
+    // ---- Widgets ----
 
     [Fact]
     public void CheckBoxTogglesOnTapsAndCallsLuaBack() => GameCopy.Run(CheckBoxTaps);

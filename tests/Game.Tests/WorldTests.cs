@@ -9,7 +9,7 @@ using UnityEngine.PostProcessing;
 using Xunit;
 
 /// <summary>
-/// The world and its camera (jobs 12 and 15): entering the game, loading a map through the loader,
+/// The world and its camera: entering the game, loading a map through the loader,
 /// map clicks, paths across areas and scenes; the camera rig, its orbit, post-processing and shadows.
 /// Each test body runs in its own copy of the game's assemblies (GameCopy.Run), since the world, the
 /// camera and their listeners stay registered process-wide.
@@ -67,7 +67,7 @@ public class WorldTests
         ground.AddComponent<BoxCollider>().size = new Vector3(1000, 0, 1000);
     }
 
-    // ---- 12. World and scene ----
+    // ---- World and scene ----
 
     [Fact]
     public void EnteringTheGameLoadsTheMapPlacesTheRoleAndMapClicksMoveIt() => GameCopy.Run(EnterGame);
@@ -247,7 +247,7 @@ CFG.scene[9234] = { scene = 's9234' }");
         Assert.Equal(300f, x(rp.actionVo.next.next.next));
     }
 
-    // ---- 15. Camera ----
+    // ---- Camera ----
 
     /// <summary>The main camera's place relative to the point it looks at.</summary>
     static Vector3 View() => Camera.main.transform.position - Camera.main.transform.parent.position - Vector3.up;
