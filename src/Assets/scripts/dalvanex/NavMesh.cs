@@ -212,7 +212,8 @@ namespace Assets.scripts.dalvanex
                     }
                     else
                     {
-                        // Cells already closed are never revisited or improved.
+                        // Only the end cell, never opened, comes here: a popped cell keeps isOpen, so
+                        // the branch above can still give it a cheaper parent.
                         subCell = null;
                     }
                 }
