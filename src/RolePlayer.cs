@@ -441,6 +441,7 @@ public class RolePlayer : UserPlayer
             // local position changes.
             if (Time.realtimeSinceStartup - _lastSendPathTime >= JOY_SEND_PATH_LEN)
             {
+                _lastSendPathTime = Time.realtimeSinceStartup;
                 var rp = getJoyPath(tx, tz);
                 // getJoyPath returns an empty list when its first probe is off the mesh. The
                 // position already applied is sent instead, so the packet is never empty.

@@ -316,6 +316,24 @@ function c_clearExcutingTaskId() end
     }
 
     [Fact]
+    public void AHeldJoystickSendsItsPathOnceAHalfMoveTime() => Isolated(HeldJoystick);
+
+    static void HeldJoystick()
+    {
+        RolePlayer rp = World(50, 50);
+        GameCopy.Server server = new GameCopy.Server();
+        List<object> sent = GameCopy.Listen("PLAYER_MOVE");
+        Frames(60);                                                // past the second after the scene change
+        for (int i = 0; i < 20; i++)                               // 0.4 s held, a move event each frame
+        {
+            MsgUtil.callFunc("JOYSTICK_MOVE", new JoystickData { pos = new Vector3(0.6f, 0.8f, 0), deltaTime = 0.02f });
+            Frames(1);
+        }
+        Assert.True(rp.currentPoint.z > 60, "moved: " + rp.currentPoint);
+        Assert.InRange(sent.Count, 4, 6);                          // one each 0.075 s, half the move time
+    }
+
+    [Fact]
     public void ClickMoveChainsAJumpAndAPortalAcrossAreas() => Isolated(AcrossAreas);
 
     static void AcrossAreas()
