@@ -581,9 +581,9 @@ public class FightControl
                     , isAuto
                     , this._attackTypes);
             }
-            else
+            else if (target != null)
             {
-                // The fallback case needs a non-null target.
+                // The fallback case takes the target; a skill used with none is sent with no targets.
                 attackVo.targets.Add(target.data.roleId); //默认
             }
         }

@@ -302,7 +302,7 @@ DataCenter = {}
         Assert.Equal(Vector3.zero, cam.localPosition);
     }
 
-    const int Self = 9140107;
+    const int Self = 9140107, NoLimit = 9140108;
 
     [Fact]
     public void SelfSkillsFireWithoutATargetOnlyByHandAndAutoFightSwitchesAnUnreachableTarget() => GameCopy.Run(Targets);
@@ -311,12 +311,13 @@ DataCenter = {}
     {
         Scene();
         LuaState lua = Lua(@"{ player_skill = { [" + Self + @"] = { skill_type = 1, aoeType = 6, actions = { 1 }, last_time = { 0.1 } },
+                                   [" + NoLimit + @"] = { skill_type = 1, no_object_limit = 1, actions = { 1 }, last_time = { 0.1 } },
                                    [" + Base + @"] = { skill_type = 5, distance = 200, actions = { 1 }, last_time = { 0.1 } } },
             common = { default_mode_path = { arr = { [9] = '9140' } }, default_mode_id = { arr = { [9] = '9140' } } } }",
             "function c_switchTarget() SWITCHED = true end");
         RolePlayer rp = Role();
         Monster(MobId, 0, 1000); // far off, and no map to walk there
-        Learn(Self, Base);
+        Learn(Self, NoLimit, Base);
         List<AttackVO> attacks = new List<AttackVO>();
         MsgUtil.addEventListener("PLAYER_ATTACK", o => attacks.Add((AttackVO)o));
 
@@ -325,12 +326,15 @@ DataCenter = {}
         rp.fightControl.useSkill(Self, 0, false); // by hand it fires on the spot, on the role itself
         Assert.Equal(RoleId, Assert.Single(attacks).target);
         Assert.Equal(new List<long> { RoleId }, attacks[0].targets);
+        Wait(0.35f);
+        rp.fightControl.useSkill(NoLimit, 0, false); // a skill free of targets, by hand: sent with none
+        Assert.Equal((0L, 0), (attacks[1].target, attacks[1].targets.Count));
 
         Wait(0.35f);
         GlobalVar.hooking = true;
         Target(lua, MobId);
         rp.fightControl.useSkill(Base, 0, true);
-        Assert.Single(attacks);
+        Assert.Equal(2, attacks.Count);
         Assert.True(lua.DoString<bool>("return SWITCHED"));
     }
 
