@@ -205,9 +205,10 @@ public class PreLoadManager
     /// </summary>
     /// <param name="url"></param>
     /// <param name="resType"></param>
+    /// <param name="keepTime"></param>
     /// <param name="minSectionLv"></param>
     /// <param name="MaxSectionLv"></param>
-    public void setUrlKeepTime(string url, int resType, int minSectionLv, int MaxSectionLv)
+    public void setUrlKeepTime(string url, int resType, float keepTime, int minSectionLv, int MaxSectionLv)
     {
         PreLoadDataStruct pds;
         string key = resType + ":" + url;
@@ -224,6 +225,7 @@ public class PreLoadManager
 
         pds.url = url;
         pds.resType = resType;
+        pds.keepTime = keepTime;
         pds.minSectionLv = minSectionLv;
         pds.MaxSectionLv = MaxSectionLv;
     }

@@ -185,6 +185,19 @@ public class LoaderUpdateTests
     }
 
     [Fact]
+    public void PreloadKeepTimeHoldsWithinItsLevelRange() => GameCopy.Run(PreloadKeepTime);
+
+    static void PreloadKeepTime()
+    {
+        PreLoadManager p = PreLoadManager.getInstance();
+        p.setUrlKeepTime("/m/a.ab", 4, 30f, 10, 20);
+        PlayerData.getInstance().data.lvl = 15;
+        Assert.Equal(30f, p.getUrlKeepTime("/m/a.ab", 4));
+        PlayerData.getInstance().data.lvl = 21;
+        Assert.Equal(-1f, p.getUrlKeepTime("/m/a.ab", 4));
+    }
+
+    [Fact]
     public void FailedLoadIsRetriedFromTheServerElseReportedAndRefusedAfterThreeFailures() => GameCopy.Run(Failures);
 
     static void Failures()
