@@ -149,14 +149,17 @@ public class DragList : DragContainer
 		}
 		else
 		{
-			_minPos = _offsetX;
+			// Columns grow along +x: num becomes the column count, and the container moves left of its
+			// offset to show the last ones.
+			num = Mathf.Min(showCellList.Count, _perLine);
+			_maxPos = _offsetX;
 			if (num * (float)_cellWidth >= _rect.z)
 			{
-				_maxPos = _offsetX + num * (float)_cellWidth - _rect.z;
+				_minPos = _offsetX - (num * (float)_cellWidth - _rect.z);
 			}
 			else
 			{
-				_maxPos = _offsetX;
+				_minPos = _offsetX;
 			}
 		}
 	}
