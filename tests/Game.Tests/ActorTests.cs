@@ -321,7 +321,7 @@ function c_clearExcutingTaskId() end
     static void HeldJoystick()
     {
         RolePlayer rp = World(50, 50);
-        GameCopy.Server server = new GameCopy.Server();
+        GameCopy.Server server = new GameCopy.Server();            // PlayerProxy sends each PLAYER_MOVE to it
         List<object> sent = GameCopy.Listen("PLAYER_MOVE");
         Frames(60);                                                // past the second after the scene change
         for (int i = 0; i < 20; i++)                               // 0.4 s held, a move event each frame
